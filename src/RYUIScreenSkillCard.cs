@@ -1,0 +1,16 @@
+using UnityEngine;
+using UnityEngine.UI;
+using TMPro;
+
+using Almevia.UserInterface;
+using Almevia.GameField;
+
+/// <summary>
+/// Screen type that adds no behaviour beyond RYUserInterface.
+/// </summary>
+public class RYUIScreenSkillCard : RYUserInterface
+{   
+    public RYUIScreenSkillCard ()
+    {
+    }
+}

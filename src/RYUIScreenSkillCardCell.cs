@@ -1,0 +1,9 @@
+using UnityEngine;
+using UnityEngine.UI;
+using TMPro;
+
+/// <summary>
+/// Placeholder row for skill cards, with no fields or behaviour.
+/// </summary>
+public class RYUIScreenSkillCardCell : MonoBehaviour {
+}
