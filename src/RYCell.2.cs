@@ -89,7 +89,7 @@ public partial class RYCell : MonoBehaviour, IRYCell
         m_blockerSpinModel.gameObject.transform.DOScale(Vector3.one, 0.7f).SetEase(Ease.Linear);
 
         m_blockerSpinModel.gameObject.transform.DOPath(m_oilSpillPath, 0.8f, PathType.CatmullRom, PathMode.Full3D, 10).OnComplete(oilDropped).SetEase(Ease.InQuad);
-        RYSoundManager.SharedInstance().PlaySFX(Almevia.AudioClips.sx_oildrop_fungus_01);
+        RYSoundManager.SharedInstance().PlaySFX(AudioClips.sx_oildrop_fungus_01);
     }
 
 
@@ -1006,7 +1006,7 @@ public partial class RYCell : MonoBehaviour, IRYCell
         RYFlashEffectPiece flash = RYGameSceneManager.SharedInstance().mGridManager.m_piecesMechanism.getAvailableFlashEffectPiece();
         flash.StartAnimation(m_blockerSpinModel.transform.position);
 
-        RYSoundManager.SharedInstance().PlaySFX(Almevia.AudioClips.sx_rat_eating_ingredient);
+        RYSoundManager.SharedInstance().PlaySFX(AudioClips.sx_rat_eating_ingredient);
 
         m_blockerSpinModel.playAnimationNoRandom(l_AnimationName, false, (b) =>
         {

@@ -216,7 +216,7 @@ public partial class RYCell : MonoBehaviour, IRYCell
         }
 
         // Read before changeCellTypeTo, since clearing the cell may reset its booster.
-        bool isBoosterExist = m_booster != null && m_booster.m_boosterIndex != IngredientBoosters.eNone ? true : false;
+        bool isBoosterExist = m_booster != null && m_booster.m_boosterIndex != (int)IngredientBoosters.eNone ? true : false;
 
         // The cell is emptied only after its piece has launched, because the piece was built from
         // this cell's ingredient.

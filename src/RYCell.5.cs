@@ -706,7 +706,7 @@ public partial class RYCell : MonoBehaviour, IRYCell
 					{
 						cellsAffectedBroomStickSide.Add(list14[num35]);
 					}
-					else if (list14[num35].CELL_BOOSTER == IngredientBoosters.eNone)
+					else if (list14[num35].CELL_BOOSTER == (int)IngredientBoosters.eNone)
 					{
 						cellsAffectedBroomStickSide.Add(list14[num35]);
 					}

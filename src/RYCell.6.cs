@@ -632,7 +632,7 @@ public partial class RYCell : MonoBehaviour, IRYCell
 		{
 			// Cells without a booster get setAnimationState(false) before the sweep. Booster cells
 			// are left unchanged.
-			if (cellsAffectedBroomStickSide[i].CELL_BOOSTER == IngredientBoosters.eNone)
+			if (cellsAffectedBroomStickSide[i].CELL_BOOSTER == (int)IngredientBoosters.eNone)
 			{
 				cellsAffectedBroomStickSide[i].setAnimationState(onStart: false);
 			}

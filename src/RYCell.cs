@@ -1,6 +1,5 @@
 using DG.Tweening;
 using Almevia;
-using Almevia.Details;
 using System;
 using System.Collections.Generic;
 using System.Linq;

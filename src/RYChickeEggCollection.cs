@@ -129,7 +129,7 @@ public class RYChickeEggCollection : MonoBehaviour
 		// Fallback target when the game screen is not in the hierarchy.
 		Vector3 toRet = new Vector3(-2.5f, 5f, 0f);
 
-		RYGamePlayScreen ui = RYUserInterfaceManager.SharedInstance().GetAnyUSerInterfaceInHierarchy(UserInterface.UserInterfaceStates.GameScene) as RYGamePlayScreen;
+		RYGamePlayScreen ui = RYUserInterfaceManager.SharedInstance().GetAnyUSerInterfaceInHierarchy(Almevia.UserInterface.UserInterfaceStates.GameScene) as RYGamePlayScreen;
 
 		// All recipe goals share one slot, so at most one is added for them. Each non-recipe goal
 		// before the matching blocker goal then adds one. For example, [blocker A, recipe, recipe,

@@ -146,7 +146,7 @@ public class RYCollectible : MonoBehaviour
     {
         Vector3 destination = new Vector3(-2.5f, 5.0f, 0);
 
-        RYGamePlayScreen inScreen = RYUserInterfaceManager.SharedInstance().GetAnyUSerInterfaceInHierarchy(UserInterface.UserInterfaceStates.GameScene) as RYGamePlayScreen;
+        RYGamePlayScreen inScreen = RYUserInterfaceManager.SharedInstance().GetAnyUSerInterfaceInHierarchy(Almevia.UserInterface.UserInterfaceStates.GameScene) as RYGamePlayScreen;
         int index = 0;
 
         List<GoalDetail> goal_details = RYGamePlayer.SharedInstance().GOAL_DETAILS;

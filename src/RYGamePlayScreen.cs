@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Almevia;
-using Almevia.RYPowerUps;
 using Almevia.UserInterface;
 using Almevia.SpineController;
 using System;

@@ -2,14 +2,12 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
-using UnityEngine.SpriteCreator;
 using Almevia.UserInterface;
 using UnityEngine.EventSystems;
 using TMPro;
 using UnityEngine.UI;
 using Spine;
 using Spine.Unity;
-using Spine.Unity.Modules;
 
 
 /// <summary>

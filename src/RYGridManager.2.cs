@@ -540,7 +540,7 @@ public partial class RYGridManager : MonoBehaviour
                     mInGameBoosterUsageDone = false;
                     mGridGamePlayState = GridGamePlayState.ePause;
                     RYSoundManager.SharedInstance().StopLoopedSFX();
-                    var thisScreen = RYUserInterfaceManager.SharedInstance().GetAnyUSerInterfaceInHierarchy(UserInterface.UserInterfaceStates.GameScene);
+                    var thisScreen = RYUserInterfaceManager.SharedInstance().GetAnyUSerInterfaceInHierarchy(Almevia.UserInterface.UserInterfaceStates.GameScene);
                     var screen = thisScreen.gameObject.GetComponent<RYGamePlayScreen>();
                    
                     // A booster is consumed only outside a tutorial; the count is clamped so it
@@ -592,7 +592,7 @@ public partial class RYGridManager : MonoBehaviour
 
                     RYGamePlayer.SharedInstance().UpdateScoreForGoalComplete();
 
-                    RYSoundManager.SharedInstance().PlaySFX(RYSoundManager.AudioClips.sx_color_blaster);
+                    RYSoundManager.SharedInstance().PlaySFX(AudioClips.sx_color_blaster);
 
                     m_intial_cells_state = null;
 

@@ -8,7 +8,6 @@ using UnityEngine.UI;
 using DG.Tweening;
 using Facebook.Unity;
 using Almevia;
-using GameExtensions;
 using UnityEngine.EventSystems;
 
 public partial class RYGridManager : MonoBehaviour
@@ -88,7 +87,7 @@ public partial class RYGridManager : MonoBehaviour
             for (int i = 0; i < RYGamePlayer.SharedInstance().GOAL_DETAILS.Count; i++)
             {
                 GoalDetail detail = RYGamePlayer.SharedInstance().GOAL_DETAILS[i];
-                if (detail.GOAL_TYPE == GoalTypes.eObjectiveFoodGoal)
+                if (detail.GOAL_TYPE == GoalType.eIngredient)
                 {
                     Almevia.IngredientsType type = (Almevia.IngredientsType)detail.SubType;
                     targetIngredients.Add(type);
@@ -651,7 +650,7 @@ public partial class RYGridManager : MonoBehaviour
             for (int i = 0; i < RYGamePlayer.SharedInstance().GOAL_DETAILS.Count; i++)
             {
                 GoalDetail detail = RYGamePlayer.SharedInstance().GOAL_DETAILS[i];
-                if (detail.GOAL_TYPE == GoalTypes.eObjectiveFoodGoal)
+                if (detail.GOAL_TYPE == GoalType.eIngredient)
                 {
                     Almevia.IngredientsType type = (Almevia.IngredientsType)detail.SubType;
                     targetIngredients.Add(type);

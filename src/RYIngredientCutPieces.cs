@@ -146,7 +146,7 @@ public class RYIngredientCutPieces : RYSpineAnimationModel
         {
             pieceAnimComp();
         }
-        else if (inCell.CELL_INDEX == Almevia.IngredientsType.eNone || inCell.CELL_TYPE == Almevia.CellType.eNone)
+        else if (inCell.CELL_INDEX == Almevia.IngredientsType.eNone || inCell.CELL_TYPE == Almevia.CellTypes.eNone)
         {
 
         }

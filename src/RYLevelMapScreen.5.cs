@@ -8,23 +8,11 @@ using TMPro;
 using DG.Tweening;
 
 using Almevia;
-using Almevia.Mechanics;
-using Almevia.Orders;
-using Almevia.Stations;
-using Almevia.Storage;
-using Almevia.Equipment;
-using Almevia.Table;
-using Almevia.Directives;
-using Almevia.Job;
-using Almevia.Boosters;
 using Almevia.UserInterface;
 #if UNITY_IOS
-using Almevia.IosNotification;
 #elif UNITY_ANDROID
-using Almevia.AndroidNotifications;
 #endif
 
-using FreeCreditXDataTypes;
 
 public partial class RYLevelMapScreen : RYUserInterface
 {

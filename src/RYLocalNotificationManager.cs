@@ -1,7 +1,5 @@
 using UnityEngine;
-using CielaSpike;
 using System;
-using GameCore.Business.SpecialEvent;
 
 public class RYLocalNotificationManager : MonoBehaviour
 {

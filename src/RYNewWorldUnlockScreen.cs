@@ -2,7 +2,6 @@ using Almevia;
 using Almevia.UserInterface;
 using System;
 using System.Collections.Generic;
-using Almevia.UserInterface.LevelMap;
 using DG.Tweening;
 using Spine.Unity;
 using TMPro;

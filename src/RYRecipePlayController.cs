@@ -1,16 +1,10 @@
-using Almevia.GameEvent;
-using Almevia.GameFramework.Base;
-using Almevia.RecipeController;
 using Almevia.SpineController;
 using Almevia.UserInterface;
-using Almevia.Utilities;
 using System.Collections;
 using UnityEngine;
 using System;
 using System.Collections.Generic;
 using Almevia;
-using Almevia.Common;
-using Almevia.UserExperience;
 using DG.Tweening;
 
 /// <summary>

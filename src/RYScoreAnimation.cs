@@ -1,7 +1,6 @@
 using UnityEngine;
 using TMPro;
 using DG.Tweening;
-using TMPro.Examples;
 using Almevia;
 using UnityEngine.UI;
 

@@ -9,7 +9,6 @@ using UnityEngine.Networking;
 using UnityEngine;
 using SimpleDiskUtils;
 using Stores;
-using Security;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 

@@ -1146,7 +1146,7 @@ public class RYSubChefUpgrade : MonoBehaviour {
 		if (!RYUserConfigManager.SharedInstance().CanShowChefBox())
         {
 			if (RYTutorialManager.SharedInstance().CURRENT_TUTORIAL != null) {
-				if(RYTutorialManager.SharedInstance().CURRENT_TUTORIAL.TUTORIAL_ID!=Almevia.TutorialType.OPEN_CHEFBOX && RYTutorialManager.SharedInstance().CURRENT_TUTORIAL.TUTORIAL_ID != Almevia.TutorialType.CLOSE_CHEF_UI_INTRO)
+				if(RYTutorialManager.SharedInstance().CURRENT_TUTORIAL.TUTORIAL_ID!=(int)Almevia.TutorialType.OPEN_CHEFBOX && RYTutorialManager.SharedInstance().CURRENT_TUTORIAL.TUTORIAL_ID != (int)Almevia.TutorialType.CLOSE_CHEF_UI_INTRO)
 					return;
             } else {
 				return;
@@ -1223,7 +1223,7 @@ public class RYSubChefUpgrade : MonoBehaviour {
 
             RYChunkManager.SharedInstance().ResetValues(false);
 
-			RYUserInterfaceManager.SharedInstance().DisplayUserInterface(UserInterface.UserInterfaceStates.NewChefOpenScreen, GetMyCurrentChefId());
+			RYUserInterfaceManager.SharedInstance().DisplayUserInterface(Almevia.UserInterface.UserInterfaceStates.NewChefOpenScreen, GetMyCurrentChefId());
 		}
 		else {
 			// Not enough gold bars: the gold bar shop is opened, carrying ChefDescriptionScreen as

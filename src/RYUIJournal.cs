@@ -7,7 +7,6 @@ using Almevia.UserInterface;
 using TextFx;
 using DG.Tweening;
 using UnityEngine.UI;
-using Framework.Standard;
 
 /// <summary>
 /// Class that acts as interface between the Chef Journal UI and data | Subclass of Almevia.UserInterface.RYUserInterface

@@ -6,7 +6,6 @@ using TMPro;
 using System;
 using Spine.Unity;
 using Almevia.UserInterface;
-using Security;
 using Almevia;
 using DG.Tweening;
 

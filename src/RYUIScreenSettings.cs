@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;
 using Almevia;
-using Almevia.Audio;
 using Almevia.UserInterface;
 using TMPro;
 using UnityEngine;

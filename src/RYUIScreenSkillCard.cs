@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using TMPro;
 
 using Almevia.UserInterface;
-using Almevia.GameField;
 
 /// <summary>
 /// Screen type that adds no behaviour beyond RYUserInterface.

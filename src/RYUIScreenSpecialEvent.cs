@@ -6,7 +6,6 @@ using TMPro;
 using UnityEngine.UI;
 using DG.Tweening;
 using Almevia;
-using Almevia.GameField;
 using Almevia.UserInterface;
 
 /// <summary>

@@ -114,7 +114,7 @@ public class RYUnlimitedLivesManager : IDisposable
 	/// <summary>
 	/// This is to add Unlimted Lives.
 	/// </summary>
-    public void AddUnlimitedLives(int durationInMinuts, bool isFromRobinHood, int m_campaignID)
+    public void AddUnlimitedLives(int durationInMinuts, bool isFromRobinHood = false, int m_campaignID = 0)
     {
         // TimeSpan normalises minutes past 59, so 90 gives 1 hour 30 minutes.
         remainingDays = new TimeSpan(0, durationInMinuts, 0);

@@ -5,8 +5,6 @@ using System;
 using System.IO;
 using System.Reflection.Emit;
 using System.Runtime.Serialization.Formatters.Binary;
-using Assets.SimpleLocalization.Scripts;
-using DarkTonic.MasterAudio;
 using Facebook.Unity;
 using GameAnalyticsSDK;
 using MiniJSON;
@@ -18,7 +16,6 @@ using UnityEngine.Purchasing;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Random = UnityEngine.Random;
-using TBDPUZZLEJAM.Audio;
 
 public class RYUtilities
 {

@@ -1,0 +1,34 @@
+// The game's scenes as the engine would load them from the build's scene list: each builder creates the
+// scene's objects with the game's real components (see SceneBuilder for how serialized fields are set).
+using UnityEngine;
+
+public static class Scenes
+{
+	public const string FirstScene = "RYFirstScene";
+	public const string GameScene = "RYGameScene1";
+
+	public static void Register()
+	{
+		Engine.RegisterScene(0, FirstScene, BuildFirstScene);
+		Engine.RegisterScene(1, GameScene, BuildGameScene);
+	}
+
+	/// <summary>The launch scene: loading blocks, splash, privacy panel and the bob cut-scene, run by RYFirstSceneManager.</summary>
+	static void BuildFirstScene()
+	{
+		GameObject go = SceneBuilder.Create("RYFirstSceneManager", null, typeof(RYFirstSceneManager));
+		RYFirstSceneManager manager = go.GetComponent<RYFirstSceneManager>();
+		SceneBuilder.Set(manager, "mUtilityManager", SceneBuilder.Prefab("RYUtilityManagerController", typeof(RYUtilityManagerController)));
+		SceneBuilder.Wire(manager, go, 0);
+		Transform privacy = manager.transform.Find("mPrivacyPolicy");
+		manager.transform.Find("mPrivacyPolicyConfirmBtn").SetParent(privacy, false);
+		privacy.gameObject.SetActive(false);
+		for (int i = 0; i < SceneBuilder.DefaultArrayLength; i++)
+			manager.transform.Find("m_LoadingBlocks_" + i).gameObject.SetActive(false);
+		go.SetActive(true);
+	}
+
+	static void BuildGameScene()
+	{
+	}
+}

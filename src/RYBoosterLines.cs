@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Booster line graphic held by RYRayEffect.
+/// </summary>
+public class RYBoosterLines : MonoBehaviour
+{
+}

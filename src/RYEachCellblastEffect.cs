@@ -1,0 +1,27 @@
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// Burst played on each chopped cell. It is not pooled (getCellBlastEffect makes a new one each
+/// time), so it destroys itself when done.
+/// </summary>
+public class RYEachCellblastEffect : MonoBehaviour
+{
+	[SerializeField] ParticleSystem m_partSystem;
+
+	public void StartParticleAnimation(bool val)
+	{
+		gameObject.SetActive(true);
+		if (m_partSystem != null)
+		{
+			m_partSystem.Play();
+		}
+		StartCoroutine(animationDone());
+	}
+
+	IEnumerator animationDone()
+	{
+		yield return new WaitForSeconds(1.0f);
+		Destroy(gameObject);
+	}
+}

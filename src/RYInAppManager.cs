@@ -1,0 +1,29 @@
+using System;
+using UnityEngine.Purchasing;
+
+// The game's in-app purchases, through the store (Unity IAP).
+public class RYInAppManager
+{
+    static RYInAppManager mGlobalRef;
+
+    public static RYInAppManager SharedInstance()
+    {
+        if (mGlobalRef == null)
+        {
+            mGlobalRef = new RYInAppManager();
+        }
+        return mGlobalRef;
+    }
+
+    // inCallback gets whether the store answered the restore; what it restored is what the store now owns.
+    public void RestorePurchases(Action<bool> inCallback)
+    {
+        UnityPurchasing.RestoreTransactions((bool success) =>
+        {
+            if (inCallback != null)
+            {
+                inCallback(success);
+            }
+        });
+    }
+}

@@ -1,0 +1,20 @@
+/// <summary>
+/// Special offer spine (Melon) on the level map, playing the offer's animation in the offer's skin.
+/// </summary>
+public class RYSpineUISpecialOfferMelon : RYSpineAnimationUIModel
+{
+	public void AssignSpecialOfferUIProperties()
+	{
+		AnimationModel = RYCellDisplayManager.SharedInstance().GetUISpecialOfferMelonSpineData();
+	}
+
+	public void PlayAnimation(string animName, string skinName)
+	{
+		if (AnimationModel != null && !string.IsNullOrEmpty(skinName))
+		{
+			ChangeSkin(skinName);
+			ReInitialize();
+		}
+		PlayAnimation(animName, null, true);
+	}
+}

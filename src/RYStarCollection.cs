@@ -1,0 +1,39 @@
+using UnityEngine;
+using DG.Tweening;
+using Almevia;
+
+/// <summary>
+/// Pooled burst played where a star ingredient is collected: it pops up and shrinks away (towards
+/// destPos unless that is zero), then hides itself and is free again.
+/// </summary>
+public class RYStarCollection : MonoBehaviour
+{
+	bool m_isInUse = false;
+
+	public bool isAvailable()
+	{
+		return !m_isInUse;
+	}
+
+	public void StartAnimation(Vector3 srcPos, Vector3 destPos, RewardTypes type)
+	{
+		m_isInUse = true;
+		transform.DOKill(false);
+		transform.position = srcPos;
+		transform.localScale = Vector3.one;
+		gameObject.SetActive(true);
+		Sequence s = DOTween.Sequence();
+		s.Append(transform.DOScale(Vector3.one * 1.5f, 0.3f));
+		s.Append(transform.DOScale(Vector3.zero, 0.4f));
+		if (destPos != Vector3.zero)
+		{
+			transform.DOMove(destPos, 0.7f).SetEase(Ease.InSine);
+		}
+		s.OnComplete(() =>
+		{
+			gameObject.SetActive(false);
+			transform.localScale = Vector3.one;
+			m_isInUse = false;
+		});
+	}
+}

@@ -1,0 +1,23 @@
+// Stand-in for the SegTar analytics SDK's server link: requests are accepted and dropped; each answers that the
+// server could not be reached.
+using System;
+using System.Collections.Generic;
+
+namespace SegTar
+{
+	public class STEServerInterface : STEAutoSingletonManager<STEServerInterface>
+	{
+		string mCustomID;
+		eSTEServerType mServerType;
+
+		public string GameLanguage { get; set; }
+		public void UseCustomID(string customID) { mCustomID = customID; }
+		public void EnableDebugLogs(bool enable) { }
+		public void SetServerType(eSTEServerType serverType) { mServerType = serverType; }
+
+		public void PostReqest(eSTEMessageType messageType, Dictionary<string, object> data, Action<STEServerResponse> onResponse, bool isEncrypted, bool isRetry)
+		{
+			if (onResponse != null) onResponse(new STEServerResponse(eSTEResponseStatus.FailedToConnect, null));
+		}
+	}
+}

@@ -1,0 +1,30 @@
+// Stand-in for the Unity engine: the Android Java bridge. There is no Java VM here, so every call answers the type's default.
+using System;
+
+namespace UnityEngine
+{
+	public class AndroidJavaObject : IDisposable
+	{
+		public AndroidJavaObject(string className, params object[] args) { }
+		public T Call<T>(string methodName, params object[] args) { return default(T); }
+		public void Call(string methodName, params object[] args) { }
+		public T CallStatic<T>(string methodName, params object[] args) { return default(T); }
+		public void CallStatic(string methodName, params object[] args) { }
+		public T Get<T>(string fieldName) { return default(T); }
+		public T GetStatic<T>(string fieldName) { return default(T); }
+		public void Dispose() { }
+	}
+	public class AndroidJavaClass : AndroidJavaObject
+	{
+		public AndroidJavaClass(string className) : base(className) { }
+	}
+}
+
+namespace UnityEngine.Rendering
+{
+	public sealed class SortingGroup : Behaviour
+	{
+		public int sortingOrder { get; set; }
+		public string sortingLayerName { get; set; } = "Default";
+	}
+}
