@@ -19,7 +19,7 @@ public static class Program
 		string line;
 		while ((line = Console.In.ReadLine()) != null)
 		{
-			if (!Run(line, Console.Out))
+			if (!Run(line, Console.Out) || Engine.QuitRequested)
 				break;
 			for (; seen < Engine.Exceptions.Count; seen++)
 				Console.Error.WriteLine("exception: " + Engine.Exceptions[seen]);

@@ -16,6 +16,30 @@ public static class SceneBuilder
 
 	static readonly Assembly s_game = typeof(RYFirstSceneManager).Assembly;
 
+	/// <summary>What a prefab of a component of the first kind holds beside it, because the component looks it up with GetComponent.</summary>
+	static readonly (Type kind, Type[] with)[] s_companions =
+	{
+		(typeof(RYSpineAnimationUIModel), new[] { typeof(RectTransform), typeof(Spine.Unity.SkeletonGraphic) }),
+		(typeof(RYSpineUIAnimationModel), new[] { typeof(RectTransform), typeof(Spine.Unity.SkeletonGraphic) }),
+		(typeof(RYSpineAnimationModel), new[] { typeof(Spine.Unity.SkeletonAnimation), typeof(MeshRenderer) }),
+		(typeof(Almevia.UserInterface.RYUserInterface), new[] { typeof(RectTransform), typeof(CanvasGroup) }),
+		(typeof(UnityEngine.UI.Selectable), new[] { typeof(RectTransform), typeof(UnityEngine.UI.Image) }),
+		(typeof(UnityEngine.UI.Graphic), new[] { typeof(RectTransform) }),
+	};
+
+	/// <summary>Adds a component of type t to go, with the companions its kind needs.</summary>
+	public static Component Add(GameObject go, Type t)
+	{
+		if (t == typeof(Transform))
+			return go.transform;
+		foreach (var c in s_companions)
+			if (c.kind.IsAssignableFrom(t))
+				foreach (Type w in c.with)
+					if (go.GetComponent(w) == null)
+						go.AddComponent(w);
+		return go.GetComponent(t) ?? go.AddComponent(t);
+	}
+
 	/// <summary>An inactive object under parent (or a root), so that its components' fields are set before Awake.</summary>
 	public static GameObject Create(string name, Transform parent, params Type[] components)
 	{
@@ -24,7 +48,7 @@ public static class SceneBuilder
 		if (parent != null)
 			go.transform.SetParent(parent, false);
 		foreach (Type t in components)
-			go.AddComponent(t);
+			Add(go, t);
 		return go;
 	}
 
@@ -44,7 +68,9 @@ public static class SceneBuilder
 		string path = "__scene/" + name + "_" + (s_prefabs++);
 		Engine.RegisterPrefab(path, () =>
 		{
-			GameObject p = new GameObject(name, components);
+			GameObject p = new GameObject(name);
+			foreach (Type t in components)
+				Add(p, t);
 			foreach (Component c in p.GetComponents<Component>())
 				Wire(c, p, 0);
 			return p;
@@ -129,7 +155,7 @@ public static class SceneBuilder
 		if (typeof(Component).IsAssignableFrom(t))
 		{
 			GameObject go = Create(name, owner.transform);
-			Component c = t == typeof(Transform) ? go.transform : go.AddComponent(t);
+			Component c = Add(go, t);
 			Wire(c, go, depth + 1);
 			go.SetActive(true);
 			return c;

@@ -25,10 +25,14 @@ public static class Scenes
 		privacy.gameObject.SetActive(false);
 		for (int i = 0; i < SceneBuilder.DefaultArrayLength; i++)
 			manager.transform.Find("m_LoadingBlocks_" + i).gameObject.SetActive(false);
+		global::GameScene.HandlerButtons(manager, go);
+		global::GameScene.Companions(go);
 		go.SetActive(true);
 	}
 
+	/// <summary>The game scene: level map and game play, opened by RYUserInterfaceManager (see GameScene).</summary>
 	static void BuildGameScene()
 	{
+		global::GameScene.Build();
 	}
 }

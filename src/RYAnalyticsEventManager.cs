@@ -865,7 +865,7 @@ public class RYAnalyticsEventManager : MonoBehaviour {
 	/// <param name="CurrentEvolvlevel">Current evolvlevel.</param>
 	/// <param name="CurrentUpgradelevel">Current upgradelevel.</param>
 	/// <param name="isFromTeamSelectionIngame">If set to <c>true</c> is from team selection ingame.</param>
-	public void ChefUpgraded(string chefNameForApsalar, int CurrentEvolvlevel, int CurrentUpgradelevel, bool isFromTeamSelectionIngame)
+	public void ChefUpgraded(string chefNameForApsalar, int CurrentEvolvlevel, int CurrentUpgradelevel, bool isFromTeamSelectionIngame = false)
 	{
 		levelComplted = "Level_" + ( RYUserConfigManager.SharedInstance().LevelProgress.Count + 1).ToString("D3"); 
 		string chefName = chefNameForApsalar + "" + CurrentEvolvlevel.ToString() + "_SL" + CurrentUpgradelevel.ToString();

@@ -460,7 +460,7 @@ public class RYAssetBundleManager : MonoBehaviour {
     * @param version as a number to be read from plist file.Max value would soon be hardcoded
     * @param inAssetURL as a relative url which is for the file to be downloaded from network
     */ 
-	public void downloadAssetBundles(AlmeviaAssetBundleType idType, int version, string inAssetURL, System.Action<float> inProgressCallback, System.Action<bool> inCompleteCallback, bool fromStream, bool isStreamVersion = false ,AlmeviaAssetBundle bundletype=AlmeviaAssetBundle.eNone)
+	public void downloadAssetBundles(AlmeviaAssetBundleType idType, int version, string inAssetURL, System.Action<float> inProgressCallback, System.Action<bool> inCompleteCallback, bool fromStream = false, bool isStreamVersion = false ,AlmeviaAssetBundle bundletype=AlmeviaAssetBundle.eNone)
     {  
         // Streamed bundles always start at version 12. A version from config then replaces it
         // unless the config returns -1. So a configured recipe, blocker or context-spine version

@@ -156,8 +156,8 @@ public partial class RYCell : MonoBehaviour, IRYCell
     public void changeCellTypeTo(
 	    IngredientsType index,
 	    IngredientBlockers inBlocker,
-	    int inBlockerStrength,
-	    BoosterData boosterData)
+	    int inBlockerStrength = 0,
+	    BoosterData boosterData = null)
     {
 	    m_cellIndex = index;
 	    m_booster = boosterData;

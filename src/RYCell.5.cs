@@ -152,7 +152,7 @@ public partial class RYCell : MonoBehaviour, IRYCell
 			rayEffect.transform.position = base.gameObject.transform.position;
 			// A side with no end cell starts and ends its ray at this cell's own position.
 			rayEffect.StartAnimation((!(rYCell != null)) ? base.gameObject.transform.position : rYCell.transform.position, num3, (!(rYCell2 != null)) ? base.gameObject.transform.position : rYCell2.transform.position, num4, m_cellIndex, IngredientBoosters.eHorizontalBooster);
-			newCircularBlastEffect(b: true, m_booster.m_boosterIndex);
+			newCircularBlastEffect(true, m_booster.m_boosterIndex);
 		}
 		// Same collection as the row, on the column: the top arm ends at the smallest X and the
 		// bottom at the largest.
@@ -251,7 +251,7 @@ public partial class RYCell : MonoBehaviour, IRYCell
 			RYRayEffect rayEffect2 = RYCellDisplayManager.SharedInstance().getRayEffect();
 			rayEffect2.transform.position = base.gameObject.transform.position;
 			rayEffect2.StartAnimation((!(rYCell3 != null)) ? base.gameObject.transform.position : rYCell3.transform.position, num7, (!(rYCell4 != null)) ? base.gameObject.transform.position : rYCell4.transform.position, num8, m_cellIndex, IngredientBoosters.eVerticalBooster);
-			newCircularBlastEffect(b: true, m_booster.m_boosterIndex);
+			newCircularBlastEffect(true, m_booster.m_boosterIndex);
 		}
 		if (((int)boosterType & 0x10) != 0 && CELL_TYPE != CellTypes.eBreakableBlocker)
 		{
@@ -472,7 +472,7 @@ public partial class RYCell : MonoBehaviour, IRYCell
 			RYRayEffect rayEffect4 = RYCellDisplayManager.SharedInstance().getRayEffect();
 			rayEffect4.transform.position = base.gameObject.transform.position;
 			rayEffect4.StartAnimation((!(rYCell5 != null)) ? base.gameObject.transform.position : rYCell5.transform.position, num17, (!(rYCell6 != null)) ? base.gameObject.transform.position : rYCell6.transform.position, num18, m_cellIndex, IngredientBoosters.eHorizontalBooster);
-			newCircularBlastEffect(b: true, m_booster.m_boosterIndex);
+			newCircularBlastEffect(true, m_booster.m_boosterIndex);
 		}
 		if (((int)boosterType & 0x400) != 0 && CELL_TYPE != CellTypes.eBreakableBlocker)
 		{
@@ -670,7 +670,7 @@ public partial class RYCell : MonoBehaviour, IRYCell
 			RYRayEffect rayEffect6 = RYCellDisplayManager.SharedInstance().getRayEffect();
 			rayEffect6.transform.position = base.gameObject.transform.position;
 			rayEffect6.StartAnimation((!(rYCell9 != null)) ? base.gameObject.transform.position : rYCell9.transform.position, num31, (!(rYCell10 != null)) ? base.gameObject.transform.position : rYCell10.transform.position, num29, m_cellIndex, IngredientBoosters.e3MovesBooster);
-			newCircularBlastEffect(b: true, m_booster.m_boosterIndex);
+			newCircularBlastEffect(true, m_booster.m_boosterIndex);
 		}
 		// The broom stick fires only when this cell has no blocker. Its index is cleared before
 		// the scan, so this cell no longer reads as a broom stick during it, and the scan also

@@ -91,15 +91,15 @@ public partial class RYCell : MonoBehaviour, IRYCell
 		// stack, then jam jar queue. Only the grocery bag passes isChop true.
 		if (collectibleTypeGroceryBag != null)
 		{
-			collectibleTypeGroceryBag.playCellAnimation(CellAnimations.eChop, looping: false, 1f, m_cellIndex, null,isChop:true);
+			collectibleTypeGroceryBag.playCellAnimation(CellAnimations.eChop, false, 1f, m_cellIndex, null, true);
 		}
 		else if (jamJarStack != null)
 		{
-			jamJarStack.playCellAnimation(CellAnimations.eChop, looping: false, 1f, m_cellIndex, null,isChop:false);
+			jamJarStack.playCellAnimation(CellAnimations.eChop, false, 1f, m_cellIndex, null, false);
 		}
 		else if (jamjarQueue != null)
 		{
-			jamjarQueue.playCellAnimation(CellAnimations.eChop, looping: false, 1f, m_cellIndex, null, isChop: false);
+			jamjarQueue.playCellAnimation(CellAnimations.eChop, false, 1f, m_cellIndex, null, false);
 		}
 		RYGridManager grid = RYGameSceneManager.SharedInstance().mGridManager;
 
@@ -124,10 +124,10 @@ public partial class RYCell : MonoBehaviour, IRYCell
 
 
 			righyRightSide.displaySplash(
-		a_position: gameObject.transform.position,
-		a_cell_index: m_cellIndex, 
-		a_ingridientInstance: RYGridConfigManger.Instance().getCurrentLevelIngredientSet(), 
-		a_transmittedBooster: _sp_booster);
+		gameObject.transform.position,
+		m_cellIndex, 
+		RYGridConfigManger.Instance().getCurrentLevelIngredientSet(), 
+		_sp_booster);
 		}
 		yield break;
 	}
@@ -291,7 +291,7 @@ public partial class RYCell : MonoBehaviour, IRYCell
 		{
 			changeCellTypeTo(toChange, CELL_BLOCKER, BLOCKER_STRENGTH, CELL_BOOSTER_DATA);
 			updateCellDisplay();
-			playCellAnimation(CellAnimations.eIdle, looping: true);
+			playCellAnimation(CellAnimations.eIdle, true);
 		}, 1f, local: true);
 	}
 
@@ -634,7 +634,7 @@ public partial class RYCell : MonoBehaviour, IRYCell
 			// are left unchanged.
 			if (cellsAffectedBroomStickSide[i].CELL_BOOSTER == (int)IngredientBoosters.eNone)
 			{
-				cellsAffectedBroomStickSide[i].setAnimationState(onStart: false);
+				cellsAffectedBroomStickSide[i].setAnimationState(false);
 			}
 		}
 		// Rows are swept two at a time, with 0.8 seconds per pair. For 9 rows that is 5 pairs, or

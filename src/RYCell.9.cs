@@ -14,7 +14,7 @@ public partial class RYCell : MonoBehaviour, IRYCell
 	/// until the hit animation ends, and the callback runs exactly once per call on every chop
 	/// path.
 	/// </summary>
-	public void playCellAnimation (CellAnimations anim, bool loop, float timeScale = 1, System.Action<bool> callback = null, bool setUpPose = true) {
+	public void playCellAnimation (CellAnimations anim, bool loop = true, float timeScale = 1, System.Action<bool> callback = null, bool setUpPose = true) {
 		CellTypes type = CELL_TYPE;
 		RYGridManager gridM = RYGameSceneManager.SharedInstance().mGridManager; 
 

@@ -541,7 +541,7 @@ public class RYChefUI : RYSpineAnimationUIModel
         }
     }
 
-    public void ChangeChefLook(int inEvolveLevel, int inUpgardeLvl)
+    public void ChangeChefLook(int inEvolveLevel, int inUpgardeLvl = 0)
     {
         if (AnimationModel != null)
         {

@@ -26,7 +26,7 @@ public class RYGameCenterManager
         return null;
     }
 
-    public void LoginToGameCenter(Action<bool> inCallback)
+    public void LoginToGameCenter(Action<bool> inCallback, bool inUserInitiated = false)
     {
         RYUtilities.LogText("Game Center: no game service on this device");
         if (inCallback != null)

@@ -457,6 +457,12 @@ public class RYGamePlayer
 		return FindGoal(GoalType.eBlockers, (int)inBlocker) != null;
 	}
 
+	public bool IS_PIZZA_BLOCKER_GOAL { get { return IsBlockerTypeExistInGoal(IngredientBlockers.ePizza); } }
+
+	public bool IS_RAINBOW_CAKE_GOAL { get { return IsBlockerTypeExistInGoal(IngredientBlockers.eRainbowCake); } }
+
+	public bool IS_GROCERYBAG_BLOCKER_GOAL { get { return IsBlockerTypeExistInGoal(IngredientBlockers.eGroceryBag); } }
+
 	public void collectedIngredients(IngredientsType inType, int inCount = 1)
 	{
 		ReduceGoal(GoalType.eIngredient, (int)inType, inCount);

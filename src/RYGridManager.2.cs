@@ -377,8 +377,8 @@ public partial class RYGridManager : MonoBehaviour
         }
          cxe = null;
         animateOverLay(0,m_finalAlpha,m_overlayTime,false);
-        inCell.playFlyAnimation();
-        RYGameSceneManager.SharedInstance().PostMatch(inCell.CELL_INDEX);
+        inCell.playFlyAnimation(0, extraCells.Count);
+        RYGameSceneManager.SharedInstance().PostMatch(inCell.CELL_INDEX, extraCells.Count);
         fillBoosterMeter(extraCells);
         int score = getScore(extraCells);
         RYGamePlayer.SharedInstance().updateInGameBoosterCount();
@@ -386,7 +386,7 @@ public partial class RYGridManager : MonoBehaviour
         m_allMoveEffectsCompleted = false;
         // m_matchedCells must hold at least one cell here, since its first and last entries are
         // read for the score animation.
-        RYGameSceneManager.SharedInstance().mEnvtSystem.SetHealthPoint(score, 0.4f, m_matchedCells.Count);
+        RYGameSceneManager.SharedInstance().mEnvtSystem.SetHealthPoint(score, 0.4f, m_matchedCells.Count, false, true, 1f);
         animateScoreValueOnIngredient(score, m_matchedCells[0].CELL_INDEX, m_matchedCells[m_matchedCells.Count - 1].transform.position);
         RYGamePlayer.SharedInstance().updateRemainingHitPoints(score);
 
@@ -614,7 +614,7 @@ public partial class RYGridManager : MonoBehaviour
 
                     getBoosterHighlightedCells(inCell, inCell.CELL_BOOSTER);
                     lastcell = inCell;
-                    RYGameSceneManager.SharedInstance().PostMatch(lastcell.CELL_INDEX);
+                    RYGameSceneManager.SharedInstance().PostMatch(lastcell.CELL_INDEX, extraCells.Count);
 
                     for (int i = 0; i < m_GridRowCount; i++)
                     {
@@ -654,7 +654,7 @@ public partial class RYGridManager : MonoBehaviour
 
                     RYGamePlayer.SharedInstance().updateRecipeCompletedInThisTurn(score);
 
-                    RYGameSceneManager.SharedInstance().mEnvtSystem.SetHealthPoint(score, 0, 1, false);
+                    RYGameSceneManager.SharedInstance().mEnvtSystem.SetHealthPoint(score, 0, 1, false, true, 1f);
 
                     animateScoreValueOnIngredient(score, inCell.CELL_INDEX, inCell.transform.position);
 
@@ -689,7 +689,7 @@ public partial class RYGridManager : MonoBehaviour
                             RYColorBombLine bombLine = m_piecesMechanism.getAvailableColorBombLine();
                             if (i < remainingCells.Count)
                             {
-                                bombLine.playAnimation(inCell.transform.position, remainingCells[i].transform.position, 2, remainingCells[i], applyPressedState);
+                                bombLine.playAnimation(inCell.transform.position, remainingCells[i].transform.position, 2, remainingCells[i], applyPressedState, false);
                             }
                         }
                         yield return new WaitForSeconds(0.5f);

@@ -227,14 +227,14 @@ public partial class RYLevelMapScreen : RYUserInterface
 	#region Auto opened screens
 
 	/// <summary>
-	/// Once a day, a player not logged in to Facebook who can still get the login reward is asked to
-	/// log in.
+	/// Once a day, from the level the Facebook button shows on, a player not logged in who has not
+	/// had the login reward is asked to log in.
 	/// </summary>
 	IEnumerator CheckForFacebookLogin()
 	{
 		string today = DateTime.Now.Date.ToString();
-		if (!RYFacebookManager.SharedInstance().IS_FB_LOGGEDIN && PlayerPrefs.GetInt("FBLogin_Credited", 0) == 0
-			&& RYUtilities.CanFBReward() && PlayerPrefs.GetString("fb_login_prompt_date", string.Empty) != today)
+		if (!RYFacebookManager.SharedInstance().IS_FB_LOGGEDIN && RYConfigManager.SharedInstance().GetFbLevelMapLoginstartLevel() <= RYUserConfigManager.SharedInstance().LevelProgress.Count
+			&& PlayerPrefs.GetInt("FBLogin_Credited", 0) == 0 && PlayerPrefs.GetString("fb_login_prompt_date", string.Empty) != today)
 		{
 			yield return mWait02;
 			PlayerPrefs.SetString("fb_login_prompt_date", today);

@@ -383,7 +383,7 @@ public class RYSpecialOfferManagerBundle : IDisposable
 	/// unexpired, arming the level map timer. Expired started offers are deleted. Not-started
 	/// offers are passed over.
 	/// </summary>
-	public bool CanShowOfferInLevelMap(bool shouldLoadNewAd)
+	public bool CanShowOfferInLevelMap(bool shouldLoadNewAd = false)
 	{
 		bool isOfferReady = false;
 		int count = m_offerDetailsStructBundleList.Count; 

@@ -89,7 +89,7 @@ public class RYSpineAnimationModel : MonoBehaviour {
     /// with false. If the component exists but no data asset is set, nothing happens and no
     /// callback runs.
     /// </summary>
-    public void AddAnimation(string inAnimName, System.Action<bool> inOnAnimLoopComplete, bool inLoop = false, float inTimeScale = 1.0f, bool setUpPose = true, System.Action<bool> inOnAnimLoopStart = null)
+    public void AddAnimation(string inAnimName, System.Action<bool> inOnAnimLoopComplete = null, bool inLoop = false, float inTimeScale = 1.0f, bool setUpPose = true, System.Action<bool> inOnAnimLoopStart = null)
     {
         string[] availableAnimNames = GetAnimationNames();
         bool requestedAnimationNameAvailable = false;

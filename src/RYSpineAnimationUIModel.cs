@@ -252,7 +252,7 @@ public class RYSpineAnimationUIModel : MonoBehaviour {
 		mSpineAnimationComponent.Initialize (true);
 	}
 
-	protected void ChangeColor(Color inColor)
+	public void ChangeColor(Color inColor)
 	{
 		mSpineAnimationComponent.color = inColor;
 	}

@@ -4,7 +4,8 @@ using Almevia;
 
 /// <summary>
 /// Pooled burst played where a star ingredient is collected: it pops up and shrinks away (towards
-/// destPos unless that is zero), then hides itself and is free again.
+/// destPos unless that is zero), then hides itself and is free again. Without inPopUp it only
+/// shrinks away (the cell's own blast already shows the pop).
 /// </summary>
 public class RYStarCollection : MonoBehaviour
 {
@@ -15,7 +16,7 @@ public class RYStarCollection : MonoBehaviour
 		return !m_isInUse;
 	}
 
-	public void StartAnimation(Vector3 srcPos, Vector3 destPos, RewardTypes type)
+	public void StartAnimation(Vector3 srcPos, Vector3 destPos, RewardTypes type, bool inPopUp = true)
 	{
 		m_isInUse = true;
 		transform.DOKill(false);
@@ -23,7 +24,10 @@ public class RYStarCollection : MonoBehaviour
 		transform.localScale = Vector3.one;
 		gameObject.SetActive(true);
 		Sequence s = DOTween.Sequence();
-		s.Append(transform.DOScale(Vector3.one * 1.5f, 0.3f));
+		if (inPopUp)
+		{
+			s.Append(transform.DOScale(Vector3.one * 1.5f, 0.3f));
+		}
 		s.Append(transform.DOScale(Vector3.zero, 0.4f));
 		if (destPos != Vector3.zero)
 		{

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Almevia;
+using Almevia.UserInterface;
 using MiniJSON;
 using UnityEngine;
 using UnityEngine.Purchasing;

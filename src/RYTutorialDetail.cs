@@ -13,6 +13,9 @@ public class RYTutorialDetail
 	MandatoryLevel m_mandatoryLevel;
 	int m_chefId;
 	bool m_canReverseMatch;
+	string m_title;
+	string m_description;
+	bool m_requireChef;
 
 	public RYTutorialDetail(int tutorialId, List<object> matchCells, int nextId, int levelNo, TutorialType tutorialType, MandatoryLevel mandatoryLevel, bool requireGesture, string title, string description, int imageId, TutorialPositions chefAlignment, Positions textAlignment, bool requireChef, int chefId, bool canReverseMatch)
 	{
@@ -23,6 +26,9 @@ public class RYTutorialDetail
 		m_mandatoryLevel = mandatoryLevel;
 		m_chefId = chefId;
 		m_canReverseMatch = canReverseMatch;
+		m_title = title;
+		m_description = description;
+		m_requireChef = requireChef;
 	}
 
 	public int TUTORIAL_ID { get { return m_tutorialId; } }
@@ -32,4 +38,7 @@ public class RYTutorialDetail
 	public MandatoryLevel MANDATORY_LEVEL { get { return m_mandatoryLevel; } }
 	public int CHEF_ID { get { return m_chefId; } }
 	public bool CAN_REVERSE_MATCH { get { return m_canReverseMatch; } }
+	public string TITLE { get { return m_title; } }
+	public string DESCRIPTION { get { return m_description; } }
+	public bool REQUIRE_CHEF { get { return m_requireChef; } }
 }

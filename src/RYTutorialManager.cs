@@ -1,4 +1,3 @@
-using UnityEngine;
 using Almevia;
 using Almevia.UserInterface;
 
@@ -8,7 +7,7 @@ using Almevia.UserInterface;
 /// TriggerCurrentTutorialExecuted records it as done and moves to its next_id step, and EndTutorial
 /// closes the layer.
 /// </summary>
-public class RYTutorialManager : MonoBehaviour
+public class RYTutorialManager
 {
     private static RYTutorialManager mGlobalRef;
 
@@ -25,9 +24,7 @@ public class RYTutorialManager : MonoBehaviour
     {
         if (mGlobalRef == null)
         {
-            GameObject obj = new GameObject("TutorialManager");
-            obj.transform.SetParent(RYUtilityManagerController.GetController().transform);
-            mGlobalRef = obj.AddComponent<RYTutorialManager>();
+            mGlobalRef = new RYTutorialManager();
             GameEventManager.Instance.EventTutorialDialogAnimationCompleted += mGlobalRef.OnTutorialDialogAnimationCompleted;
         }
         return mGlobalRef;

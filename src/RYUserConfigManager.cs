@@ -1297,6 +1297,11 @@ public partial class RYUserConfigManager
 		return lRetCount;
 	}
 
+	public int getUsersExtraHearts()
+	{
+		return mUserDetails.ContainsKey ("extra_user_hearts") ? System.Convert.ToInt32(mUserDetails["extra_user_hearts"]) : 0;
+	}
+
 	public void setUsersExtraHearts(int count, bool writeImmediate = true)
 	{
 		if (mUserDetails.ContainsKey ("extra_user_hearts"))

@@ -285,6 +285,7 @@ namespace Almevia
 
 	public enum TutorialType
 	{
+		eGamePlay,
 		eSpecialBoosterTutorial,
 		eChefEvolvAndUpgradeTutorial,
 		eRecipeTutorial,
@@ -297,7 +298,6 @@ namespace Almevia
 		eCollectible,
 		eBoosterFall,
 		eIngredientTutorial,
-		eGamePlay,
 		eBoostertTutorial,
 		eGoalTutorial,
 		OPEN_CHEFBOX = 1001,

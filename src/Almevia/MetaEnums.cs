@@ -2,7 +2,7 @@ namespace Almevia
 {
 	public enum CurrencyType
 	{
-		eGoldBars,
+		eGoldBars = 21,
 		eStars,
 	}
 

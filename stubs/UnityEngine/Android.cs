@@ -7,10 +7,7 @@ namespace UnityEngine
 	{
 		public AndroidJavaObject(string className, params object[] args) { }
 		public T Call<T>(string methodName, params object[] args) { return default(T); }
-		public void Call(string methodName, params object[] args) { }
 		public T CallStatic<T>(string methodName, params object[] args) { return default(T); }
-		public void CallStatic(string methodName, params object[] args) { }
-		public T Get<T>(string fieldName) { return default(T); }
 		public T GetStatic<T>(string fieldName) { return default(T); }
 		public void Dispose() { }
 	}
@@ -22,9 +19,9 @@ namespace UnityEngine
 
 namespace UnityEngine.Rendering
 {
+	// Only here so that `using UnityEngine.Rendering;` resolves; sorting is not drawn.
 	public sealed class SortingGroup : Behaviour
 	{
 		public int sortingOrder { get; set; }
-		public string sortingLayerName { get; set; } = "Default";
 	}
 }

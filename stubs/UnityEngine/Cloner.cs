@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 
@@ -84,14 +85,18 @@ namespace UnityEngine
 				|| t == typeof(ScriptableObject) || typeof(Transform).IsAssignableFrom(t);
 		}
 
+		static readonly Dictionary<Type, FieldInfo[]> s_fields = new Dictionary<Type, FieldInfo[]>();
 		static void CopyFields(object src, object dst, Dictionary<object, object> map)
 		{
-			for (Type t = src.GetType(); t != null && !EngineBase(t); t = t.BaseType)
-				foreach (FieldInfo f in t.GetFields(Fields))
-				{
-					if (f.IsLiteral || f.IsDefined(typeof(NonSerializedAttribute)) || !Copied(f)) continue;
-					f.SetValue(dst, CopyValue(f.GetValue(src), map));
-				}
+			Type type = src.GetType();
+			if (!s_fields.TryGetValue(type, out FieldInfo[] fields))
+			{
+				var list = new List<FieldInfo>();
+				for (Type t = type; t != null && !EngineBase(t); t = t.BaseType)
+					list.AddRange(t.GetFields(Fields).Where(f => !f.IsLiteral && !f.IsDefined(typeof(NonSerializedAttribute)) && Copied(f)));
+				s_fields[type] = fields = list.ToArray();
+			}
+			foreach (FieldInfo f in fields) f.SetValue(dst, CopyValue(f.GetValue(src), map));
 		}
 
 		// Unity's rules for the game's fields (public or [SerializeField], of a serializable type); the stand-ins' own fields are all kept.

@@ -262,14 +262,14 @@ namespace UnityEngine
 				object r = m.Invoke(mb, m.GetParameters().Length == 0 ? null : new[] { arg });
 				if (r is IEnumerator e && mb.m_gameObject.activeInHierarchy) StartCoroutine(mb, e);
 			}
-			catch (TargetInvocationException e) { Report(e.InnerException); }
+			catch (Exception e) { Report(e is TargetInvocationException t ? t.InnerException : e); }
 			return true;
 		}
 		internal static bool Send(MonoBehaviour mb, string name, object arg) { return !mb.m_destroyed && Call(mb, name, arg); }
 		public static void Broadcast(string message, object arg = null)
 		{
 			foreach (MonoBehaviour mb in s_behaviours.ToList())
-				if (!mb.m_destroyed && mb.m_gameObject.m_live) Call(mb, message, arg);
+				if (!mb.m_destroyed && mb.m_gameObject.m_live && mb.m_gameObject.activeInHierarchy) Call(mb, message, arg);
 		}
 		internal static void Report(Exception e)
 		{
@@ -351,7 +351,7 @@ namespace UnityEngine
 			catch (Exception e) { Report(e); more = false; }
 			if (!more || c.m_done) { Stop(c); return; }
 			object w = c.m_routine.Current;
-			if (w is IEnumerator nested)
+			if (w is IEnumerator nested && !(w is CustomYieldInstruction))
 			{
 				Coroutine k = StartCoroutine(c.m_owner, nested);
 				if (k != null) k.m_nested = true;

@@ -7,11 +7,6 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public class ResourceRequest : AsyncOperation
-	{
-		public Object asset { get; internal set; }
-	}
-
 	public static class Resources
 	{
 		internal static readonly Dictionary<(string, Type), Object> s_cache = new Dictionary<(string, Type), Object>();
@@ -25,15 +20,6 @@ namespace UnityEngine
 			o = Placeholder(path, type, false);
 			if (o != null) s_cache[(path, type)] = o;
 			return o;
-		}
-		public static T[] LoadAll<T>(string path) where T : Object { T one = Load<T>(path); return one == null ? new T[0] : new[] { one }; }
-		public static ResourceRequest LoadAsync(string path) { return LoadAsync(path, typeof(Object)); }
-		public static ResourceRequest LoadAsync<T>(string path) where T : Object { return LoadAsync(path, typeof(T)); }
-		public static ResourceRequest LoadAsync(string path, Type type)
-		{
-			var r = new ResourceRequest { asset = Load(path, type) };
-			r.Finish();
-			return r;
 		}
 		public static AsyncOperation UnloadUnusedAssets() { var op = new AsyncOperation(); op.Finish(); return op; }
 		public static void UnloadAsset(Object assetToUnload) { foreach (var k in s_cache.Where(p => p.Value == (object)assetToUnload).Select(p => p.Key).ToList()) s_cache.Remove(k); }

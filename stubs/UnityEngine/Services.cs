@@ -144,7 +144,6 @@ namespace UnityEngine
 	public class TextAsset : Object
 	{
 		readonly byte[] m_bytes;
-		public TextAsset() : this("") { }
 		public TextAsset(string text) { m_bytes = Encoding.UTF8.GetBytes(text ?? ""); }
 		internal TextAsset(byte[] bytes) { m_bytes = bytes; }
 		public byte[] bytes { get { return m_bytes; } }

@@ -30,21 +30,12 @@ namespace UnityEngine
 		public bool MoveNext() { return keepWaiting; }
 		public virtual void Reset() { }
 	}
+	// Waits on the unscaled clock (the engine times it; keepWaiting alone never holds a coroutine).
 	public class WaitForSecondsRealtime : CustomYieldInstruction
 	{
 		public float waitTime { get; set; }
-		float m_until = -1f;
 		public WaitForSecondsRealtime(float time) { waitTime = time; }
-		public override bool keepWaiting
-		{
-			get
-			{
-				if (m_until < 0) m_until = Time.realtimeSinceStartup + waitTime;
-				if (Time.realtimeSinceStartup < m_until) return true;
-				m_until = -1f;
-				return false;
-			}
-		}
+		public override bool keepWaiting { get { return false; } }
 	}
 	public sealed class WaitUntil : CustomYieldInstruction
 	{

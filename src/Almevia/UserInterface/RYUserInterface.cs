@@ -221,7 +221,7 @@ namespace Almevia.UserInterface
             public UserInterfaceStates mSourceState = UserInterfaceStates.NoState;
             public AlertStatus mCloseStatus = AlertStatus.eNuetral;
 
-            public UserInterfaceCommunicationData(UserInterfaceStates inSource, AlertStatus inStatus, object otherData)
+            public UserInterfaceCommunicationData(UserInterfaceStates inSource, AlertStatus inStatus = AlertStatus.eNuetral, object otherData = null)
             {
                 mSourceState = inSource;
                 mCloseStatus = inStatus;

@@ -1,0 +1,25 @@
+using System;
+using System.IO;
+using UnityEngine;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Starts the game the way the start program does, each time from a fresh profile.</summary>
+public static class GameRun
+{
+	public static void Launch()
+	{
+		Engine.DataPath = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(Engine.DataPath);
+		Program.Start();
+	}
+
+	/// <summary>Launches, accepts the privacy terms and runs until the game scene's level map is up.</summary>
+	public static void ToLevelMap()
+	{
+		Launch();
+		Engine.RunSeconds(2);
+		Program.Tap("mPrivacyPolicyConfirmBtn");
+		Engine.RunSeconds(20);
+	}
+}

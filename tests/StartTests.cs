@@ -1,0 +1,29 @@
+using System.IO;
+using Almevia.UserInterface;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public class StartTests
+{
+	[Fact]
+	public void FirstLaunchGoesThroughPrivacyAndLoadingToTheLevelMap()
+	{
+		GameRun.ToLevelMap();
+		Assert.Equal(Scenes.GameScene, SceneManager.GetActiveScene().name);
+		Assert.Equal(1, PlayerPrefs.GetInt("gdpr_accepted", 0));
+		Assert.Equal(UserInterfaceStates.LevelMap, RYUserInterfaceManager.SharedInstance().CURRENT_UI.UI_STATE);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void TypedCommandsShowTheOpenScreen()
+	{
+		GameRun.Launch();
+		StringWriter output = new StringWriter();
+		Assert.True(Program.Run("wait 2", output));
+		Assert.True(Program.Run("show", output));
+		Assert.Contains("mPrivacyPolicyConfirmBtn", output.ToString());
+		Assert.False(Program.Run("quit", output));
+	}
+}
