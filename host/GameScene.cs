@@ -144,6 +144,40 @@ public static class GameScene
 		}
 	}
 
+	/// <summary>Gives a serialized array of objects n empty slots, for Fill to fill (what the inspector shows as its size).</summary>
+	static void Slots(Component target, int n, params string[] fields)
+	{
+		foreach (string field in fields)
+			SceneBuilder.Set(target, field, Array.CreateInstance(FieldType(target, field).GetElementType(), n));
+	}
+
+	/// <summary>Fills the empty slots of serialized arrays of objects (sized in the class or by Slots) with new children,
+	/// in every game component under root, as wiring does for arrays that hold nothing.</summary>
+	static void Fill(GameObject root)
+	{
+		foreach (Component c in root.GetComponentsInChildren<Component>(true).Where(c => c.GetType().Assembly == s_game).ToList())
+			for (Type ct = c.GetType(); ct != null && ct.Assembly == s_game; ct = ct.BaseType)
+				foreach (FieldInfo f in ct.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					Type e = f.FieldType.IsArray ? f.FieldType.GetElementType() : null;
+					if (e == null || !typeof(UnityEngine.Object).IsAssignableFrom(e) || e.IsAbstract || !(f.IsPublic || f.IsDefined(typeof(SerializeField))) || !(f.GetValue(c) is Array a))
+						continue;
+					for (int i = 0; i < a.Length; i++)
+					{
+						if (a.GetValue(i) is UnityEngine.Object o && o)
+							continue;
+						if (e != typeof(GameObject) && !typeof(Component).IsAssignableFrom(e))
+						{
+							a.SetValue(Resources.Load(f.Name + "_" + i, e), i);
+							continue;
+						}
+						GameObject go = Child(c.gameObject, f.Name + "_" + i, e == typeof(Transform) || e == typeof(GameObject) ? Type.EmptyTypes : new[] { e });
+						a.SetValue(e == typeof(GameObject) ? go : (object)go.GetComponent(e), i);
+						Wire(go);
+					}
+				}
+	}
+
 	/// <summary>Components that game classes take from their own object (GetComponent on themselves), by game base class.</summary>
 	static readonly (string owner, Type companion)[] s_companions =
 	{
@@ -160,6 +194,9 @@ public static class GameScene
 		("RYTMPCurvedText", typeof(TMPro.TextMeshProUGUI)),
 		("SkillCardStars", typeof(Image)),
 		("RYChefUpgradeUI", typeof(RectTransform)),
+		("RYScoreAnimation", typeof(RectTransform)),
+		("RYAchievementPanel", typeof(RectTransform)),
+		("RYDailyLoginCell", typeof(RectTransform)),
 	};
 
 	/// <summary>Adds to every object under root (active or not) the components its game classes take from their own object.</summary>
@@ -208,6 +245,13 @@ public static class GameScene
 		}
 	}
 
+	/// <summary>A GameObject field holding a prefab with the given components.</summary>
+	static void PrefabField(Component target, string field, params string[] components)
+	{
+		if (target != null)
+			SceneBuilder.Set(target, field, SceneBuilder.Prefab(field, Types(components)));
+	}
+
 	static Type FieldType(Component target, string field)
 	{
 		for (Type t = target.GetType(); t != null; t = t.BaseType)
@@ -236,6 +280,7 @@ public static class GameScene
 			GameObject go = new GameObject(path.Split('/').Last(), components);
 			build?.Invoke(go);
 			Wire(go);
+			Fill(go);
 			Companions(go);
 			return go;
 		});
@@ -263,6 +308,59 @@ public static class GameScene
 		Prefab("GridItems/pIngredientBottle", null, Types("RYIngredientBottle"));
 		Prefab("Effects/LevelFinishEffect", null);
 		Prefab("Effects/RecipeFinishEffect", null);
+		Engine.RegisterAsset("ScriptableObjects/ApplianceDetails", ApplianceDetails);
+	}
+
+	/// <summary>How many appliance and item slots the appliance art holds (ids in appliance_details index into them).</summary>
+	const int ApplianceSlots = 64;
+
+	/// <summary>The appliance art: sprites for each appliance base, top and centre id, and each item's sprite, animation and
+	/// place (the transforms of a prefab).</summary>
+	static UnityEngine.Object ApplianceDetails()
+	{
+		Type t = G("RYEnvtScriptableHolder");
+		if (t == null)
+			return null;
+		ScriptableObject holder = ScriptableObject.CreateInstance(t);
+		holder.name = "ApplianceDetails";
+		GameObject items = Prefab("ScriptableObjects/ApplianceItems", p =>
+		{
+			for (int i = 0; i < ApplianceSlots; i++)
+				Child(p, "Item_" + (i + 1)).transform.localPosition = new Vector3(0.5f + 0.2f * (i % 3), 0.3f, 0f);
+		});
+		Func<string, Sprite[]> sprites = n => Enumerable.Range(0, ApplianceSlots).Select(i => Resources.Load<Sprite>("Appliances/" + n + "_" + i)).ToArray();
+		SceneBuilder.Set(holder, "m_ItemPossition", Enumerable.Range(0, ApplianceSlots).Select(i => items.transform.GetChild(i)).ToArray());
+		SceneBuilder.Set(holder, "m_Appliances_top_Sprite", sprites("top"));
+		SceneBuilder.Set(holder, "m_Appliances_center_Sprite", sprites("center"));
+		SceneBuilder.Set(holder, "m_Appliances_base_Sprite", sprites("base"));
+		SceneBuilder.Set(holder, "m_Items_Sprite", sprites("item"));
+		SceneBuilder.Set(holder, "m_ItemAnimationController", Enumerable.Range(0, ApplianceSlots).Select(i => Resources.Load<RuntimeAnimatorController>("Appliances/item_" + i)).ToArray());
+		return holder;
+	}
+
+	/// <summary>The kitchen set patterns of the kitchen set prefabs bundle, by the pattern ids of the kitchen set config:
+	/// a SetManager with one stand per cell of a 6 x 6 block of the 32-unit environment grid, each with its tint.</summary>
+	static void KitchenPatterns()
+	{
+		Type config = G("RYConfigManager");
+		object sets = config?.GetProperty("KITCHEN_SET")?.GetValue(config.GetMethod("SharedInstance").Invoke(null, null));
+		foreach (object set in (sets as IDictionary)?.Values ?? new object[0])
+			foreach (object pattern in ((set as IDictionary)?["kitchen_set"] as IEnumerable) ?? new object[0])
+				if ((pattern as IDictionary)?["pattern_id"] is string id)
+					Engine.RegisterPrefab(id, () =>
+					{
+						GameObject go = new GameObject(id, Types("SetManager"));
+						Component manager = C(go, "SetManager");
+						if (manager != null)
+						{
+							Transform[] stands = Enumerable.Range(0, 36).Select(i => Child(go, "Stand_" + i).transform).ToArray();
+							for (int i = 0; i < stands.Length; i++)
+								stands[i].localPosition = new Vector3(32f * (i % 6), 0f, 32f * (i / 6));
+							SceneBuilder.Set(manager, "kitchensets", stands);
+							SceneBuilder.Set(manager, "colorList", Enumerable.Repeat(Color.white, stands.Length).ToArray());
+						}
+						return go;
+					});
 	}
 
 	/// <summary>A world of the level map: its level cells (sprite, collider for taps, RYLevelController) and their number texts.</summary>
@@ -298,7 +396,7 @@ public static class GameScene
 		Type t = G(screen);
 		if (t == null)
 			return null;
-		GameObject go = Prefab("__scene/screen_" + screen, p =>
+		GameObject go = Prefab("__scene/" + screen, p =>
 		{
 			if (screen == "RYLevelMapScreen")
 			{
@@ -311,6 +409,8 @@ public static class GameScene
 			HandlerButtons(ui, p);
 			if (screen == "RYGamePlayScreen")
 			{
+				Set(ui, "mBoosterTrayImage", Child(p, "mBoosterTrayImage", typeof(RectTransform), typeof(Image)));
+				Slots(ui, 3, "textObjective_Count", "objGoals", "objGoalsBorder", "objGoalsBase", "BaseGoals", "CompleateImg");
 				PrefabFields(ui, "pBoosterpanel", "pBoosterUsageWhitePanel");
 				BoosterTray(p, ui);
 			}
@@ -346,6 +446,7 @@ public static class GameScene
 	public static void Build()
 	{
 		RegisterPrefabs();
+		KitchenPatterns();
 
 		GameObject camera = SceneBuilder.Create("Main Camera", null, typeof(Camera));
 		camera.tag = "MainCamera";
@@ -362,7 +463,10 @@ public static class GameScene
 		BuildGameSceneManager();
 		BuildUserInterface();
 		foreach (GameObject root in Engine.LiveObjects.Where(g => g.transform.parent == null).ToList())
+		{
+			Fill(root);
 			Companions(root);
+		}
 	}
 
 	static void BuildGameSceneManager()
@@ -385,6 +489,17 @@ public static class GameScene
 			Set(manager, "mGridManager", grid);
 		}
 		board.SetActive(true);
+		GameObject envt = SceneBuilder.Create("mEnvtSystem", go.transform, Types("RYEnvtSystem"));
+		Component system = C(envt, "RYEnvtSystem");
+		PrefabField(system, "m_KitchenSet", "RYKitchenSetManager");
+		PrefabField(system, "goalBarPrefeb", "RYGoalBarController");
+		if (system != null)
+		{
+			SceneBuilder.Set(system, "envtScriptableHolder", Resources.Load("ScriptableObjects/ApplianceDetails"));
+			SceneBuilder.Wire(system, envt, 1);
+			Set(manager, "mEnvtSystem", system);
+		}
+		envt.SetActive(true);
 		if (manager != null)
 		{
 			SceneBuilder.Wire(manager, go, 0);

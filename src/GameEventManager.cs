@@ -138,10 +138,6 @@ public class GameEventManager
         CounterBlockerObjectivesUpdate?.Invoke(value);
     }
 
-    public void onStarsObjectivesUpdate(List<GoalDetail> value)
-    {
-        StarsObjectivesUpdate?.Invoke(value);
-    }
 
     public void onChickenEggObjectiveUpdate(List<GoalDetail> value)
     {
@@ -193,10 +189,6 @@ public class GameEventManager
         EventPieceFallCompleted?.Invoke();
     }
 
-    public void onEventBackAnimationFinish()
-    {
-        EventBackAnimationFinish?.Invoke();
-    }
 
     public void onEventCompleateCameraMove(bool value)
     {
@@ -213,10 +205,6 @@ public class GameEventManager
         RecipeServed?.Invoke(value);
     }
 
-    public void onEventForcedTutorialClicked(int value)
-    {
-        EventForcedTutorialClicked?.Invoke(value);
-    }
 
     public void onEventTutorialDialogAnimationCompleted()
     {
@@ -343,25 +331,9 @@ public class GameEventManager
         EventCompletedForSpecialEventTimer?.Invoke();
     }
 
-    public void onEventSubscriptionInitialized()
-    {
-        EventSubscriptionInitialized?.Invoke();
-    }
 
-    public void onEventSubscriptionActivated(bool value)
-    {
-        EventSubscriptionActivated?.Invoke(value);
-    }
 
-    public void onSubscriptionFreeTrialTimerLevelMap(string value)
-    {
-        SubscriptionFreeTrialTimerLevelMap?.Invoke(value);
-    }
 
-    public void onSubscriptionFreeTrialTimerFinished()
-    {
-        SubscriptionFreeTrialTimerFinished?.Invoke();
-    }
 
     public void OnSubscriptionInfoUIEnable(bool value)
     {

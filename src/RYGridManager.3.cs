@@ -395,6 +395,13 @@ public partial class RYGridManager : MonoBehaviour
         cxe = null;
     }
 
+    void OnDestroy()
+    {
+        GameEventManager.Instance.EventPointerDown -= onPointerDown;
+        GameEventManager.Instance.EventPointerUp -= onPointerUp;
+        GameEventManager.Instance.EventPointerEnter -= onPointerEnter;
+    }
+
     public void nullGrid()
     {
         m_cells = null;
@@ -1753,7 +1760,12 @@ public partial class RYGridManager : MonoBehaviour
 
     void hideBoosterUsageUI()
     {
-        RYGameSceneManager.SharedInstance().GAME_PLAY_SCREEN.hideBoosterUsageUI();
+        RYGamePlayScreen screen = RYGameSceneManager.SharedInstance().GAME_PLAY_SCREEN;
+        if (screen != null)
+        {
+            screen.hideBoosterUsageUI();
+        }
+        RYGamePlayer.SharedInstance().CurrentSelectedBoosterType = InGameUIDisplay.eNone;
     }
 
     void setBlockerDestructionForCells(bool inValue)

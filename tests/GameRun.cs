@@ -20,6 +20,10 @@ public static class GameRun
 		Launch();
 		Engine.RunSeconds(2);
 		Program.Tap("mPrivacyPolicyConfirmBtn");
-		Engine.RunSeconds(20);
+		// The first launch plays the intro cut-scene: a first tap shows the skip prompt, a second one skips it.
+		Engine.RunSeconds(12);
+		Program.Tap("OnClickFirstTapOnScreen");
+		Program.Tap("OnClickFirstTapOnScreen");
+		Engine.RunSeconds(10);
 	}
 }
