@@ -4,6 +4,7 @@
 // builds while a class of the game is left out of the build.
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -37,6 +38,7 @@ public static class GameScene
 		("TeamSelectionWithGoal", "RYTeamSelectionUserInterface", false, false),
 		("OutOfMovesPopUp", "RYUIScreenOutOfMoves", false, false),
 		("LevelFail", "RYUIScreenLevelFailed", false, false),
+		("EndGamePopUp", "RYPauseScreen", false, false),
 		("NewWorldUnlocked", "RYNewWorldUnlockScreen", true, false),
 		("SpecialEventScreen", "RYUIScreenSpecialEvent", true, false),
 		("ChefDescriptionScreen", "RYChefDescriptionScreen", false, false),
@@ -71,35 +73,42 @@ public static class GameScene
 		return t == null ? null : go.GetComponent(t);
 	}
 
+	const BindingFlags Declared = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+
+	/// <summary>The field of target's class or its bases.</summary>
+	static FieldInfo Field(Component target, string field)
+	{
+		for (Type t = target.GetType(); t != null; t = t.BaseType)
+			if (t.GetField(field, Declared) is FieldInfo f)
+				return f;
+		throw new MissingFieldException(target.GetType().Name, field);
+	}
+
+	/// <summary>The fields of c declared by the game's classes (c's class and its game base classes).</summary>
+	static IEnumerable<FieldInfo> GameFields(Component c)
+	{
+		for (Type t = c.GetType(); t != null && t.Assembly == s_game; t = t.BaseType)
+			foreach (FieldInfo f in t.GetFields(Declared))
+				yield return f;
+	}
+
+	static bool Serialized(FieldInfo f)
+	{
+		return f.IsPublic || f.IsDefined(typeof(SerializeField));
+	}
+
+	static IEnumerable<Component> GameComponents(GameObject root)
+	{
+		return root.GetComponentsInChildren<Component>(true).Where(c => c.GetType().Assembly == s_game).ToList();
+	}
+
 	/// <summary>Sets a field when the component exists; a string given for an enum field names the enum value.</summary>
 	static void Set(Component target, string field, object value)
 	{
 		if (target == null)
 			return;
-		if (value is string s)
-		{
-			for (Type t = target.GetType(); t != null; t = t.BaseType)
-			{
-				FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-				if (f != null && f.FieldType.IsEnum)
-				{
-					value = Enum.Parse(f.FieldType, s);
-					break;
-				}
-			}
-		}
-		SceneBuilder.Set(target, field, value);
-	}
-
-	static object Get(Component target, string field)
-	{
-		for (Type t = target.GetType(); t != null; t = t.BaseType)
-		{
-			FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-			if (f != null)
-				return f.GetValue(target);
-		}
-		throw new MissingFieldException(target.GetType().Name, field);
+		FieldInfo f = Field(target, field);
+		f.SetValue(target, value is string s && f.FieldType.IsEnum ? Enum.Parse(f.FieldType, s) : value);
 	}
 
 	static void Wire(GameObject go)
@@ -115,7 +124,7 @@ public static class GameScene
 			return;
 		foreach (string field in fields)
 		{
-			object cur = Get(target, field);
+			object cur = Field(target, field).GetValue(target);
 			foreach (object o in cur is IEnumerable e && !(cur is Component) ? e.Cast<object>() : new[] { cur })
 			{
 				GameObject go = o is Component c && c != null ? c.gameObject : o as GameObject;
@@ -139,7 +148,15 @@ public static class GameScene
 			if (m.ReturnType != typeof(void) || m.GetParameters().Length > 0 || m.DeclaringType.Assembly != s_game || !n.StartsWith("On", StringComparison.OrdinalIgnoreCase)
 				|| !new[] { "Click", "Button", "Btn", "Tap" }.Any(w => n.Contains(w)) || parent.transform.Find(n) != null)
 				continue;
-			Button button = Child(parent, n, typeof(RectTransform), typeof(Image), typeof(Button)).GetComponent<Button>();
+			// A Button field named in the handler's name (SettingButton for OnClickSettingButton) is that handler's button.
+			FieldInfo field = GameFields(target).FirstOrDefault(f => f.FieldType == typeof(Button) && Serialized(f) && f.Name.TrimStart('m', '_').Length >= 4
+				&& n.IndexOf(f.Name.TrimStart('m', '_'), StringComparison.OrdinalIgnoreCase) >= 0);
+			Button button = field?.GetValue(target) as Button;
+			if (button == null)
+			{
+				button = Child(parent, field?.Name ?? n, typeof(RectTransform), typeof(Image), typeof(Button)).GetComponent<Button>();
+				field?.SetValue(target, button);
+			}
 			button.onClick.AddListener((UnityAction)Delegate.CreateDelegate(typeof(UnityAction), target, m));
 		}
 	}
@@ -148,19 +165,18 @@ public static class GameScene
 	static void Slots(Component target, int n, params string[] fields)
 	{
 		foreach (string field in fields)
-			SceneBuilder.Set(target, field, Array.CreateInstance(FieldType(target, field).GetElementType(), n));
+			Set(target, field, Array.CreateInstance(Field(target, field).FieldType.GetElementType(), n));
 	}
 
 	/// <summary>Fills the empty slots of serialized arrays of objects (sized in the class or by Slots) with new children,
 	/// in every game component under root, as wiring does for arrays that hold nothing.</summary>
 	static void Fill(GameObject root)
 	{
-		foreach (Component c in root.GetComponentsInChildren<Component>(true).Where(c => c.GetType().Assembly == s_game).ToList())
-			for (Type ct = c.GetType(); ct != null && ct.Assembly == s_game; ct = ct.BaseType)
-				foreach (FieldInfo f in ct.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+		foreach (Component c in GameComponents(root))
+			foreach (FieldInfo f in GameFields(c))
 				{
 					Type e = f.FieldType.IsArray ? f.FieldType.GetElementType() : null;
-					if (e == null || !typeof(UnityEngine.Object).IsAssignableFrom(e) || e.IsAbstract || !(f.IsPublic || f.IsDefined(typeof(SerializeField))) || !(f.GetValue(c) is Array a))
+					if (e == null || !typeof(UnityEngine.Object).IsAssignableFrom(e) || e.IsAbstract || !Serialized(f) || !(f.GetValue(c) is Array a))
 						continue;
 					for (int i = 0; i < a.Length; i++)
 					{
@@ -174,6 +190,26 @@ public static class GameScene
 						GameObject go = Child(c.gameObject, f.Name + "_" + i, e == typeof(Transform) || e == typeof(GameObject) ? Type.EmptyTypes : new[] { e });
 						a.SetValue(e == typeof(GameObject) ? go : (object)go.GetComponent(e), i);
 						Wire(go);
+					}
+				}
+	}
+
+	/// <summary>A field of a game class that one of the object's ancestors has is a link up to that ancestor (the chef
+	/// upgrade view's description screen is the screen it is in), not a new object: wiring made one, undo it.</summary>
+	static void BackReferences(GameObject root)
+	{
+		foreach (Component c in GameComponents(root))
+			foreach (FieldInfo f in GameFields(c))
+				{
+					if (!c || f.FieldType.Assembly != s_game || !(f.GetValue(c) is Component v) || !v || v.transform.parent != c.transform || v.name != f.Name)
+						continue;
+					Component up = null;
+					for (Transform t = c.transform; t != null && up == null; t = t.parent)
+						up = t.GetComponent(f.FieldType);
+					if (up != null)
+					{
+						f.SetValue(c, up);
+						UnityEngine.Object.DestroyImmediate(v.gameObject);
 					}
 				}
 	}
@@ -199,14 +235,14 @@ public static class GameScene
 		("RYDailyLoginCell", typeof(RectTransform)),
 	};
 
-	/// <summary>Adds to every object under root (active or not) the components its game classes take from their own object.</summary>
-	/// <summary>Follows the game components' fields to the prefabs they reference, and does the same there.</summary>
+	/// <summary>Adds to every object under root (active or not) the components its game classes take from their own object,
+	/// and gives each Spine component its data asset; then does the same in the prefabs the game components reference.</summary>
 	public static void Companions(GameObject root)
 	{
-		Companions(root, new System.Collections.Generic.HashSet<GameObject>());
+		Companions(root, new HashSet<GameObject>());
 	}
 
-	static void Companions(GameObject root, System.Collections.Generic.HashSet<GameObject> seen)
+	static void Companions(GameObject root, HashSet<GameObject> seen)
 	{
 		while (root.transform.parent != null)
 			root = root.transform.parent.gameObject;
@@ -217,18 +253,23 @@ public static class GameScene
 			foreach (var (owner, companion) in s_companions)
 				if (G(owner) is Type o && t.GetComponent(o) != null && t.GetComponent(companion) == null)
 					t.gameObject.AddComponent(companion);
+			// A Spine component always has its skeleton data asset (blank art, named after the object).
+			Spine.Unity.SkeletonDataAsset data = Resources.Load<Spine.Unity.SkeletonDataAsset>(t.name + "_SkeletonData");
+			foreach (Spine.Unity.SkeletonRenderer r in t.GetComponents<Spine.Unity.SkeletonRenderer>().Where(r => r.skeletonDataAsset == null))
+				r.skeletonDataAsset = data;
+			foreach (Spine.Unity.SkeletonGraphic g in t.GetComponents<Spine.Unity.SkeletonGraphic>().Where(g => g.skeletonDataAsset == null))
+				g.skeletonDataAsset = data;
 			foreach (Component c in t.GetComponents<Component>().Where(c => c.GetType().Assembly == s_game))
-				for (Type ct = c.GetType(); ct != null && ct.Assembly == s_game; ct = ct.BaseType)
-					foreach (FieldInfo f in ct.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				foreach (FieldInfo f in GameFields(c))
+				{
+					object v = f.GetValue(c);
+					foreach (object o in v is IEnumerable e && !(v is Component) && !(v is string) ? e.Cast<object>() : new[] { v })
 					{
-						object v = f.GetValue(c);
-						foreach (object o in v is IEnumerable e && !(v is Component) && !(v is string) ? e.Cast<object>() : new[] { v })
-						{
-							GameObject go = o is Component oc && oc != null ? oc.gameObject : o as GameObject;
-							if (go != null && go)
-								Companions(go, seen);
-						}
+						GameObject go = o is Component oc && oc ? oc.gameObject : o as GameObject;
+						if (go)
+							Companions(go, seen);
 					}
+				}
 		}
 	}
 
@@ -239,7 +280,7 @@ public static class GameScene
 			return;
 		foreach (string field in fields)
 		{
-			Type t = Get(target, field) is object o ? o.GetType() : FieldType(target, field);
+			Type t = Field(target, field).FieldType;
 			GameObject asset = t == typeof(GameObject) ? SceneBuilder.Prefab(field) : SceneBuilder.Prefab(field, t);
 			SceneBuilder.Set(target, field, t == typeof(GameObject) ? asset : (object)asset.GetComponent(t));
 		}
@@ -250,17 +291,6 @@ public static class GameScene
 	{
 		if (target != null)
 			SceneBuilder.Set(target, field, SceneBuilder.Prefab(field, Types(components)));
-	}
-
-	static Type FieldType(Component target, string field)
-	{
-		for (Type t = target.GetType(); t != null; t = t.BaseType)
-		{
-			FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-			if (f != null)
-				return f.FieldType;
-		}
-		throw new MissingFieldException(target.GetType().Name, field);
 	}
 
 	/// <summary>A scene-wide manager on its own root object.</summary>
@@ -280,6 +310,7 @@ public static class GameScene
 			GameObject go = new GameObject(path.Split('/').Last(), components);
 			build?.Invoke(go);
 			Wire(go);
+			BackReferences(go);
 			Fill(go);
 			Companions(go);
 			return go;
@@ -407,6 +438,8 @@ public static class GameScene
 			}
 			Component ui = p.GetComponent(t);
 			HandlerButtons(ui, p);
+			if (screen == "RYChefDescriptionScreen")
+				Rings(p, ui);
 			if (screen == "RYGamePlayScreen")
 			{
 				Set(ui, "mBoosterTrayImage", Child(p, "mBoosterTrayImage", typeof(RectTransform), typeof(Image)));
@@ -441,10 +474,34 @@ public static class GameScene
 		Wire(tray);
 	}
 
+	/// <summary>The chef rings of the chef screen sit three levels below it (RYRingController looks the screen up as its
+	/// parent's parent's parent): screen / view / content / ring, each ring with its special tag's shine two levels down.</summary>
+	static void Rings(GameObject screen, Component ui)
+	{
+		Type t = G("RYRingController");
+		GameObject content = Child(Child(screen, "RingsView", typeof(RectTransform)), "Content", typeof(RectTransform));
+		Array rings = Array.CreateInstance(t, SceneBuilder.DefaultArrayLength);
+		for (int i = 0; i < rings.Length; i++)
+		{
+			GameObject ring = Child(content, "Ring_" + i, typeof(RectTransform), t);
+			GameObject tag = Child(ring, "m_SpecialTagObj", typeof(RectTransform));
+			Child(Child(tag, "Shine", typeof(RectTransform)), "ShineImage", typeof(RectTransform), typeof(Image));
+			Component rc = ring.GetComponent(t);
+			Set(rc, "m_SpecialTagObj", tag);
+			Set(rc, "m_ChefSpineObj", Child(ring, "m_ChefSpineObj", new[] { typeof(RectTransform), typeof(Spine.Unity.SkeletonGraphic) }.Concat(Types("RYChefUI")).ToArray()));
+			Set(rc, "m_NameBar", Child(ring, "m_NameBar", typeof(RectTransform), typeof(Image)));
+			Set(rc, "m_SpecialTagText", Child(tag, "m_SpecialTagText", new[] { typeof(RectTransform), typeof(TMPro.TextMeshProUGUI) }.Concat(Types("RYTMPCurvedText")).ToArray()).GetComponent<TMPro.TextMeshProUGUI>());
+			rings.SetValue(ring.GetComponent(t), i);
+			Wire(ring);
+		}
+		Set(ui, "m_rings", rings);
+	}
+
 	/// <summary>The scene: cameras, touch input, the scene-wide managers, the game scene manager with the board, and
 	/// the UI root that opens the level map at start.</summary>
 	public static void Build()
 	{
+		List<GameObject> kept = Engine.LiveObjects.ToList();
 		RegisterPrefabs();
 		KitchenPatterns();
 
@@ -462,8 +519,9 @@ public static class GameScene
 
 		BuildGameSceneManager();
 		BuildUserInterface();
-		foreach (GameObject root in Engine.LiveObjects.Where(g => g.transform.parent == null).ToList())
+		foreach (GameObject root in Engine.LiveObjects.Where(g => g.transform.parent == null).Except(kept).ToList())
 		{
+			BackReferences(root);
 			Fill(root);
 			Companions(root);
 		}
@@ -519,7 +577,7 @@ public static class GameScene
 		}
 		GameObject screens = SceneBuilder.Create("Screens", go.transform, typeof(RectTransform));
 		screens.SetActive(true);
-		FieldInfo prefabs = manager.GetType().GetField("mUserInterfacePrefabs", BindingFlags.Instance | BindingFlags.NonPublic);
+		FieldInfo prefabs = Field(manager, "mUserInterfacePrefabs");
 		Component[] list = s_screens.Select(s => Screen(s.state, s.screen, s.full, s.keep)).Where(c => c != null).ToArray();
 		Array array = Array.CreateInstance(prefabs.FieldType.GetElementType(), list.Length);
 		Array.Copy(list, array, list.Length);
@@ -527,11 +585,11 @@ public static class GameScene
 		Set(manager, "mUserInterfaceRoot", screens.transform);
 		Set(manager, "mStartUserInterface", "LevelMap");
 		SceneBuilder.Wire(manager, go, 0);
-		if (Get(manager, "mSimpleDialogue") is Component dialogue)
+		if (Field(manager, "mSimpleDialogue").GetValue(manager) is Component dialogue)
 			HandlerButtons(dialogue, dialogue.gameObject);
 		// Closed until the game opens them: the dialogue, the tutorial layer, the progress editor and the pop-up background.
 		foreach (string field in new[] { "mSimpleDialogue", "mTutorials", "mProgressEditUI", "mPopUpBackground" })
-			if (Get(manager, field) is Component c && c != null)
+			if (Field(manager, field).GetValue(manager) is Component c && c != null)
 				c.gameObject.SetActive(false);
 		go.SetActive(true);
 	}

@@ -6,19 +6,12 @@ using TMPro;
 /// Pooled "+N moves" piece: it shows the added moves at the cell, flies to the moves counter, then
 /// hides itself and is free again.
 /// </summary>
-public class RY3MovesPiece : MonoBehaviour
+public class RY3MovesPiece : RYPooledPiece
 {
-	bool m_isInUse = false;
 	[SerializeField] TextMeshPro m_movesText;
-
-	public bool isAvailable()
-	{
-		return !m_isInUse;
-	}
 
 	public void StartAnimation(Vector3 srcPos, Vector3 destPos, int valueToAdd, int remainingMoves)
 	{
-		m_isInUse = true;
 		transform.DOKill(false);
 		transform.position = srcPos;
 		transform.localScale = Vector3.one;
@@ -26,11 +19,7 @@ public class RY3MovesPiece : MonoBehaviour
 		{
 			m_movesText.text = "+" + valueToAdd;
 		}
-		gameObject.SetActive(true);
-		transform.DOMove(destPos, 0.8f).SetDelay(0.3f).SetEase(Ease.InSine).OnComplete(() =>
-		{
-			gameObject.SetActive(false);
-			m_isInUse = false;
-		});
+		take();
+		transform.DOMove(destPos, 0.8f).SetDelay(0.3f).SetEase(Ease.InSine).OnComplete(free);
 	}
 }

@@ -6,9 +6,9 @@ using Almevia;
 /// </summary>
 public class RYCandyCollection : RYGenericGoalCollection
 {
-	public void startAnimation(Vector3 pos, IngredientBlockers type, IngredientsType ingType, RYCell cell)
+	public override void startAnimation(Vector3 pos, IngredientBlockers type, IngredientsType ingType, RYCell cell)
 	{
 		begin(pos);
-		flyTo(goalPosition(GoalType.eBlockers, (int)type), 0.6f, null);
+		flyTo(goalPosition(GoalType.eBlockers, (int)type), 0.6f);
 	}
 }

@@ -6,25 +6,16 @@ using DG.Tweening;
 /// Pooled charcoal that flies from one point to a cell over the given time, hides itself, is free
 /// again, and reports arrival to the callback.
 /// </summary>
-public class RYCharcoalPiece : MonoBehaviour
+public class RYCharcoalPiece : RYPooledPiece
 {
-	bool m_isInUse = false;
-
-	public bool isAvailable()
-	{
-		return !m_isInUse;
-	}
-
 	public void startAnimation(Vector3 fromPos, Vector3 toPos, float time, Action<bool> callback)
 	{
-		m_isInUse = true;
 		transform.DOKill(false);
 		transform.position = fromPos;
-		gameObject.SetActive(true);
+		take();
 		transform.DOMove(toPos, time).SetEase(Ease.InSine).OnComplete(() =>
 		{
-			gameObject.SetActive(false);
-			m_isInUse = false;
+			free();
 			if (callback != null)
 			{
 				callback(true);

@@ -138,7 +138,7 @@ public class RYConfigManager
 		return lResult;
 	}
 
-	// Looks inKey up in a section of game_config keyed by inSub.
+	// Looks inSub up in the game_config section inSection.
 	private object GetSubValue(string inSection, string inSub)
 	{
 		Dictionary<string, object> lSection = GetDict(inSection);
@@ -148,6 +148,12 @@ public class RYConfigManager
 			lSection.TryGetValue(inSub, out lValue);
 		}
 		return lValue;
+	}
+
+	private long GetSubNumber(string inSection, string inSub, long inDefault = 0)
+	{
+		object lValue = GetSubValue(inSection, inSub);
+		return lValue == null ? inDefault : Convert.ToInt64(lValue);
 	}
 
 	#endregion
@@ -237,8 +243,7 @@ public class RYConfigManager
 
 	public int GetAdsRequiredLevel(AdsType inType)
 	{
-		object lLevel = GetSubValue("ads_required_level", KeyFor(inType));
-		return lLevel == null ? int.MaxValue : Convert.ToInt32(lLevel);
+		return (int)GetSubNumber("ads_required_level", KeyFor(inType), int.MaxValue);
 	}
 
 	public object GetRecipesBundleDetails(RecipeType inRecipe, RecipeBundleDetails inParam)
@@ -353,26 +358,22 @@ public class RYConfigManager
 
 	public long GetCurrencyDefault(CurrencyType inType)
 	{
-		object lValue = GetSubValue("currency_default", KeyFor(inType));
-		return lValue == null ? 0 : Convert.ToInt64(lValue);
+		return GetSubNumber("currency_default", KeyFor(inType));
 	}
 
 	public long GetDefaultVirtualItem(VirtualPurchaseItems inType)
 	{
-		object lValue = GetSubValue("virtual_item_default", KeyFor(inType));
-		return lValue == null ? 0 : Convert.ToInt64(lValue);
+		return GetSubNumber("virtual_item_default", KeyFor(inType));
 	}
 
 	public int GetInGameBoosterThresholdCount(VirtualPurchaseItems inType)
 	{
-		object lValue = GetSubValue("ingame_booster_threshold", KeyFor(inType));
-		return lValue == null ? 0 : Convert.ToInt32(lValue);
+		return (int)GetSubNumber("ingame_booster_threshold", KeyFor(inType));
 	}
 
 	public int GetChefboxCost(ChefBoxes inBox)
 	{
-		object lValue = GetSubValue("chefbox_cost", KeyFor(inBox));
-		return lValue == null ? 0 : Convert.ToInt32(lValue);
+		return (int)GetSubNumber("chefbox_cost", KeyFor(inBox));
 	}
 
 	public object GetIngredientsForSpinWheel(SpinWheelConfig inParam)
@@ -547,8 +548,7 @@ public class RYConfigManager
 
 	public int GetDailyLimitTrackerForPushNotification(MessageID inZone)
 	{
-		object lLimit = GetSubValue("push_daily_limit", KeyFor(inZone));
-		return lLimit == null ? 0 : Convert.ToInt32(lLimit);
+		return (int)GetSubNumber("push_daily_limit", KeyFor(inZone));
 	}
 	#endregion
 

@@ -1,9 +1,8 @@
-using System.Collections;
 using UnityEngine;
 
 /// <summary>
 /// Burst played on each chopped cell. It is not pooled (getCellBlastEffect makes a new one each
-/// time), so it destroys itself when done.
+/// time), so it destroys itself after one second.
 /// </summary>
 public class RYEachCellblastEffect : MonoBehaviour
 {
@@ -16,12 +15,6 @@ public class RYEachCellblastEffect : MonoBehaviour
 		{
 			m_partSystem.Play();
 		}
-		StartCoroutine(animationDone());
-	}
-
-	IEnumerator animationDone()
-	{
-		yield return new WaitForSeconds(1.0f);
-		Destroy(gameObject);
+		Destroy(gameObject, 1.0f);
 	}
 }

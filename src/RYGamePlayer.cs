@@ -766,31 +766,29 @@ public class RYGamePlayer
 	#region BOOSTERS
 	public void activateChefBooster(int inBooster)
 	{
-		string lKey = ((IngredientBoosters)inBooster).ToString();
-		int lCount;
-		CHEF_BOOSTERS_USED.TryGetValue(lKey, out lCount);
-		CHEF_BOOSTERS_USED[lKey] = lCount + 1;
+		countUp(CHEF_BOOSTERS_USED, ((IngredientBoosters)inBooster).ToString());
 	}
 
 	public void usedBoostersCount(int inBoosterMask)
 	{
-		int lCount;
-		mBoostersUsed.TryGetValue(inBoosterMask, out lCount);
-		mBoostersUsed[inBoosterMask] = lCount + 1;
+		countUp(mBoostersUsed, inBoosterMask);
 	}
 
 	public void userUsedTheBooster(IngredientsType inType)
 	{
-		int lCount;
-		mBoostersUsedOnIngredient.TryGetValue(inType, out lCount);
-		mBoostersUsedOnIngredient[inType] = lCount + 1;
+		countUp(mBoostersUsedOnIngredient, inType);
 	}
 
 	public void updateInGameBoosterDetails(VirtualPurchaseItems inItem)
 	{
+		countUp(mInGameBoostersUsed, inItem);
+	}
+
+	static void countUp<T>(Dictionary<T, int> counts, T key)
+	{
 		int lCount;
-		mInGameBoostersUsed.TryGetValue(inItem, out lCount);
-		mInGameBoostersUsed[inItem] = lCount + 1;
+		counts.TryGetValue(key, out lCount);
+		counts[key] = lCount + 1;
 	}
 
 	public int getInGameBoosterUsedCount(VirtualPurchaseItems inItem)

@@ -8,33 +8,33 @@ using Almevia;
 /// Pooled goal-collection piece: pops out of the cell and flies to its slot on the goal panel, then
 /// hides itself and returns to the pool. The other collection pieces share this flight.
 /// </summary>
-public class RYGenericGoalCollection : MonoBehaviour
+public class RYGenericGoalCollection : RYPooledPiece
 {
-	protected bool m_isInUse = false;
-
-	public bool isAvailable()
-	{
-		return !m_isInUse;
-	}
-
 	public void startAnimation(Vector3 pos, IngredientBlockers type, IngredientsType ingType)
 	{
 		begin(pos);
-		flyTo(goalPosition(GoalType.eBlockers, (int)type), 0.8f, null);
+		flyTo(goalPosition(GoalType.eBlockers, (int)type), 0.8f);
+	}
+
+	/// <summary>
+	/// The cup cake, basket and candy pieces are started with the cell they leave.
+	/// </summary>
+	public virtual void startAnimation(Vector3 pos, IngredientBlockers type, IngredientsType ingType, RYCell cell)
+	{
+		startAnimation(pos, type, ingType);
 	}
 
 	protected void begin(Vector3 pos)
 	{
-		m_isInUse = true;
 		transform.DOKill(false);
 		transform.position = pos;
-		gameObject.SetActive(true);
+		take();
 	}
 
 	/// <summary>
-	/// Curved flight to dest; on arrival the piece is hidden, freed, and onArrive runs.
+	/// Curved flight to dest; on arrival the piece is hidden and freed.
 	/// </summary>
-	protected void flyTo(Vector3 dest, float time, Action onArrive, float delay = 0.2f)
+	protected void flyTo(Vector3 dest, float time, float delay = 0.2f)
 	{
 		Vector3 start = transform.position;
 		Vector3 mid = (start + dest) / 2 + new Vector3(UnityEngine.Random.Range(0, 2) != 0 ? -0.7f : 0.7f, 0f, 0f);
@@ -44,13 +44,8 @@ public class RYGenericGoalCollection : MonoBehaviour
 		transform.DOPath(new Vector3[] { start, mid, dest }, time, PathType.CatmullRom, PathMode.Full3D, 10).SetDelay(delay).SetEase(Ease.InCirc).OnComplete(() =>
 		{
 			transform.localScale = scale;
-			m_isInUse = false;
-			gameObject.SetActive(false);
+			free();
 			RYSoundManager.SharedInstance().PlaySFX(AudioClips.sx_collectible_generic_01);
-			if (onArrive != null)
-			{
-				onArrive();
-			}
 		});
 	}
 

@@ -9,6 +9,6 @@ public class RYGroceryBagCollection : RYGenericGoalCollection
 	public void StartAnimation(IngredientsType ingType)
 	{
 		begin(transform.position);
-		flyTo(goalPosition(GoalType.eBlockers, (int)IngredientBlockers.eGroceryBag), 0.8f, null);
+		flyTo(goalPosition(GoalType.eBlockers, (int)IngredientBlockers.eGroceryBag), 0.8f);
 	}
 }

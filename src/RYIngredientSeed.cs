@@ -7,15 +7,8 @@ using Almevia;
 /// Pooled seed thrown by a toaster, popcorn machine or plant onto a target cell in an arc; it hides
 /// itself on landing, is free again and reports to the callback. The caller changes the target.
 /// </summary>
-public class RYIngredientSeed : MonoBehaviour
+public class RYIngredientSeed : RYPooledPiece
 {
-	bool m_isInUse = false;
-
-	public bool isAvailable()
-	{
-		return !m_isInUse;
-	}
-
 	public void startAnimation(IngredientBlockers type, Vector3 fromPos, Vector3 toPos, float time, RYCell target, Action<bool> callback)
 	{
 		throwTo(fromPos, toPos, time, callback);
@@ -28,15 +21,13 @@ public class RYIngredientSeed : MonoBehaviour
 
 	void throwTo(Vector3 fromPos, Vector3 toPos, float time, Action<bool> callback)
 	{
-		m_isInUse = true;
 		transform.DOKill(false);
 		transform.position = fromPos;
-		gameObject.SetActive(true);
+		take();
 		Vector3 top = (fromPos + toPos) / 2 + new Vector3(0f, 1f, 0f);
 		transform.DOPath(new Vector3[] { fromPos, top, toPos }, time, PathType.CatmullRom, PathMode.Full3D, 10).SetEase(Ease.Linear).OnComplete(() =>
 		{
-			gameObject.SetActive(false);
-			m_isInUse = false;
+			free();
 			if (callback != null)
 			{
 				callback(true);

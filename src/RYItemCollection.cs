@@ -18,7 +18,7 @@ public class RYItemCollection : RYGenericGoalCollection
 			{
 				RYGamePlayer.SharedInstance().addToAvailablePosition(pos);
 			}
-			flyTo(goalPosition(GoalType.eIngredient, (int)itemType), 0.8f, null, 0.6f);
+			flyTo(goalPosition(GoalType.eIngredient, (int)itemType), 0.8f, 0.6f);
 		});
 	}
 }

@@ -22,15 +22,20 @@ public class RYLocalyticsManager
         SendEvent(new object[] { RYSpecialEventManager.SharedInstance().IS_SPECIAL_EVENT_SCREEN ? "special_event" : "main_game" });
     }
 
-    // Hands the event, with its values in the caller's order, to the analytics SDK.
     void SendEvent(object[] inValues, [CallerMemberName] string inEventName = "")
+    {
+        SendDesignEvent("localytics:" + inEventName, inValues);
+    }
+
+    // Hands the event, with its values in the caller's order, to the analytics SDK (deltaDNA's events too).
+    internal static void SendDesignEvent(string inEventName, object[] inValues)
     {
         var fields = new Dictionary<string, object>();
         for (int i = 0; inValues != null && i < inValues.Length; i++)
         {
             fields["value" + i] = inValues[i];
         }
-        GameAnalytics.NewDesignEvent("localytics:" + inEventName, fields);
+        GameAnalytics.NewDesignEvent(inEventName, fields);
     }
 
     public void Ads_Interaction(params object[] inValues) { SendEvent(inValues); }

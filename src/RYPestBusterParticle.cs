@@ -6,23 +6,11 @@ using Almevia;
 /// Pooled particle that flies from the booster's cell (where the caller placed it) to a target
 /// cell, then hides itself and is free again.
 /// </summary>
-public class RYPestBusterParticle : MonoBehaviour
+public class RYPestBusterParticle : RYPooledPiece
 {
-	bool m_isInUse = false;
-
-	public bool isAvailable()
-	{
-		return !m_isInUse;
-	}
-
 	public void startAnimation(RYCell target, IngredientBoosters booster, IngredientsType ingType, IngredientSet ingSet)
 	{
-		m_isInUse = true;
-		gameObject.SetActive(true);
-		transform.DOMove(target.transform.position, 0.5f).SetEase(Ease.InSine).OnComplete(() =>
-		{
-			gameObject.SetActive(false);
-			m_isInUse = false;
-		});
+		take();
+		transform.DOMove(target.transform.position, 0.5f).SetEase(Ease.InSine).OnComplete(free);
 	}
 }

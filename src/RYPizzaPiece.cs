@@ -8,6 +8,6 @@ public class RYPizzaPiece : RYGenericGoalCollection
 	public void StartAnimation()
 	{
 		begin(transform.position);
-		flyTo(goalPosition(GoalType.eBlockers, (int)IngredientBlockers.ePizza), 0.8f, null);
+		flyTo(goalPosition(GoalType.eBlockers, (int)IngredientBlockers.ePizza), 0.8f);
 	}
 }

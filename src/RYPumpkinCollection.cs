@@ -9,6 +9,6 @@ public class RYPumpkinCollection : RYGenericGoalCollection
 	public void startAnimation(Vector3 pos, IngredientBlockers type)
 	{
 		begin(pos);
-		flyTo(goalPosition(GoalType.eBlockers, (int)type), 0.8f, null);
+		flyTo(goalPosition(GoalType.eBlockers, (int)type), 0.8f);
 	}
 }

@@ -9,6 +9,6 @@ public class RYRainboCakePiece : RYGenericGoalCollection
 	public void StartAnimation(IngredientsType ingType)
 	{
 		begin(transform.position);
-		flyTo(goalPosition(GoalType.eBlockers, (int)IngredientBlockers.eRainbowCake, (int)IngredientBlockers.eEssenceBottle), 0.8f, null);
+		flyTo(goalPosition(GoalType.eBlockers, (int)IngredientBlockers.eRainbowCake, (int)IngredientBlockers.eEssenceBottle), 0.8f);
 	}
 }

@@ -1,20 +1,10 @@
 /// <summary>
-/// Special offer spine (BOB) on the level map, playing the offer's animation in the offer's skin.
+/// Special offer spine (BOB) on the level map.
 /// </summary>
-public class RYSpineUISpecialOfferBOB : RYSpineAnimationUIModel
+public class RYSpineUISpecialOfferBOB : RYSpineUISpecialOffer
 {
 	public void AssignSpecialOfferUIProperties()
 	{
 		AnimationModel = RYCellDisplayManager.SharedInstance().GetUISpecialOfferBOBSpineData();
-	}
-
-	public void PlayAnimation(string animName, string skinName)
-	{
-		if (AnimationModel != null && !string.IsNullOrEmpty(skinName))
-		{
-			ChangeSkin(skinName);
-			ReInitialize();
-		}
-		PlayAnimation(animName, null, true);
 	}
 }

@@ -1,20 +1,10 @@
 /// <summary>
-/// Special offer spine (Melon) on the level map, playing the offer's animation in the offer's skin.
+/// Special offer spine (Melon) on the level map.
 /// </summary>
-public class RYSpineUISpecialOfferMelon : RYSpineAnimationUIModel
+public class RYSpineUISpecialOfferMelon : RYSpineUISpecialOffer
 {
 	public void AssignSpecialOfferUIProperties()
 	{
 		AnimationModel = RYCellDisplayManager.SharedInstance().GetUISpecialOfferMelonSpineData();
-	}
-
-	public void PlayAnimation(string animName, string skinName)
-	{
-		if (AnimationModel != null && !string.IsNullOrEmpty(skinName))
-		{
-			ChangeSkin(skinName);
-			ReInitialize();
-		}
-		PlayAnimation(animName, null, true);
 	}
 }

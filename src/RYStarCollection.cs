@@ -7,22 +7,14 @@ using Almevia;
 /// destPos unless that is zero), then hides itself and is free again. Without inPopUp it only
 /// shrinks away (the cell's own blast already shows the pop).
 /// </summary>
-public class RYStarCollection : MonoBehaviour
+public class RYStarCollection : RYPooledPiece
 {
-	bool m_isInUse = false;
-
-	public bool isAvailable()
-	{
-		return !m_isInUse;
-	}
-
 	public void StartAnimation(Vector3 srcPos, Vector3 destPos, RewardTypes type, bool inPopUp = true)
 	{
-		m_isInUse = true;
 		transform.DOKill(false);
 		transform.position = srcPos;
 		transform.localScale = Vector3.one;
-		gameObject.SetActive(true);
+		take();
 		Sequence s = DOTween.Sequence();
 		if (inPopUp)
 		{
@@ -35,9 +27,8 @@ public class RYStarCollection : MonoBehaviour
 		}
 		s.OnComplete(() =>
 		{
-			gameObject.SetActive(false);
+			free();
 			transform.localScale = Vector3.one;
-			m_isInUse = false;
 		});
 	}
 }

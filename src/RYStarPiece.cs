@@ -5,21 +5,13 @@ using Almevia;
 /// <summary>
 /// Pooled star that flies from a cell to the star counter, then hides itself and is free again.
 /// </summary>
-public class RYStarPiece : MonoBehaviour
+public class RYStarPiece : RYPooledPiece
 {
-	bool m_isInUse = false;
-
-	public bool isAvailable()
-	{
-		return !m_isInUse;
-	}
-
 	public void StartAnimationNew(Vector3 srcPos, Vector3 destPos, RewardTypes type, bool playSound)
 	{
-		m_isInUse = true;
 		transform.DOKill(false);
 		transform.position = srcPos;
-		gameObject.SetActive(true);
+		take();
 		Vector3 mid = (srcPos + destPos) / 2 + new Vector3(0.7f, 0f, 0f);
 		transform.DOPath(new Vector3[] { srcPos, mid, destPos }, 0.8f, PathType.CatmullRom, PathMode.Full3D, 10).SetEase(Ease.InSine).OnComplete(() =>
 		{
@@ -27,8 +19,7 @@ public class RYStarPiece : MonoBehaviour
 			{
 				RYSoundManager.SharedInstance().PlaySFX(AudioClips.sx_collectible_generic_01);
 			}
-			gameObject.SetActive(false);
-			m_isInUse = false;
+			free();
 		});
 	}
 }

@@ -9,6 +9,6 @@ public class RYWobblyJellyCollection : RYGenericGoalCollection
 	public void startAnimation(Vector3 pos, IngredientsType ingType)
 	{
 		begin(pos);
-		flyTo(goalPosition(GoalType.eBlockers, (int)IngredientBlockers.eWobblyJelly), 0.8f, null);
+		flyTo(goalPosition(GoalType.eBlockers, (int)IngredientBlockers.eWobblyJelly), 0.8f);
 	}
 }

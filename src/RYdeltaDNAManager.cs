@@ -1,6 +1,4 @@
-using System.Collections.Generic;
 using System.Runtime.CompilerServices;
-using GameAnalyticsSDK;
 using UnityEngine;
 
 // The game's deltaDNA analytics: every event goes to the analytics SDK with its values.
@@ -29,15 +27,9 @@ public class RYdeltaDNAManager
         return userId;
     }
 
-    // Hands the event, with its values in the caller's order, to the analytics SDK.
     void SendEvent(object[] inValues, [CallerMemberName] string inEventName = "")
     {
-        var fields = new Dictionary<string, object>();
-        for (int i = 0; inValues != null && i < inValues.Length; i++)
-        {
-            fields["value" + i] = inValues[i];
-        }
-        GameAnalytics.NewDesignEvent("deltaDNA:" + inEventName, fields);
+        RYLocalyticsManager.SendDesignEvent("deltaDNA:" + inEventName, inValues);
     }
 
     public void Ads_Interaction(params object[] inValues) { SendEvent(inValues); }

@@ -28,11 +28,9 @@ namespace Facebook.Unity
 
 	public static class FB
 	{
-		static bool sIsInitialized;
-
 		public static bool IsLoggedIn { get { return false; } }
 
-		public static void Init() { sIsInitialized = true; }
+		public static void Init() { }
 
 		public static void LogInWithReadPermissions(IEnumerable<string> permissions, FacebookDelegate<ILoginResult> callback)
 		{

@@ -7,13 +7,10 @@ namespace SegTar
 {
 	public class STEServerInterface : STEAutoSingletonManager<STEServerInterface>
 	{
-		string mCustomID;
-		eSTEServerType mServerType;
-
 		public string GameLanguage { get; set; }
-		public void UseCustomID(string customID) { mCustomID = customID; }
+		public void UseCustomID(string customID) { }
 		public void EnableDebugLogs(bool enable) { }
-		public void SetServerType(eSTEServerType serverType) { mServerType = serverType; }
+		public void SetServerType(eSTEServerType serverType) { }
 
 		public void PostReqest(eSTEMessageType messageType, Dictionary<string, object> data, Action<STEServerResponse> onResponse, bool isEncrypted, bool isRetry)
 		{

@@ -6,9 +6,7 @@ namespace UnityEngine.UI
 {
 	public class ScrollRect : UIBehaviour
 	{
-		[SerializeField] private RectTransform m_Content;
 		[SerializeField] private Vector2 m_NormalizedPosition;
-		public RectTransform content { get { return m_Content; } set { m_Content = value; } }
 		public Vector2 normalizedPosition { get { return m_NormalizedPosition; } set { m_NormalizedPosition = value; } }
 	}
 

@@ -64,7 +64,5 @@ namespace UnityEngine.UI
 
 	public class InputField : Selectable
 	{
-		[SerializeField] protected string m_Text = string.Empty;
-		public string text { get { return m_Text; } set { m_Text = value ?? string.Empty; } }
 	}
 }

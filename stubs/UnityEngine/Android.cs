@@ -22,6 +22,5 @@ namespace UnityEngine.Rendering
 	// Only here so that `using UnityEngine.Rendering;` resolves; sorting is not drawn.
 	public sealed class SortingGroup : Behaviour
 	{
-		public int sortingOrder { get; set; }
 	}
 }

@@ -6,7 +6,6 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
 	public abstract class PropertyAttribute : Attribute { }
 	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public class HeaderAttribute : PropertyAttribute { public HeaderAttribute(string header) { } }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class RangeAttribute : PropertyAttribute { public RangeAttribute(float min, float max) { } }
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public sealed class RequireComponent : Attribute
 	{

@@ -74,7 +74,6 @@ namespace UnityEngine
 		public static void SetMouse(Vector3 screenPosition, bool buttonDown) { Input.SetMouse(screenPosition, buttonDown); }
 		public static void PressKey(KeyCode key) { Input.Press(key); }
 
-		public static void RunFrames(int n) { for (int i = 0; i < n; i++) RunFrame(); }
 		public static void RunSeconds(float seconds) { for (float end = Time.unscaledTime + seconds - FrameTime * 0.5f; Time.unscaledTime < end;) RunFrame(); }
 		public static void RunFrame()
 		{
@@ -280,7 +279,6 @@ namespace UnityEngine
 		// ---- invokes
 		internal static void AddInvoke(MonoBehaviour mb, string method, float time, float repeat) { s_invokes.Add((mb, method, Time.time + time, repeat)); }
 		internal static void CancelInvoke(MonoBehaviour mb, string method) { s_invokes.RemoveAll(i => i.owner == (object)mb && (method == null || i.method == method)); }
-		internal static bool IsInvoking(MonoBehaviour mb, string method) { return s_invokes.Any(i => i.owner == (object)mb && (method == null || i.method == method)); }
 		static void RunInvokes()
 		{
 			foreach (var inv in s_invokes.ToList())
@@ -327,7 +325,6 @@ namespace UnityEngine
 			{
 				case null: return true;
 				case WaitForSeconds _: return Due(Time.time, c.m_until);
-				case WaitForSecondsRealtime _: return Due(Time.unscaledTime, c.m_until);
 				case Coroutine k: return k.m_done;
 				case CustomYieldInstruction y: return !y.keepWaiting;
 				case AsyncOperation op: return op.isDone;
@@ -359,7 +356,6 @@ namespace UnityEngine
 			}
 			c.m_wait = w;
 			if (w is WaitForSeconds s) c.m_until = Time.time + s.m_Seconds;
-			if (w is WaitForSecondsRealtime r) c.m_until = Time.unscaledTime + r.waitTime;
 		}
 	}
 }

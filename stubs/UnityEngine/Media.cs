@@ -5,7 +5,6 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
 	public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
-	public enum SpriteMeshType { FullRect, Tight }
 
 	public class Texture : Object
 	{
@@ -18,7 +17,6 @@ namespace UnityEngine
 		Color[] m_pixels;
 		public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
 		public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain) { Resize(width, height); }
-		public Color[] GetPixels() { return (Color[])m_pixels.Clone(); }
 		public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight)
 		{
 			var block = new Color[blockWidth * blockHeight];
@@ -43,9 +41,6 @@ namespace UnityEngine
 		public Texture2D texture { get; private set; } = new Texture2D(2, 2);
 		public Rect rect { get; private set; } = new Rect(0, 0, 2, 2);
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { texture = texture, rect = rect, name = texture?.name ?? "" }; }
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit) { return Create(texture, rect, pivot); }
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit, uint extrude, SpriteMeshType meshType) { return Create(texture, rect, pivot); }
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit, uint extrude, SpriteMeshType meshType, Vector4 border) { return Create(texture, rect, pivot); }
 	}
 
 	public sealed class Shader : Object
@@ -64,15 +59,12 @@ namespace UnityEngine
 		public Material(Shader shader) { this.shader = shader; name = shader?.name ?? ""; }
 		public Material(Material source) { shader = source.shader; name = source.name; CopyPropertiesFromMaterial(source); }
 		public void SetColor(string n, Color c) { m_props[n] = c; }
-		public void SetFloat(string n, float v) { m_props[n] = v; }
-		public float GetFloat(string n) { return m_props.TryGetValue(n, out object v) && v is float f ? f : 0f; }
 		public void CopyPropertiesFromMaterial(Material m) { foreach (var p in m.m_props) m_props[p.Key] = p.Value; mainTextureOffset = m.mainTextureOffset; }
 	}
 
 	public class Renderer : Component
 	{
 		[NonSerialized] Material m_material;
-		public bool enabled { get; set; } = true;
 		public Material sharedMaterial { get; set; }
 		public Material material
 		{
@@ -129,11 +121,6 @@ namespace UnityEngine
 			Vector3 l = Quaternion.Inverse(transform.rotation) * (world - transform.position);
 			return new Vector3(l.x / w + 0.5f, l.y / h + 0.5f, l.z);
 		}
-		public Vector3 WorldToScreenPoint(Vector3 world)
-		{
-			Vector3 v = WorldToViewportPoint(world);
-			return new Vector3(v.x * Screen.width, v.y * Screen.height, v.z);
-		}
 	}
 
 	public sealed class AudioClip : Object
@@ -174,6 +161,5 @@ namespace UnityEngine
 		public RuntimeAnimatorController runtimeAnimatorController { get; set; }
 		public float speed { get; set; } = 1f;
 		public void SetBool(string n, bool v) { m_bools[n] = v; }
-		public bool GetBool(string n) { return m_bools.TryGetValue(n, out bool v) && v; }
 	}
 }

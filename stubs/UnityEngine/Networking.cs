@@ -111,7 +111,6 @@ namespace UnityEngine.Networking
 	public class DownloadHandler : IDisposable
 	{
 		internal byte[] m_data;
-		public byte[] data { get { return m_data; } }
 		public string text { get { return m_data == null ? null : Encoding.UTF8.GetString(m_data); } }
 		public void Dispose() { }
 	}

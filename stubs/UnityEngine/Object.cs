@@ -31,12 +31,10 @@ namespace UnityEngine
 		public static Object Instantiate(Object original, Transform parent) { return Cloner.Clone(original, parent, false, null); }
 		public static Object Instantiate(Object original, Transform parent, bool worldPositionStays) { return Cloner.Clone(original, parent, worldPositionStays, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Cloner.Clone(original, null, false, (position, rotation)); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) { return Cloner.Clone(original, parent, false, (position, rotation)); }
 		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
 		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent); }
 		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Instantiate((Object)original, parent, worldPositionStays); }
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Instantiate((Object)original, position, rotation); }
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Instantiate((Object)original, position, rotation, parent); }
 
 		public static void Destroy(Object obj) { Engine.QueueDestroy(obj, 0f); }
 		public static void Destroy(Object obj, float t) { Engine.QueueDestroy(obj, t); }
@@ -148,7 +146,6 @@ namespace UnityEngine
 			return list;
 		}
 
-		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
 			bool found = false;
@@ -180,7 +177,6 @@ namespace UnityEngine
 		internal GameObject m_gameObject;
 		public GameObject gameObject { get { return m_gameObject; } }
 		public Transform transform { get { return m_gameObject?.transform; } }
-		public string tag { get { return m_gameObject.tag; } set { m_gameObject.tag = value; } }
 		public T GetComponent<T>() { return m_gameObject.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return m_gameObject.GetComponent(type); }
 		public T[] GetComponents<T>() { return m_gameObject.GetComponents<T>(); }
@@ -188,7 +184,6 @@ namespace UnityEngine
 		public T GetComponentInChildren<T>(bool includeInactive) { return m_gameObject.GetComponentInChildren<T>(includeInactive); }
 		public T[] GetComponentsInChildren<T>() { return m_gameObject.GetComponentsInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return m_gameObject.GetComponentsInChildren<T>(includeInactive); }
-		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { m_gameObject.SendMessage(methodName, value, options); }
 	}
 
 	public class Behaviour : Component
@@ -227,10 +222,7 @@ namespace UnityEngine
 
 		public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1f); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
-		public void CancelInvoke() { Engine.CancelInvoke(this, null); }
 		public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
-		public bool IsInvoking() { return Engine.IsInvoking(this, null); }
-		public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
 	}
 
 	public class ScriptableObject : Object

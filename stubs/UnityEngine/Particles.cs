@@ -5,7 +5,6 @@ namespace UnityEngine
 {
 	public sealed class ParticleSystem : Component
 	{
-		float m_started = -1f;
 		Color m_startColor = Color.white;
 		public struct MinMaxGradient
 		{
@@ -19,12 +18,10 @@ namespace UnityEngine
 			public MinMaxGradient startColor { get { return new MinMaxGradient(m_ps.m_startColor); } set { m_ps.m_startColor = value.color; } }
 		}
 		public MainModule main { get { return new MainModule(this); } }
-		public bool isPlaying { get { return m_started >= 0; } }
-		ParticleSystem[] Tree(bool withChildren) { return withChildren ? GetComponentsInChildren<ParticleSystem>(true) : new[] { this }; }
-		public void Play() { Play(true); }
-		public void Play(bool withChildren) { foreach (ParticleSystem p in Tree(withChildren)) p.m_started = Time.time; }
-		public void Stop() { Stop(true); }
-		public void Stop(bool withChildren) { foreach (ParticleSystem p in Tree(withChildren)) p.m_started = -1f; }
+		public void Play() { }
+		public void Play(bool withChildren) { }
+		public void Stop() { }
+		public void Stop(bool withChildren) { }
 	}
 
 	[Serializable]

@@ -34,7 +34,6 @@ namespace UnityEngine.SceneManagement
 		public static void LoadScene(string sceneName) { Queue(Index(sceneName), LoadSceneMode.Single, false); }
 		public static void LoadScene(int sceneBuildIndex) { Queue(sceneBuildIndex, LoadSceneMode.Single, false); }
 		public static AsyncOperation LoadSceneAsync(string sceneName) { return Queue(Index(sceneName), LoadSceneMode.Single, true); }
-		public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { return Queue(sceneBuildIndex, LoadSceneMode.Single, true); }
 		public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode) { return Queue(Index(sceneName), mode, true); }
 	}
 }

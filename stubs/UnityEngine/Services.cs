@@ -78,9 +78,7 @@ namespace UnityEngine
 
 	public static class QualitySettings
 	{
-		static int s_level = 2;
-		public static int GetQualityLevel() { return s_level; }
-		public static void SetQualityLevel(int index) { s_level = index; }
+		public static void SetQualityLevel(int index) { }
 	}
 
 	public sealed class LightmapData { }
@@ -144,7 +142,6 @@ namespace UnityEngine
 	public class TextAsset : Object
 	{
 		readonly byte[] m_bytes;
-		public TextAsset(string text) { m_bytes = Encoding.UTF8.GetBytes(text ?? ""); }
 		internal TextAsset(byte[] bytes) { m_bytes = bytes; }
 		public byte[] bytes { get { return m_bytes; } }
 		public string text

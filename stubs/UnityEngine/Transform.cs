@@ -106,7 +106,6 @@ namespace UnityEngine
 			rotation = q * rotation;
 		}
 		public void LookAt(Vector3 worldPosition) { rotation = Quaternion.LookRotation(worldPosition - position); }
-		public void LookAt(Transform target) { LookAt(target.position); }
 	}
 
 	public sealed class RectTransform : Transform

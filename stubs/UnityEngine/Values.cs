@@ -42,7 +42,6 @@ namespace UnityEngine
 		public float magnitude { get { return Mathf.Sqrt(x * x + y * y + z * z); } }
 		public float sqrMagnitude { get { return x * x + y * y + z * z; } }
 		public Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
-		public void Set(float nx, float ny, float nz) { x = nx; y = ny; z = nz; }
 		public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
 		public static Vector3 Cross(Vector3 a, Vector3 b) { return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { return a + (b - a) * Mathf.Clamp01(t); }
@@ -58,13 +57,6 @@ namespace UnityEngine
 		public override bool Equals(object o) { return o is Vector3 v && x == v.x && y == v.y && z == v.z; }
 		public override int GetHashCode() { return HashCode.Combine(x, y, z); }
 		public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1})", x, y, z); }
-	}
-
-	[Serializable]
-	public struct Vector4
-	{
-		public float x, y, z, w;
-		public Vector4(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 	}
 
 	[Serializable]
@@ -183,7 +175,6 @@ namespace UnityEngine
 		public static int FloorToInt(float f) { return (int)Math.Floor(f); }
 		public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
 		public static int RoundToInt(float f) { return (int)Math.Round(f, MidpointRounding.ToEven); }
-		public static float Min(float a, float b) { return a < b ? a : b; }
 		public static int Min(int a, int b) { return a < b ? a : b; }
 		public static float Max(float a, float b) { return a > b ? a : b; }
 		public static int Max(int a, int b) { return a > b ? a : b; }

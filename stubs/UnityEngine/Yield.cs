@@ -30,24 +30,11 @@ namespace UnityEngine
 		public bool MoveNext() { return keepWaiting; }
 		public virtual void Reset() { }
 	}
-	// Waits on the unscaled clock (the engine times it; keepWaiting alone never holds a coroutine).
-	public class WaitForSecondsRealtime : CustomYieldInstruction
-	{
-		public float waitTime { get; set; }
-		public WaitForSecondsRealtime(float time) { waitTime = time; }
-		public override bool keepWaiting { get { return false; } }
-	}
 	public sealed class WaitUntil : CustomYieldInstruction
 	{
 		readonly Func<bool> m_predicate;
 		public WaitUntil(Func<bool> predicate) { m_predicate = predicate; }
 		public override bool keepWaiting { get { return !m_predicate(); } }
-	}
-	public sealed class WaitWhile : CustomYieldInstruction
-	{
-		readonly Func<bool> m_predicate;
-		public WaitWhile(Func<bool> predicate) { m_predicate = predicate; }
-		public override bool keepWaiting { get { return m_predicate(); } }
 	}
 
 	public class AsyncOperation : YieldInstruction
