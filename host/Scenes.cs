@@ -11,6 +11,7 @@ public static class Scenes
 	{
 		Engine.RegisterScene(0, FirstScene, BuildFirstScene);
 		Engine.RegisterScene(1, GameScene, BuildGameScene);
+		Engine.RegisterAsset("Initial_CutScene/bob_cut_scene_SkeletonData", BobCutScene);
 	}
 
 	/// <summary>The launch scene: loading blocks, splash, privacy panel and the bob cut-scene, run by RYFirstSceneManager.</summary>
@@ -28,6 +29,15 @@ public static class Scenes
 		global::GameScene.HandlerButtons(manager, go);
 		global::GameScene.Companions(go);
 		go.SetActive(true);
+	}
+
+	/// <summary>Placeholder art for the intro cut-scene's skeleton: one animation, as long as the cut-scene's texts run.</summary>
+	static Object BobCutScene()
+	{
+		Spine.Unity.SkeletonDataAsset asset = ScriptableObject.CreateInstance<Spine.Unity.SkeletonDataAsset>();
+		asset.name = "bob_cut_scene_SkeletonData";
+		asset.GetSkeletonData(true).FindAnimation("animation").Duration = 25f;
+		return asset;
 	}
 
 	/// <summary>The game scene: level map and game play, opened by RYUserInterfaceManager (see GameScene).</summary>

@@ -165,11 +165,10 @@ namespace Almevia
 
 	public enum NextDialogueEnums
 	{
-		eNone,
 		eRateUs,
-		eReferralRewards,
 		eDailyLogin,
 		eVersionUpgrade,
+		eReferralRewards,
 		eFreeCreditNotification,
 		eFreeCreditRewards,
 		eAchievementsAutoOpen,
@@ -193,6 +192,8 @@ namespace Almevia
 		eGameSyncDialogue,
 		eTeamSelectionFromWorldUnlock,
 		eJournalDayComplete,
+		eNone,
+		eNone,
 	}
 
 	public enum VersionUpgradeType
