@@ -193,7 +193,6 @@ namespace Almevia
 		eTeamSelectionFromWorldUnlock,
 		eJournalDayComplete,
 		eNone,
-		eNone,
 	}
 
 	public enum VersionUpgradeType
