@@ -14,6 +14,21 @@ public static class GameRun
 		Program.Start();
 	}
 
+	/// <summary>Starts the program again on the same profile.</summary>
+	public static void Relaunch()
+	{
+		Program.Start();
+	}
+
+	/// <summary>The text of the live object named name.</summary>
+	public static string Text(string name)
+	{
+		foreach (GameObject go in Engine.LiveObjects)
+			if (go.name == name && go.GetComponent<TMPro.TMP_Text>() != null)
+				return go.GetComponent<TMPro.TMP_Text>().text;
+		return null;
+	}
+
 	/// <summary>Launches, accepts the privacy terms and runs until the game scene's level map is up.</summary>
 	public static void ToLevelMap()
 	{
