@@ -1,20 +1,18 @@
 // The game scene (RYGameScene1) as the engine would load it, and the prefabs the game loads from Resources by
-// path: the cameras, the game scene manager with its board, the UI root with RYUserInterfaceManager and one
-// prefab per screen, and the level map's worlds. Game classes are looked up by name, so that the start still
-// builds while a class of the game is left out of the build.
+// path: the cameras, the game scene manager with its board, the UI root with RYUserInterfaceManager and its
+// screens (the kept ones in the scene, the others as prefabs), and the level map's worlds.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
+using Almevia;
+using Almevia.UserInterface;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
+using static SceneBuilder;
 
 public static class GameScene
 {
-	static readonly Assembly s_game = typeof(RYFirstSceneManager).Assembly;
-
 	/// <summary>Levels per world of the level map (RYChunkManager.totalLevelsInOneChunk) and the worlds shipped in Resources.</summary>
 	public const int LevelsPerWorld = 20;
 	static readonly string[] s_worlds = { "France", "Egypt", "Europe", "Barcelona", "China" };
@@ -31,298 +29,39 @@ public static class GameScene
 
 	/// <summary>The screens: which screen class opens for which UserInterfaceStates value, full screen or pop-up, and
 	/// whether it is kept (the level map and the game play screen) or destroyed when it closes.</summary>
-	static readonly (string state, string screen, bool full, bool keep)[] s_screens =
+	static readonly (UserInterfaceStates state, Type screen, bool full, bool keep)[] s_screens =
 	{
-		("LevelMap", "RYLevelMapScreen", true, true),
-		("GameScene", "RYGamePlayScreen", true, true),
-		("TeamSelectionWithGoal", "RYTeamSelectionUserInterface", false, false),
-		("OutOfMovesPopUp", "RYUIScreenOutOfMoves", false, false),
-		("LevelFail", "RYUIScreenLevelFailed", false, false),
-		("EndGamePopUp", "RYPauseScreen", false, false),
-		("NewWorldUnlocked", "RYNewWorldUnlockScreen", true, false),
-		("SpecialEventScreen", "RYUIScreenSpecialEvent", true, false),
-		("ChefDescriptionScreen", "RYChefDescriptionScreen", false, false),
-		("NewChefOpenScreen", "RYSubscriptionChefBonus", false, false),
-		("Settings", "RYUIScreenSettings", false, false),
-		("Language", "RYUIScreenLanguage", false, false),
-		("ChefJournal", "RYUIJournal", false, false),
-		("DailyLoginScreen", "RYUIScreenDailyLogin", false, false),
-		("Annoucements", "RYUIAnnoucements", false, false),
-		("FBMessageInBox", "RYUIScreenFBInBox", false, false),
-		("FBLoginLevelMap", "RYUIScreenFBLogin", false, false),
-		("FBInviteDialogue", "RYUIScreenInviteDialogue", false, false),
-		("GiftFromUsRewardCredit", "RYUIScreenGiftFromUsRewardCredit", false, false),
-		("AdsDisplayPopUp", "RYAdsDisplayPopUp", false, false),
-		("SubscriptionInfo", "RYUIScreenSubscriptionInfo", false, false),
-		("SubscriptionAllScreen", "RYUIScreenSubTandC", false, false),
+		(UserInterfaceStates.LevelMap, typeof(RYLevelMapScreen), true, true),
+		(UserInterfaceStates.GameScene, typeof(RYGamePlayScreen), true, true),
+		(UserInterfaceStates.TeamSelectionWithGoal, typeof(RYTeamSelectionUserInterface), false, false),
+		(UserInterfaceStates.OutOfMovesPopUp, typeof(RYUIScreenOutOfMoves), false, false),
+		(UserInterfaceStates.LevelFail, typeof(RYUIScreenLevelFailed), false, false),
+		(UserInterfaceStates.EndGamePopUp, typeof(RYPauseScreen), false, false),
+		(UserInterfaceStates.NewWorldUnlocked, typeof(RYNewWorldUnlockScreen), true, false),
+		(UserInterfaceStates.SpecialEventScreen, typeof(RYUIScreenSpecialEvent), true, false),
+		(UserInterfaceStates.ChefDescriptionScreen, typeof(RYChefDescriptionScreen), false, false),
+		(UserInterfaceStates.NewChefOpenScreen, typeof(RYSubscriptionChefBonus), false, false),
+		(UserInterfaceStates.Settings, typeof(RYUIScreenSettings), false, false),
+		(UserInterfaceStates.Language, typeof(RYUIScreenLanguage), false, false),
+		(UserInterfaceStates.ChefJournal, typeof(RYUIJournal), false, false),
+		(UserInterfaceStates.DailyLoginScreen, typeof(RYUIScreenDailyLogin), false, false),
+		(UserInterfaceStates.Annoucements, typeof(RYUIAnnoucements), false, false),
+		(UserInterfaceStates.FBMessageInBox, typeof(RYUIScreenFBInBox), false, false),
+		(UserInterfaceStates.FBLoginLevelMap, typeof(RYUIScreenFBLogin), false, false),
+		(UserInterfaceStates.FBInviteDialogue, typeof(RYUIScreenInviteDialogue), false, false),
+		(UserInterfaceStates.GiftFromUsRewardCredit, typeof(RYUIScreenGiftFromUsRewardCredit), false, false),
+		(UserInterfaceStates.AdsDisplayPopUp, typeof(RYAdsDisplayPopUp), false, false),
+		(UserInterfaceStates.SubscriptionInfo, typeof(RYUIScreenSubscriptionInfo), false, false),
+		(UserInterfaceStates.SubscriptionAllScreen, typeof(RYUIScreenSubTandC), false, false),
 	};
-
-	static Type G(string name)
-	{
-		return s_game.GetType(name);
-	}
-
-	static Type[] Types(params string[] names)
-	{
-		return names.Select(G).Where(t => t != null).ToArray();
-	}
-
-	static Component C(GameObject go, string type)
-	{
-		Type t = G(type);
-		return t == null ? null : go.GetComponent(t);
-	}
-
-	const BindingFlags Declared = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-
-	/// <summary>The field of target's class or its bases.</summary>
-	static FieldInfo Field(Component target, string field)
-	{
-		for (Type t = target.GetType(); t != null; t = t.BaseType)
-			if (t.GetField(field, Declared) is FieldInfo f)
-				return f;
-		throw new MissingFieldException(target.GetType().Name, field);
-	}
-
-	/// <summary>The fields of c declared by the game's classes (c's class and its game base classes).</summary>
-	static IEnumerable<FieldInfo> GameFields(Component c)
-	{
-		for (Type t = c.GetType(); t != null && t.Assembly == s_game; t = t.BaseType)
-			foreach (FieldInfo f in t.GetFields(Declared))
-				yield return f;
-	}
-
-	static bool Serialized(FieldInfo f)
-	{
-		return f.IsPublic || f.IsDefined(typeof(SerializeField));
-	}
-
-	static IEnumerable<Component> GameComponents(GameObject root)
-	{
-		return root.GetComponentsInChildren<Component>(true).Where(c => c.GetType().Assembly == s_game).ToList();
-	}
-
-	/// <summary>Sets a field when the component exists; a string given for an enum field names the enum value.</summary>
-	static void Set(Component target, string field, object value)
-	{
-		if (target == null)
-			return;
-		FieldInfo f = Field(target, field);
-		f.SetValue(target, value is string s && f.FieldType.IsEnum ? Enum.Parse(f.FieldType, s) : value);
-	}
-
-	static void Wire(GameObject go)
-	{
-		foreach (Component c in go.GetComponents<Component>())
-			SceneBuilder.Wire(c, go, 0);
-	}
-
-	/// <summary>Fields the game fills itself at run time hold nothing in the scene: undoes what wiring put there.</summary>
-	static void Unwire(Component target, params string[] fields)
-	{
-		if (target == null)
-			return;
-		foreach (string field in fields)
-		{
-			object cur = Field(target, field).GetValue(target);
-			foreach (object o in cur is IEnumerable e && !(cur is Component) ? e.Cast<object>() : new[] { cur })
-			{
-				GameObject go = o is Component c && c != null ? c.gameObject : o as GameObject;
-				if (go != null && go != target.gameObject)
-					UnityEngine.Object.DestroyImmediate(go);
-			}
-			SceneBuilder.Set(target, field, null);
-		}
-	}
-
-	/// <summary>The buttons the inspector would have linked to the handlers of target (public, no arguments, named
-	/// On…Click/Button/Btn/Tap): one Button per handler, named after it, under parent. A listener bound to a prefab's
-	/// component moves to the clone's component when the prefab is instantiated.</summary>
-	public static void HandlerButtons(Component target, GameObject parent)
-	{
-		if (target == null)
-			return;
-		foreach (MethodInfo m in target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public))
-		{
-			string n = m.Name;
-			if (m.ReturnType != typeof(void) || m.GetParameters().Length > 0 || m.DeclaringType.Assembly != s_game || !n.StartsWith("On", StringComparison.OrdinalIgnoreCase)
-				|| !new[] { "Click", "Button", "Btn", "Tap" }.Any(w => n.Contains(w)) || parent.transform.Find(n) != null)
-				continue;
-			// A Button field named in the handler's name (SettingButton for OnClickSettingButton) is that handler's button.
-			FieldInfo field = GameFields(target).FirstOrDefault(f => f.FieldType == typeof(Button) && Serialized(f) && f.Name.TrimStart('m', '_').Length >= 4
-				&& n.IndexOf(f.Name.TrimStart('m', '_'), StringComparison.OrdinalIgnoreCase) >= 0);
-			Button button = field?.GetValue(target) as Button;
-			if (button == null)
-			{
-				button = Child(parent, field?.Name ?? n, typeof(RectTransform), typeof(Image), typeof(Button)).GetComponent<Button>();
-				field?.SetValue(target, button);
-			}
-			button.onClick.AddListener((UnityAction)Delegate.CreateDelegate(typeof(UnityAction), target, m));
-		}
-	}
-
-	/// <summary>Gives a serialized array of objects n empty slots, for Fill to fill (what the inspector shows as its size).</summary>
-	static void Slots(Component target, int n, params string[] fields)
-	{
-		foreach (string field in fields)
-			Set(target, field, Array.CreateInstance(Field(target, field).FieldType.GetElementType(), n));
-	}
-
-	/// <summary>Fills the empty slots of serialized arrays of objects (sized in the class or by Slots) with new children,
-	/// in every game component under root, as wiring does for arrays that hold nothing.</summary>
-	static void Fill(GameObject root)
-	{
-		foreach (Component c in GameComponents(root))
-			foreach (FieldInfo f in GameFields(c))
-				{
-					Type e = f.FieldType.IsArray ? f.FieldType.GetElementType() : null;
-					if (e == null || !typeof(UnityEngine.Object).IsAssignableFrom(e) || e.IsAbstract || !Serialized(f) || !(f.GetValue(c) is Array a))
-						continue;
-					for (int i = 0; i < a.Length; i++)
-					{
-						if (a.GetValue(i) is UnityEngine.Object o && o)
-							continue;
-						if (e != typeof(GameObject) && !typeof(Component).IsAssignableFrom(e))
-						{
-							a.SetValue(Resources.Load(f.Name + "_" + i, e), i);
-							continue;
-						}
-						GameObject go = Child(c.gameObject, f.Name + "_" + i, e == typeof(Transform) || e == typeof(GameObject) ? Type.EmptyTypes : new[] { e });
-						a.SetValue(e == typeof(GameObject) ? go : (object)go.GetComponent(e), i);
-						Wire(go);
-					}
-				}
-	}
-
-	/// <summary>A field of a game class that one of the object's ancestors has is a link up to that ancestor (the chef
-	/// upgrade view's description screen is the screen it is in), not a new object: wiring made one, undo it.</summary>
-	static void BackReferences(GameObject root)
-	{
-		foreach (Component c in GameComponents(root))
-			foreach (FieldInfo f in GameFields(c))
-				{
-					if (!c || f.FieldType.Assembly != s_game || !(f.GetValue(c) is Component v) || !v || v.transform.parent != c.transform || v.name != f.Name)
-						continue;
-					Component up = null;
-					for (Transform t = c.transform; t != null && up == null; t = t.parent)
-						up = t.GetComponent(f.FieldType);
-					if (up != null)
-					{
-						f.SetValue(c, up);
-						UnityEngine.Object.DestroyImmediate(v.gameObject);
-					}
-				}
-	}
-
-	/// <summary>Components that game classes take from their own object (GetComponent on themselves), by game base class.</summary>
-	static readonly (string owner, Type companion)[] s_companions =
-	{
-		("RYSpineAnimationModel", typeof(Spine.Unity.SkeletonAnimation)),
-		("RYHintBobController", typeof(Spine.Unity.SkeletonAnimation)),
-		("RYIngredientPieceNew", typeof(Spine.Unity.SkeletonAnimation)),
-		("RYSpineAnimationUIModel", typeof(Spine.Unity.SkeletonGraphic)),
-		("RYSpineUIAnimationModel", typeof(Spine.Unity.SkeletonGraphic)),
-		("RYContextGoalSpine", typeof(Spine.Unity.SkeletonGraphic)),
-		("RYJournalSpine", typeof(Spine.Unity.SkeletonGraphic)),
-		("cellSpinAnimationModel", typeof(MeshRenderer)),
-		("RYChefAnimation", typeof(MeshRenderer)),
-		("RYMoveWater", typeof(MeshRenderer)),
-		("RYTMPCurvedText", typeof(TMPro.TextMeshProUGUI)),
-		("SkillCardStars", typeof(Image)),
-		("RYChefUpgradeUI", typeof(RectTransform)),
-		("RYScoreAnimation", typeof(RectTransform)),
-		("RYAchievementPanel", typeof(RectTransform)),
-		("RYDailyLoginCell", typeof(RectTransform)),
-	};
-
-	/// <summary>Adds to every object under root (active or not) the components its game classes take from their own object,
-	/// and gives each Spine component its data asset; then does the same in the prefabs the game components reference.</summary>
-	public static void Companions(GameObject root)
-	{
-		Companions(root, new HashSet<GameObject>());
-	}
-
-	static void Companions(GameObject root, HashSet<GameObject> seen)
-	{
-		while (root.transform.parent != null)
-			root = root.transform.parent.gameObject;
-		if (!seen.Add(root))
-			return;
-		foreach (Transform t in root.GetComponentsInChildren<Transform>(true))
-		{
-			foreach (var (owner, companion) in s_companions)
-				if (G(owner) is Type o && t.GetComponent(o) != null && t.GetComponent(companion) == null)
-					t.gameObject.AddComponent(companion);
-			// A Spine component always has its skeleton data asset (blank art, named after the object).
-			Spine.Unity.SkeletonDataAsset data = Resources.Load<Spine.Unity.SkeletonDataAsset>(t.name + "_SkeletonData");
-			foreach (Spine.Unity.SkeletonRenderer r in t.GetComponents<Spine.Unity.SkeletonRenderer>().Where(r => r.skeletonDataAsset == null))
-				r.skeletonDataAsset = data;
-			foreach (Spine.Unity.SkeletonGraphic g in t.GetComponents<Spine.Unity.SkeletonGraphic>().Where(g => g.skeletonDataAsset == null))
-				g.skeletonDataAsset = data;
-			foreach (Component c in t.GetComponents<Component>().Where(c => c.GetType().Assembly == s_game))
-				foreach (FieldInfo f in GameFields(c))
-				{
-					object v = f.GetValue(c);
-					foreach (object o in v is IEnumerable e && !(v is Component) && !(v is string) ? e.Cast<object>() : new[] { v })
-					{
-						GameObject go = o is Component oc && oc ? oc.gameObject : o as GameObject;
-						if (go)
-							Companions(go, seen);
-					}
-				}
-		}
-	}
-
-	/// <summary>Fields that hold a prefab the code instantiates (named without "prefab", so wiring would not make one).</summary>
-	static void PrefabFields(Component target, params string[] fields)
-	{
-		if (target == null)
-			return;
-		foreach (string field in fields)
-		{
-			Type t = Field(target, field).FieldType;
-			GameObject asset = t == typeof(GameObject) ? SceneBuilder.Prefab(field) : SceneBuilder.Prefab(field, t);
-			SceneBuilder.Set(target, field, t == typeof(GameObject) ? asset : (object)asset.GetComponent(t));
-		}
-	}
-
-	/// <summary>A GameObject field holding a prefab with the given components.</summary>
-	static void PrefabField(Component target, string field, params string[] components)
-	{
-		if (target != null)
-			SceneBuilder.Set(target, field, SceneBuilder.Prefab(field, Types(components)));
-	}
 
 	/// <summary>A scene-wide manager on its own root object.</summary>
-	static void Manager(string type, params string[] prefabFields)
+	static void Manager(Type type, params string[] prefabFields)
 	{
-		GameObject go = SceneBuilder.Create(type.Split('.').Last(), null, Types(type));
-		PrefabFields(C(go, type), prefabFields);
-		Wire(go);
+		GameObject go = Create(type.Name, null, type);
+		PrefabFields(go.GetComponent(type), prefabFields);
+		WireAll(go);
 		go.SetActive(true);
-	}
-
-	/// <summary>A prefab registered at path: build adds what the code looks up, then the rest is wired.</summary>
-	static GameObject Prefab(string path, Action<GameObject> build, params Type[] components)
-	{
-		Engine.RegisterPrefab(path, () =>
-		{
-			GameObject go = new GameObject(path.Split('/').Last(), components);
-			build?.Invoke(go);
-			Wire(go);
-			BackReferences(go);
-			Fill(go);
-			Companions(go);
-			return go;
-		});
-		return (GameObject)Resources.Load(path);
-	}
-
-	static GameObject Child(GameObject parent, string name, params Type[] components)
-	{
-		GameObject go = new GameObject(name, components);
-		go.transform.SetParent(parent.transform, false);
-		return go;
 	}
 
 	/// <summary>Registers the prefabs the game loads with Resources.Load by path.</summary>
@@ -330,15 +69,15 @@ public static class GameScene
 	{
 		for (int w = 0; w < s_worlds.Length; w++)
 			Engine.RegisterPrefab("LevelMapModels/" + s_worlds[w] + "_Level_Map", World(s_worlds[w]));
-		Prefab("LevelMapModels/Highlight", null);
-		Prefab("LevelMapModels/PicPrefeb", null, Types("RYLeveMapFBPic"));
-		Prefab("LevelMapModels/MedalParent", null, Types("RYLevelMapMedals"));
-		Prefab("LevelMapModels/GiftBox", null, Types("RYGiftController"));
-		Prefab("LevelMapModels/EndClouds", null);
-		Prefab("LevelMapModels/PayGatePrefab", null);
-		Prefab("GridItems/pIngredientBottle", null, Types("RYIngredientBottle"));
-		Prefab("Effects/LevelFinishEffect", null);
-		Prefab("Effects/RecipeFinishEffect", null);
+		PrefabAt("LevelMapModels/Highlight", null);
+		PrefabAt("LevelMapModels/PicPrefeb", null, typeof(RYLeveMapFBPic));
+		PrefabAt("LevelMapModels/MedalParent", null, typeof(RYLevelMapMedals));
+		PrefabAt("LevelMapModels/GiftBox", null, typeof(RYGiftController));
+		PrefabAt("LevelMapModels/EndClouds", null);
+		PrefabAt("LevelMapModels/PayGatePrefab", null);
+		PrefabAt("GridItems/pIngredientBottle", null, typeof(RYIngredientBottle));
+		PrefabAt("Effects/LevelFinishEffect", null);
+		PrefabAt("Effects/RecipeFinishEffect", null);
 		Engine.RegisterAsset("ScriptableObjects/ApplianceDetails", ApplianceDetails);
 	}
 
@@ -349,23 +88,20 @@ public static class GameScene
 	/// place (the transforms of a prefab).</summary>
 	static UnityEngine.Object ApplianceDetails()
 	{
-		Type t = G("RYEnvtScriptableHolder");
-		if (t == null)
-			return null;
-		ScriptableObject holder = ScriptableObject.CreateInstance(t);
+		RYEnvtScriptableHolder holder = ScriptableObject.CreateInstance<RYEnvtScriptableHolder>();
 		holder.name = "ApplianceDetails";
-		GameObject items = Prefab("ScriptableObjects/ApplianceItems", p =>
+		GameObject items = PrefabAt("ScriptableObjects/ApplianceItems", p =>
 		{
 			for (int i = 0; i < ApplianceSlots; i++)
 				Child(p, "Item_" + (i + 1)).transform.localPosition = new Vector3(0.5f + 0.2f * (i % 3), 0.3f, 0f);
 		});
 		Func<string, Sprite[]> sprites = n => Enumerable.Range(0, ApplianceSlots).Select(i => Resources.Load<Sprite>("Appliances/" + n + "_" + i)).ToArray();
-		SceneBuilder.Set(holder, "m_ItemPossition", Enumerable.Range(0, ApplianceSlots).Select(i => items.transform.GetChild(i)).ToArray());
-		SceneBuilder.Set(holder, "m_Appliances_top_Sprite", sprites("top"));
-		SceneBuilder.Set(holder, "m_Appliances_center_Sprite", sprites("center"));
-		SceneBuilder.Set(holder, "m_Appliances_base_Sprite", sprites("base"));
-		SceneBuilder.Set(holder, "m_Items_Sprite", sprites("item"));
-		SceneBuilder.Set(holder, "m_ItemAnimationController", Enumerable.Range(0, ApplianceSlots).Select(i => Resources.Load<RuntimeAnimatorController>("Appliances/item_" + i)).ToArray());
+		holder.m_ItemPossition = Enumerable.Range(0, ApplianceSlots).Select(i => items.transform.GetChild(i)).ToArray();
+		holder.m_Appliances_top_Sprite = sprites("top");
+		holder.m_Appliances_center_Sprite = sprites("center");
+		holder.m_Appliances_base_Sprite = sprites("base");
+		holder.m_Items_Sprite = sprites("item");
+		holder.m_ItemAnimationController = Enumerable.Range(0, ApplianceSlots).Select(i => Resources.Load<RuntimeAnimatorController>("Appliances/item_" + i)).ToArray();
 		return holder;
 	}
 
@@ -373,23 +109,17 @@ public static class GameScene
 	/// a SetManager with one stand per cell of a 6 x 6 block of the 32-unit environment grid, each with its tint.</summary>
 	static void KitchenPatterns()
 	{
-		Type config = G("RYConfigManager");
-		object sets = config?.GetProperty("KITCHEN_SET")?.GetValue(config.GetMethod("SharedInstance").Invoke(null, null));
-		foreach (object set in (sets as IDictionary)?.Values ?? new object[0])
+		foreach (object set in RYConfigManager.SharedInstance().KITCHEN_SET?.Values ?? Enumerable.Empty<object>())
 			foreach (object pattern in ((set as IDictionary)?["kitchen_set"] as IEnumerable) ?? new object[0])
 				if ((pattern as IDictionary)?["pattern_id"] is string id)
 					Engine.RegisterPrefab(id, () =>
 					{
-						GameObject go = new GameObject(id, Types("SetManager"));
-						Component manager = C(go, "SetManager");
-						if (manager != null)
-						{
-							Transform[] stands = Enumerable.Range(0, 36).Select(i => Child(go, "Stand_" + i).transform).ToArray();
-							for (int i = 0; i < stands.Length; i++)
-								stands[i].localPosition = new Vector3(32f * (i % 6), 0f, 32f * (i / 6));
-							SceneBuilder.Set(manager, "kitchensets", stands);
-							SceneBuilder.Set(manager, "colorList", Enumerable.Repeat(Color.white, stands.Length).ToArray());
-						}
+						GameObject go = new GameObject(id, typeof(SetManager));
+						SetManager manager = go.GetComponent<SetManager>();
+						manager.kitchensets = Enumerable.Range(0, 36).Select(i => Child(go, "Stand_" + i).transform).ToArray();
+						for (int i = 0; i < manager.kitchensets.Length; i++)
+							manager.kitchensets[i].localPosition = new Vector3(32f * (i % 6), 0f, 32f * (i / 6));
+						manager.colorList = Enumerable.Repeat(Color.white, manager.kitchensets.Length).ToArray();
 						return go;
 					});
 	}
@@ -399,20 +129,19 @@ public static class GameScene
 	{
 		return () =>
 		{
-			GameObject world = new GameObject(city + "_Level_Map", Types("RYChunkController"));
+			GameObject world = new GameObject(city + "_Level_Map", typeof(RYChunkController));
 			GameObject canvas = Child(world, "Canvas", typeof(RectTransform));
-			Type cellType = G("RYLevelController");
-			Array cells = Array.CreateInstance(cellType, LevelsPerWorld);
+			var cells = new RYLevelController[LevelsPerWorld];
 			var texts = new TMPro.TextMeshProUGUI[LevelsPerWorld];
 			for (int i = 0; i < LevelsPerWorld; i++)
 			{
-				GameObject cell = Child(world, "Level_" + (i + 1), typeof(SpriteRenderer), typeof(BoxCollider2D), cellType);
+				GameObject cell = Child(world, "Level_" + (i + 1), typeof(SpriteRenderer), typeof(BoxCollider2D), typeof(RYLevelController));
 				cell.transform.localPosition = LevelCellPosition(i);
-				cells.SetValue(cell.GetComponent(cellType), i);
+				cells[i] = cell.GetComponent<RYLevelController>();
 				texts[i] = Child(canvas, "LevelText_" + (i + 1), typeof(RectTransform), typeof(TMPro.TextMeshProUGUI)).GetComponent<TMPro.TextMeshProUGUI>();
 				texts[i].gameObject.SetActive(false);
 			}
-			Component chunk = C(world, "RYChunkController");
+			RYChunkController chunk = world.GetComponent<RYChunkController>();
 			Set(chunk, "m_levelCells", cells);
 			Set(chunk, "m_levelTexts", texts);
 			Set(chunk, "m_parentCanvas", canvas.transform);
@@ -420,79 +149,81 @@ public static class GameScene
 		};
 	}
 
-	/// <summary>One screen prefab: the screen component (with the CanvasGroup it requires) on a RectTransform, wired,
-	/// with its state, type and whether it is destroyed on close.</summary>
-	static Component Screen(string state, string screen, bool full, bool keep)
+	/// <summary>One screen: the screen component (with the CanvasGroup it requires) on a RectTransform, wired, with its
+	/// state, type and whether it is destroyed on close. A kept screen is an inactive object of the scene under root,
+	/// the others are prefabs.</summary>
+	static RYUserInterface Screen(Transform root, UserInterfaceStates state, Type t, bool full, bool keep)
 	{
-		Type t = G(screen);
-		if (t == null)
-			return null;
-		GameObject go = Prefab("__scene/" + screen, p =>
+		Action<GameObject> build = p =>
 		{
-			if (screen == "RYLevelMapScreen")
+			if (t == typeof(RYLevelMapScreen))
 			{
-				GameObject chunks = Child(p, "ChunkManager", Types("RYChunkManager"));
-				Component manager = C(chunks, "RYChunkManager");
-				Set(manager, "totalTintColors", Enumerable.Repeat(Color.white, 23).ToArray());
-				Wire(chunks);
+				GameObject chunks = Child(p, "ChunkManager", typeof(RYChunkManager));
+				chunks.GetComponent<RYChunkManager>().totalTintColors = Enumerable.Repeat(Color.white, 23).ToArray();
+				WireAll(chunks);
 			}
-			Component ui = p.GetComponent(t);
+			RYUserInterface ui = (RYUserInterface)p.GetComponent(t);
 			HandlerButtons(ui, p);
-			if (screen == "RYChefDescriptionScreen")
+			if (ui is RYChefDescriptionScreen)
 				Rings(p, ui);
-			if (screen == "RYGamePlayScreen")
+			if (ui is RYGamePlayScreen play)
 			{
-				Set(ui, "mBoosterTrayImage", Child(p, "mBoosterTrayImage", typeof(RectTransform), typeof(Image)));
-				Slots(ui, 3, "textObjective_Count", "objGoals", "objGoalsBorder", "objGoalsBase", "BaseGoals", "CompleateImg");
-				PrefabFields(ui, "pBoosterpanel", "pBoosterUsageWhitePanel");
-				BoosterTray(p, ui);
+				Set(play, "mBoosterTrayImage", Child(p, "mBoosterTrayImage", typeof(RectTransform), typeof(Image)));
+				Slots(play, 3, "textObjective_Count", "objGoals", "objGoalsBorder", "objGoalsBase", "BaseGoals", "CompleateImg");
+				Set(play, "pBoosterpanel", Prefab("pBoosterpanel", typeof(SpriteRenderer)));
+				PrefabFields(play, "pBoosterUsageWhitePanel");
+				BoosterTray(p, play);
 			}
 			Set(ui, "mUserIntefaceState", state);
-			Set(ui, "mUserInterfaceType", full ? "CompleteUI" : "BackgroundVisiblePopUp");
+			Set(ui, "mUserInterfaceType", full ? UserInterfaceType.CompleteUI : UserInterfaceType.BackgroundVisiblePopUp);
 			Set(ui, "mShouldDestroyOnClose", !keep);
-		}, typeof(RectTransform), t);
-		return go.GetComponent(t);
+		};
+		GameObject go = keep ? Create(t.Name, root, typeof(RectTransform), t) : PrefabAt("__scene/" + t.Name, build, typeof(RectTransform), t);
+		if (keep)
+		{
+			build(go);
+			WireAll(go);
+		}
+		return (RYUserInterface)go.GetComponent(t);
 	}
 
 	/// <summary>The in-game booster tray: a ScrollView whose pool is one RYInGameUI per in-game booster (picker, colour
 	/// bomb, swapper, magic wand), each with its visual (CanvasGroup) and icon as first children.</summary>
-	static void BoosterTray(GameObject screen, Component ui)
+	static void BoosterTray(GameObject screen, RYGamePlayScreen play)
 	{
-		GameObject tray = Child(screen, "m_scrollView", new[] { typeof(RectTransform), typeof(FancyScrollView.ScrollPositionController) }.Concat(Types("ScrollView")).ToArray());
-		Component view = C(tray, "ScrollView");
-		Component controller = tray.GetComponent<FancyScrollView.ScrollPositionController>();
-		foreach (string booster in new[] { "ePicker", "eColorBomb", "eSwapper", "eMagicWand" })
+		GameObject tray = Child(screen, "m_scrollView", typeof(RectTransform), typeof(FancyScrollView.ScrollPositionController), typeof(ScrollView));
+		foreach (InGameUIDisplay booster in new[] { InGameUIDisplay.ePicker, InGameUIDisplay.eColorBomb, InGameUIDisplay.eSwapper, InGameUIDisplay.eMagicWand })
 		{
-			GameObject cell = Child(tray, "InGameBooster_" + booster.Substring(1), Types("RYInGameUI").Prepend(typeof(RectTransform)).ToArray());
+			GameObject cell = Child(tray, "InGameBooster_" + booster.ToString().Substring(1), typeof(RectTransform), typeof(RYInGameUI));
 			Child(Child(cell, "Visual", typeof(RectTransform), typeof(CanvasGroup)), "Icon", typeof(RectTransform), typeof(Image));
-			Set(C(cell, "RYInGameUI"), "m_currentInGameType", booster);
-			Wire(cell);
+			RYInGameUI ui = cell.GetComponent<RYInGameUI>();
+			ui.m_currentInGameType = booster;
+			((Button)Add(cell, typeof(Button))).onClick.AddListener(ui.OnBooster_PickerClicked);
+			WireAll(cell);
 		}
-		Set(view, "scrollPositionController", controller);
-		Set(ui, "m_scrollView", view);
-		Set(ui, "m_scrollController", controller);
-		Wire(tray);
+		play.m_scrollView = tray.GetComponent<ScrollView>();
+		play.m_scrollController = tray.GetComponent<FancyScrollView.ScrollPositionController>();
+		Set(play.m_scrollView, "scrollPositionController", play.m_scrollController);
+		WireAll(tray);
 	}
 
 	/// <summary>The chef rings of the chef screen sit three levels below it (RYRingController looks the screen up as its
 	/// parent's parent's parent): screen / view / content / ring, each ring with its special tag's shine two levels down.</summary>
-	static void Rings(GameObject screen, Component ui)
+	static void Rings(GameObject screen, RYUserInterface ui)
 	{
-		Type t = G("RYRingController");
 		GameObject content = Child(Child(screen, "RingsView", typeof(RectTransform)), "Content", typeof(RectTransform));
-		Array rings = Array.CreateInstance(t, SceneBuilder.DefaultArrayLength);
+		var rings = new RYRingController[DefaultArrayLength];
 		for (int i = 0; i < rings.Length; i++)
 		{
-			GameObject ring = Child(content, "Ring_" + i, typeof(RectTransform), t);
+			GameObject ring = Child(content, "Ring_" + i, typeof(RectTransform), typeof(RYRingController));
 			GameObject tag = Child(ring, "m_SpecialTagObj", typeof(RectTransform));
 			Child(Child(tag, "Shine", typeof(RectTransform)), "ShineImage", typeof(RectTransform), typeof(Image));
-			Component rc = ring.GetComponent(t);
-			Set(rc, "m_SpecialTagObj", tag);
-			Set(rc, "m_ChefSpineObj", Child(ring, "m_ChefSpineObj", new[] { typeof(RectTransform), typeof(Spine.Unity.SkeletonGraphic) }.Concat(Types("RYChefUI")).ToArray()));
-			Set(rc, "m_NameBar", Child(ring, "m_NameBar", typeof(RectTransform), typeof(Image)));
-			Set(rc, "m_SpecialTagText", Child(tag, "m_SpecialTagText", new[] { typeof(RectTransform), typeof(TMPro.TextMeshProUGUI) }.Concat(Types("RYTMPCurvedText")).ToArray()).GetComponent<TMPro.TextMeshProUGUI>());
-			rings.SetValue(ring.GetComponent(t), i);
-			Wire(ring);
+			rings[i] = ring.GetComponent<RYRingController>();
+			Set(rings[i], "m_SpecialTagObj", tag);
+			Set(rings[i], "m_ChefSpineObj", Child(ring, "m_ChefSpineObj", typeof(RectTransform), typeof(Spine.Unity.SkeletonGraphic), typeof(RYChefUI)));
+			Set(rings[i], "m_NameBar", Child(ring, "m_NameBar", typeof(RectTransform), typeof(Image)));
+			Set(rings[i], "m_SpecialTagText", Child(tag, "m_SpecialTagText", typeof(RectTransform), typeof(TMPro.TextMeshProUGUI), typeof(RYTMPCurvedText)).GetComponent<TMPro.TextMeshProUGUI>());
+			WireAll(ring);
 		}
 		Set(ui, "m_rings", rings);
 	}
@@ -505,20 +236,20 @@ public static class GameScene
 		RegisterPrefabs();
 		KitchenPatterns();
 
-		GameObject camera = SceneBuilder.Create("Main Camera", null, typeof(Camera));
+		GameObject camera = Create("Main Camera", null, typeof(Camera));
 		camera.tag = "MainCamera";
 		camera.transform.position = new Vector3(0f, 0f, -10f);
 		camera.SetActive(true);
-		SceneBuilder.Root("EnvtCamera", Types("RYEnvtCamController").Prepend(typeof(Camera)).ToArray());
-		SceneBuilder.Root("UserTouch", Types("RYUserTouch"));
+		Root("EnvtCamera", typeof(Camera), typeof(RYEnvtCamController));
+		Root("UserTouch", typeof(RYUserTouch));
 		new GameObject("Player").tag = "Player";
-		Manager("RYCellDisplayManager", "m_RayEffect");
-		Manager("RYEnergyController");
-		Manager("RYLevelMapDataManager");
-		Manager("Almevia.SpineController.RYSpineAnimationController", "mSpineChefModel", "mSpineRecipeModel", "mSpineGoalRecipe");
+		Manager(typeof(RYCellDisplayManager), "m_RayEffect");
+		Manager(typeof(RYEnergyController));
+		Manager(typeof(RYLevelMapDataManager));
+		Manager(typeof(Almevia.SpineController.RYSpineAnimationController), "mSpineChefModel", "mSpineRecipeModel", "mSpineGoalRecipe");
 
-		BuildGameSceneManager();
-		BuildUserInterface();
+		RYGameSceneManager manager = BuildGameSceneManager();
+		Set(manager, "mGamePlayScreen", BuildUserInterface());
 		foreach (GameObject root in Engine.LiveObjects.Where(g => g.transform.parent == null).Except(kept).ToList())
 		{
 			BackReferences(root);
@@ -527,70 +258,56 @@ public static class GameScene
 		}
 	}
 
-	static void BuildGameSceneManager()
+	static RYGameSceneManager BuildGameSceneManager()
 	{
-		GameObject go = SceneBuilder.Create("RYGameSceneManager", null, Types("RYGameSceneManager"));
+		GameObject go = Create("RYGameSceneManager", null, typeof(RYGameSceneManager));
 		go.tag = "GameSceneManager";
-		Component manager = C(go, "RYGameSceneManager");
+		RYGameSceneManager manager = go.GetComponent<RYGameSceneManager>();
 
-		GameObject board = SceneBuilder.Create("mGridManager", go.transform, Types("RYGridManager"));
-		Component grid = C(board, "RYGridManager");
-		if (grid != null)
-		{
-			Set(grid, "m_baseHeight", BoardCellHeight);
-			Set(grid, "m_gridLocalPosition", BoardPosition);
-			Set(grid, "p_cell", SceneBuilder.Prefab("p_cell", Types("RYCell")));
-			Set(grid, "p_gridTile", SceneBuilder.Prefab("p_gridTile", typeof(SpriteRenderer)));
-			Set(grid, "p_colorCandy", SceneBuilder.Prefab("p_colorCandy", typeof(SpriteRenderer)));
-			SceneBuilder.Wire(grid, board, 1);
-			Unwire(grid, "m_currentGrid", "m_currentGridParent", "m_currentGridBackground", "mLargeBlockerObjectManager", "magicalHatSelectedCells");
-			Set(manager, "mGridManager", grid);
-		}
+		GameObject board = Create("mGridManager", go.transform, typeof(RYGridManager));
+		RYGridManager grid = board.GetComponent<RYGridManager>();
+		grid.m_baseHeight = BoardCellHeight;
+		Set(grid, "m_gridLocalPosition", BoardPosition);
+		grid.p_cell = Prefab("p_cell", typeof(RYCell));
+		grid.p_gridTile = Prefab("p_gridTile", typeof(SpriteRenderer));
+		Set(grid, "p_colorCandy", Prefab("p_colorCandy", typeof(SpriteRenderer)));
+		Wire(grid, board, 1);
+		Unwire(grid, "m_currentGrid", "m_currentGridParent", "m_currentGridBackground", "mLargeBlockerObjectManager", "magicalHatSelectedCells");
+		manager.mGridManager = grid;
 		board.SetActive(true);
-		GameObject envt = SceneBuilder.Create("mEnvtSystem", go.transform, Types("RYEnvtSystem"));
-		Component system = C(envt, "RYEnvtSystem");
-		PrefabField(system, "m_KitchenSet", "RYKitchenSetManager");
-		PrefabField(system, "goalBarPrefeb", "RYGoalBarController");
-		if (system != null)
-		{
-			SceneBuilder.Set(system, "envtScriptableHolder", Resources.Load("ScriptableObjects/ApplianceDetails"));
-			SceneBuilder.Wire(system, envt, 1);
-			Set(manager, "mEnvtSystem", system);
-		}
+
+		GameObject envt = Create("mEnvtSystem", go.transform, typeof(RYEnvtSystem));
+		RYEnvtSystem system = envt.GetComponent<RYEnvtSystem>();
+		system.m_KitchenSet = Prefab("m_KitchenSet", typeof(RYKitchenSetManager));
+		system.goalBarPrefeb = Prefab("goalBarPrefeb", typeof(RYGoalBarController));
+		Set(system, "envtScriptableHolder", Resources.Load("ScriptableObjects/ApplianceDetails"));
+		Wire(system, envt, 1);
+		manager.mEnvtSystem = system;
 		envt.SetActive(true);
-		if (manager != null)
-		{
-			SceneBuilder.Wire(manager, go, 0);
-			Unwire(manager, "mChefController", "mRecipeController", "mGamePlayScreen", "mPooledObjectsForConnection");
-		}
+
+		Wire(manager, go, 0);
+		Unwire(manager, "mChefController", "mRecipeController", "mGamePlayScreen", "mPooledObjectsForConnection");
 		go.SetActive(true);
+		return manager;
 	}
 
-	static void BuildUserInterface()
+	/// <summary>The UI root with its screens; returns the game play screen.</summary>
+	static RYGamePlayScreen BuildUserInterface()
 	{
-		GameObject go = SceneBuilder.Create("UI", null, Types("RYUserInterfaceManager").Prepend(typeof(RectTransform)).ToArray());
-		Component manager = C(go, "RYUserInterfaceManager");
-		if (manager == null)
-		{
-			go.SetActive(true);
-			return;
-		}
-		GameObject screens = SceneBuilder.Create("Screens", go.transform, typeof(RectTransform));
+		GameObject go = Create("UI", null, typeof(RectTransform), typeof(RYUserInterfaceManager));
+		RYUserInterfaceManager manager = go.GetComponent<RYUserInterfaceManager>();
+		GameObject screens = Create("Screens", go.transform, typeof(RectTransform));
 		screens.SetActive(true);
-		FieldInfo prefabs = Field(manager, "mUserInterfacePrefabs");
-		Component[] list = s_screens.Select(s => Screen(s.state, s.screen, s.full, s.keep)).Where(c => c != null).ToArray();
-		Array array = Array.CreateInstance(prefabs.FieldType.GetElementType(), list.Length);
-		Array.Copy(list, array, list.Length);
-		Set(manager, "mUserInterfacePrefabs", array);
+		RYUserInterface[] list = s_screens.Select(s => Screen(screens.transform, s.state, s.screen, s.full, s.keep)).ToArray();
+		Set(manager, "mUserInterfacePrefabs", list);
 		Set(manager, "mUserInterfaceRoot", screens.transform);
-		Set(manager, "mStartUserInterface", "LevelMap");
-		SceneBuilder.Wire(manager, go, 0);
-		if (Field(manager, "mSimpleDialogue").GetValue(manager) is Component dialogue)
-			HandlerButtons(dialogue, dialogue.gameObject);
+		Set(manager, "mStartUserInterface", UserInterfaceStates.LevelMap);
+		Wire(manager, go, 0);
+		HandlerButtons(manager.mSimpleDialogue, manager.mSimpleDialogue.gameObject);
 		// Closed until the game opens them: the dialogue, the tutorial layer, the progress editor and the pop-up background.
 		foreach (string field in new[] { "mSimpleDialogue", "mTutorials", "mProgressEditUI", "mPopUpBackground" })
-			if (Field(manager, field).GetValue(manager) is Component c && c != null)
-				c.gameObject.SetActive(false);
+			((Component)Field(manager, field).GetValue(manager)).gameObject.SetActive(false);
 		go.SetActive(true);
+		return list.OfType<RYGamePlayScreen>().Single();
 	}
 }

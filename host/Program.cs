@@ -24,6 +24,7 @@ public static class Program
 			for (; seen < Engine.Exceptions.Count; seen++)
 				Console.Error.WriteLine("exception: " + Engine.Exceptions[seen]);
 		}
+		Engine.Quit();
 		return 0;
 	}
 
@@ -59,9 +60,15 @@ public static class Program
 				Mouse(new Vector3(F(w[1]), F(w[2]), 0), false);
 				break;
 			case "drag":
-				Vector3 a = new Vector3(F(w[1]), F(w[2]), 0), b = new Vector3(F(w[3]), F(w[4]), 0);
-				for (int i = 0; i <= 10; i++)
-					Mouse(Vector3.Lerp(a, b, i / 10f), true);
+				// drag X1 Y1 X2 Y2 [X3 Y3 …]: through each point in turn, button held.
+				Vector3 b = new Vector3(F(w[1]), F(w[2]), 0);
+				for (int p = 3; p + 1 < w.Length; p += 2)
+				{
+					Vector3 a = b;
+					b = new Vector3(F(w[p]), F(w[p + 1]), 0);
+					for (int i = 0; i <= 10; i++)
+						Mouse(Vector3.Lerp(a, b, i / 10f), true);
+				}
 				Mouse(b, false);
 				break;
 			case "key":
@@ -89,8 +96,22 @@ public static class Program
 		Engine.RunFrame();
 	}
 
-	/// <summary>Clicks the active button, or else the pointer handlers, on the live object named name.</summary>
+	/// <summary>Clicks the active button, or else the pointer handlers, on the live object named name. An exception of a
+	/// listener is kept with the engine's exceptions, as the engine logs it and goes on.</summary>
 	public static bool Tap(string name)
+	{
+		try
+		{
+			return TapOn(name);
+		}
+		catch (Exception e)
+		{
+			Engine.Exceptions.Add(e);
+			return true;
+		}
+	}
+
+	static bool TapOn(string name)
 	{
 		GameObject go = Engine.LiveObjects.LastOrDefault(g => g.name == name && g.activeInHierarchy);
 		if (go == null)
@@ -116,7 +137,32 @@ public static class Program
 		StringBuilder sb = new StringBuilder();
 		foreach (GameObject root in Engine.LiveObjects.Where(g => g.transform.parent == null && g.activeSelf))
 			Show(root.transform, "", sb);
+		RYGridManager grid = Engine.LiveObjects.Select(g => g.GetComponent<RYGridManager>()).FirstOrDefault(g => g != null && g.isActiveAndEnabled);
+		if (grid != null && grid.CELL_HOLDER != null)
+			ShowBoard(grid, sb);
 		return sb.ToString();
+	}
+
+	/// <summary>The board, top row (r0) first: each cell's ingredient (three letters), then +blocker and *booster when it
+	/// has them; "." for no cell.</summary>
+	static void ShowBoard(RYGridManager grid, StringBuilder sb)
+	{
+		Func<object, string> brief = v => v.ToString().TrimStart('e').PadRight(3).Substring(0, 3);
+		for (int r = 0; r < grid.TOTAL_ROWS; r++)
+		{
+			sb.Append("r" + r + ":");
+			for (int c = 0; c < grid.TOTAL_COLUMNS; c++)
+			{
+				RYCell cell = grid.CELL_HOLDER[r, c];
+				string s = cell == null || cell.CELL_TYPE == Almevia.CellTypes.eInvalid ? "." : brief(cell.CELL_INDEX);
+				if (cell != null && cell.CELL_BLOCKER != Almevia.IngredientBlockers.eNone)
+					s += "+" + brief(cell.CELL_BLOCKER);
+				if (cell != null && cell.CELL_BOOSTER != 0)
+					s += "*" + cell.CELL_BOOSTER;
+				sb.Append(" " + s.PadRight(3));
+			}
+			sb.AppendLine();
+		}
 	}
 
 	static void Show(Transform t, string path, StringBuilder sb)

@@ -6,6 +6,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
 
 public static class SceneBuilder
 {
@@ -16,15 +18,28 @@ public static class SceneBuilder
 
 	static readonly Assembly s_game = typeof(RYFirstSceneManager).Assembly;
 
-	/// <summary>What a prefab of a component of the first kind holds beside it, because the component looks it up with GetComponent.</summary>
+	/// <summary>What an object with a component of the first kind holds beside it, because the component looks it up with GetComponent.</summary>
 	static readonly (Type kind, Type[] with)[] s_companions =
 	{
 		(typeof(RYSpineAnimationUIModel), new[] { typeof(RectTransform), typeof(Spine.Unity.SkeletonGraphic) }),
 		(typeof(RYSpineUIAnimationModel), new[] { typeof(RectTransform), typeof(Spine.Unity.SkeletonGraphic) }),
+		(typeof(RYContextGoalSpine), new[] { typeof(Spine.Unity.SkeletonGraphic) }),
+		(typeof(RYJournalSpine), new[] { typeof(Spine.Unity.SkeletonGraphic) }),
 		(typeof(RYSpineAnimationModel), new[] { typeof(Spine.Unity.SkeletonAnimation), typeof(MeshRenderer) }),
+		(typeof(RYHintBobController), new[] { typeof(Spine.Unity.SkeletonAnimation) }),
+		(typeof(RYIngredientPieceNew), new[] { typeof(Spine.Unity.SkeletonAnimation) }),
+		(typeof(cellSpinAnimationModel), new[] { typeof(MeshRenderer) }),
+		(typeof(RYChefAnimation), new[] { typeof(MeshRenderer) }),
+		(typeof(RYMoveWater), new[] { typeof(MeshRenderer) }),
 		(typeof(Almevia.UserInterface.RYUserInterface), new[] { typeof(RectTransform), typeof(CanvasGroup) }),
-		(typeof(UnityEngine.UI.Selectable), new[] { typeof(RectTransform), typeof(UnityEngine.UI.Image) }),
-		(typeof(UnityEngine.UI.Graphic), new[] { typeof(RectTransform) }),
+		(typeof(Selectable), new[] { typeof(RectTransform), typeof(Image) }),
+		(typeof(Graphic), new[] { typeof(RectTransform) }),
+		(typeof(RYTMPCurvedText), new[] { typeof(TMPro.TextMeshProUGUI) }),
+		(typeof(SkillCardStars), new[] { typeof(Image) }),
+		(typeof(RYChefUpgradeUI), new[] { typeof(RectTransform) }),
+		(typeof(RYScoreAnimation), new[] { typeof(RectTransform) }),
+		(typeof(RYAchievementPanel), new[] { typeof(RectTransform) }),
+		(typeof(RYDailyLoginCell), new[] { typeof(RectTransform) }),
 	};
 
 	/// <summary>Adds a component of type t to go, with the companions its kind needs.</summary>
@@ -32,12 +47,24 @@ public static class SceneBuilder
 	{
 		if (t == typeof(Transform))
 			return go.transform;
+		AddCompanions(go, t);
+		return go.GetComponent(t) ?? go.AddComponent(t);
+	}
+
+	/// <summary>Adds to go what the components it already has need beside them.</summary>
+	static void AddCompanions(GameObject go)
+	{
+		foreach (Component c in go.GetComponents<Component>())
+			AddCompanions(go, c.GetType());
+	}
+
+	static void AddCompanions(GameObject go, Type t)
+	{
 		foreach (var c in s_companions)
 			if (c.kind.IsAssignableFrom(t))
 				foreach (Type w in c.with)
 					if (go.GetComponent(w) == null)
 						go.AddComponent(w);
-		return go.GetComponent(t) ?? go.AddComponent(t);
 	}
 
 	/// <summary>An inactive object under parent (or a root), so that its components' fields are set before Awake.</summary>
@@ -56,8 +83,7 @@ public static class SceneBuilder
 	public static GameObject Root(string name, params Type[] components)
 	{
 		GameObject go = Create(name, null, components);
-		foreach (Component c in go.GetComponents<Component>())
-			Wire(c, go, 0);
+		WireAll(go);
 		go.SetActive(true);
 		return go;
 	}
@@ -65,40 +91,38 @@ public static class SceneBuilder
 	/// <summary>A prefab asset (not live, as Resources.Load hands it out) holding the given components, wired.</summary>
 	public static GameObject Prefab(string name, params Type[] components)
 	{
-		string path = "__scene/" + name + "_" + (s_prefabs++);
-		Engine.RegisterPrefab(path, () =>
-		{
-			GameObject p = new GameObject(name);
-			foreach (Type t in components)
-				Add(p, t);
-			foreach (Component c in p.GetComponents<Component>())
-				Wire(c, p, 0);
-			return p;
-		});
-		return (GameObject)Resources.Load(path);
+		return PrefabAt("__scene/" + (s_prefabs++) + "/" + name, null, components);
+	}
+
+	/// <summary>The field of target's class or its bases.</summary>
+	public static FieldInfo Field(object target, string field)
+	{
+		for (Type t = target.GetType(); t != null; t = t.BaseType)
+			if (t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly) is FieldInfo f)
+				return f;
+		throw new MissingFieldException(target.GetType().Name, field);
 	}
 
 	/// <summary>Sets a serialized field by name, as the inspector would.</summary>
 	public static void Set(object target, string field, object value)
 	{
-		for (Type t = target.GetType(); t != null; t = t.BaseType)
-		{
-			FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-			if (f != null)
-			{
-				f.SetValue(target, value);
-				return;
-			}
-		}
-		throw new MissingFieldException(target.GetType().Name, field);
+		Field(target, field).SetValue(target, value);
 	}
 
+	/// <summary>The serialized fields of t's game classes (t and its game base classes).</summary>
 	static IEnumerable<FieldInfo> SerializedFields(Type t)
 	{
 		for (; t != null && t.Assembly == s_game; t = t.BaseType)
 			foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				if (!f.IsInitOnly && !f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField), true)))
 					yield return f;
+	}
+
+	/// <summary>Wires every component of go.</summary>
+	public static void WireAll(GameObject go)
+	{
+		foreach (Component c in go.GetComponents<Component>())
+			Wire(c, go, 0);
 	}
 
 	/// <summary>Sets each serialized field of target that holds nothing to a new object under owner.</summary>
@@ -140,16 +164,189 @@ public static class SceneBuilder
 		return t.IsClass && t.Assembly == s_game && t.IsSerializable && t.GetConstructor(Type.EmptyTypes) != null;
 	}
 
+	static IEnumerable<Component> GameComponents(GameObject root)
+	{
+		return root.GetComponentsInChildren<Component>(true).Where(c => c.GetType().Assembly == s_game).ToList();
+	}
+
+	/// <summary>Fields the game fills itself at run time hold nothing in the scene: undoes what wiring put there.</summary>
+	public static void Unwire(Component target, params string[] fields)
+	{
+		foreach (string field in fields)
+		{
+			object cur = Field(target, field).GetValue(target);
+			foreach (object o in cur is IEnumerable e && !(cur is Component) ? e.Cast<object>() : new[] { cur })
+			{
+				GameObject go = o is Component c && c != null ? c.gameObject : o as GameObject;
+				if (go != null && go != target.gameObject)
+					UnityEngine.Object.DestroyImmediate(go);
+			}
+			Set(target, field, null);
+		}
+	}
+
+	/// <summary>The buttons the inspector would have linked to the handlers of target (public, no arguments, named
+	/// On…Click/Button/Btn/Tap): one Button per handler, named after it, under parent. A listener bound to a prefab's
+	/// component moves to the clone's component when the prefab is instantiated.</summary>
+	public static void HandlerButtons(Component target, GameObject parent)
+	{
+		foreach (MethodInfo m in target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public))
+		{
+			string n = m.Name;
+			if (m.ReturnType != typeof(void) || m.GetParameters().Length > 0 || m.DeclaringType.Assembly != s_game || !n.StartsWith("On", StringComparison.OrdinalIgnoreCase)
+				|| !new[] { "Click", "Button", "Btn", "Tap" }.Any(w => n.Contains(w)) || parent.transform.Find(n) != null)
+				continue;
+			// A Button field named in the handler's name (SettingButton for OnClickSettingButton) is that handler's button.
+			FieldInfo field = SerializedFields(target.GetType()).FirstOrDefault(f => f.FieldType == typeof(Button) && f.Name.TrimStart('m', '_').Length >= 4
+				&& n.IndexOf(f.Name.TrimStart('m', '_'), StringComparison.OrdinalIgnoreCase) >= 0);
+			Button button = field?.GetValue(target) as Button;
+			if (button == null)
+			{
+				button = Child(parent, field?.Name ?? n, typeof(RectTransform), typeof(Image), typeof(Button)).GetComponent<Button>();
+				field?.SetValue(target, button);
+			}
+			button.onClick.AddListener((UnityAction)Delegate.CreateDelegate(typeof(UnityAction), target, m));
+		}
+	}
+
+	/// <summary>Gives a serialized array of objects n empty slots, for Fill to fill (what the inspector shows as its size).</summary>
+	public static void Slots(Component target, int n, params string[] fields)
+	{
+		foreach (string field in fields)
+			Set(target, field, Array.CreateInstance(Field(target, field).FieldType.GetElementType(), n));
+	}
+
+	/// <summary>Fills the empty slots of serialized arrays of objects (sized in the class or by Slots) with new children,
+	/// in every game component under root, as wiring does for arrays that hold nothing.</summary>
+	public static void Fill(GameObject root)
+	{
+		foreach (Component c in GameComponents(root))
+			foreach (FieldInfo f in SerializedFields(c.GetType()))
+			{
+				Type e = f.FieldType.IsArray ? f.FieldType.GetElementType() : null;
+				if (e == null || !typeof(UnityEngine.Object).IsAssignableFrom(e) || e.IsAbstract || !(f.GetValue(c) is Array a))
+					continue;
+				for (int i = 0; i < a.Length; i++)
+				{
+					if (a.GetValue(i) is UnityEngine.Object o && o)
+						continue;
+					if (e != typeof(GameObject) && !typeof(Component).IsAssignableFrom(e))
+					{
+						a.SetValue(Resources.Load(f.Name + "_" + i, e), i);
+						continue;
+					}
+					GameObject go = Child(c.gameObject, f.Name + "_" + i, e == typeof(Transform) || e == typeof(GameObject) ? Type.EmptyTypes : new[] { e });
+					a.SetValue(e == typeof(GameObject) ? go : (object)go.GetComponent(e), i);
+					WireAll(go);
+				}
+			}
+	}
+
+	/// <summary>A field of a game class that one of the object's ancestors has is a link up to that ancestor (the chef
+	/// upgrade view's description screen is the screen it is in), not a new object: wiring made one, undo it.</summary>
+	public static void BackReferences(GameObject root)
+	{
+		foreach (Component c in GameComponents(root))
+			foreach (FieldInfo f in SerializedFields(c.GetType()))
+			{
+				if (!c || f.FieldType.Assembly != s_game || !(f.GetValue(c) is Component v) || !v || v.transform.parent != c.transform || v.name != f.Name)
+					continue;
+				Component up = null;
+				for (Transform t = c.transform; t != null && up == null; t = t.parent)
+					up = t.GetComponent(f.FieldType);
+				if (up != null)
+				{
+					f.SetValue(c, up);
+					UnityEngine.Object.DestroyImmediate(v.gameObject);
+				}
+			}
+	}
+
+	/// <summary>Adds to every object under root (active or not) the components its game classes take from their own object,
+	/// and gives each Spine component its data asset; then does the same in the prefabs the game components reference.</summary>
+	public static void Companions(GameObject root)
+	{
+		Companions(root, new HashSet<GameObject>());
+	}
+
+	static void Companions(GameObject root, HashSet<GameObject> seen)
+	{
+		while (root.transform.parent != null)
+			root = root.transform.parent.gameObject;
+		if (!seen.Add(root))
+			return;
+		foreach (Transform t in root.GetComponentsInChildren<Transform>(true))
+		{
+			AddCompanions(t.gameObject);
+			// A Spine component always has its skeleton data asset (blank art, named after the object).
+			Spine.Unity.SkeletonDataAsset data = Resources.Load<Spine.Unity.SkeletonDataAsset>(t.name + "_SkeletonData");
+			foreach (Spine.Unity.SkeletonRenderer r in t.GetComponents<Spine.Unity.SkeletonRenderer>().Where(r => r.skeletonDataAsset == null))
+				r.skeletonDataAsset = data;
+			foreach (Spine.Unity.SkeletonGraphic g in t.GetComponents<Spine.Unity.SkeletonGraphic>().Where(g => g.skeletonDataAsset == null))
+				g.skeletonDataAsset = data;
+			foreach (Component c in t.GetComponents<Component>().Where(c => c.GetType().Assembly == s_game))
+				foreach (FieldInfo f in SerializedFields(c.GetType()))
+				{
+					object v = f.GetValue(c);
+					foreach (object o in v is IEnumerable e && !(v is Component) && !(v is string) ? e.Cast<object>() : new[] { v })
+					{
+						GameObject go = o is Component oc && oc ? oc.gameObject : o as GameObject;
+						if (go)
+							Companions(go, seen);
+					}
+				}
+		}
+	}
+
+	/// <summary>Fields that hold a prefab the code instantiates (named without "prefab", so wiring would not make one).</summary>
+	public static void PrefabFields(Component target, params string[] fields)
+	{
+		foreach (string field in fields)
+		{
+			Set(target, field, PrefabOf(Field(target, field).FieldType, field));
+		}
+	}
+
+	/// <summary>A prefab registered at path (not live, as Resources.Load hands it out): build adds what the code looks up,
+	/// then the rest is wired.</summary>
+	public static GameObject PrefabAt(string path, Action<GameObject> build, params Type[] components)
+	{
+		Engine.RegisterPrefab(path, () =>
+		{
+			GameObject go = new GameObject(path.Split('/').Last());
+			foreach (Type t in components)
+				Add(go, t);
+			build?.Invoke(go);
+			WireAll(go);
+			BackReferences(go);
+			Fill(go);
+			Companions(go);
+			return go;
+		});
+		return (GameObject)Resources.Load(path);
+	}
+
+	/// <summary>A child of parent with the given components.</summary>
+	public static GameObject Child(GameObject parent, string name, params Type[] components)
+	{
+		GameObject go = new GameObject(name, components);
+		go.transform.SetParent(parent.transform, false);
+		return go;
+	}
+
 	static int s_prefabs;
+
+	/// <summary>What a field of type t holding a prefab gets: the prefab, or its component t.</summary>
+	static object PrefabOf(Type t, string name)
+	{
+		GameObject asset = t == typeof(GameObject) || t == typeof(Transform) ? Prefab(name) : Prefab(name, t);
+		return t == typeof(GameObject) ? asset : (object)asset.GetComponent(t);
+	}
 
 	static object Make(Type t, string name, GameObject owner, int depth)
 	{
-		bool prefab = name.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0;
-		if (prefab && (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t)))
-		{
-			GameObject asset = t == typeof(GameObject) || t == typeof(Transform) ? Prefab(name) : Prefab(name, t);
-			return t == typeof(GameObject) ? asset : (object)asset.GetComponent(t);
-		}
+		if (name.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0 && (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t)))
+			return PrefabOf(t, name);
 		if (t == typeof(GameObject))
 			return Create(name, owner.transform).Activate();
 		if (typeof(Component).IsAssignableFrom(t))

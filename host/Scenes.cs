@@ -26,8 +26,8 @@ public static class Scenes
 		privacy.gameObject.SetActive(false);
 		for (int i = 0; i < SceneBuilder.DefaultArrayLength; i++)
 			manager.transform.Find("m_LoadingBlocks_" + i).gameObject.SetActive(false);
-		global::GameScene.HandlerButtons(manager, go);
-		global::GameScene.Companions(go);
+		SceneBuilder.HandlerButtons(manager, go);
+		SceneBuilder.Companions(go);
 		go.SetActive(true);
 	}
 

@@ -16,8 +16,6 @@ public partial class RYGridManager : MonoBehaviour
     // Column pitch is this ratio of the row height, the same pitch the large blocker and ice layouts use.
     const float kCellWidthRatio = 1.11098901f;
     const float kFallTime = 0.12f;
-    const float kChopTimeOut = 8f;
-    const float kChopStallTime = 2f;
     const int kMinimumMatchCount = 3;
     const int kDefaultSortingOrder = 12;
 
@@ -85,7 +83,6 @@ public partial class RYGridManager : MonoBehaviour
     int m_chopIndex;
     RYCell m_swapperCell;
     float m_comboMultiplier = 1f;
-    float m_lastChopTime;
     float m_lastRatSoundTime = -10f;
     Action cxe;
 
@@ -1066,33 +1063,18 @@ public partial class RYGridManager : MonoBehaviour
         {
             cells[i].disableAllConnectors();
             cells[i].m_matchIndex = i;
-            // A cell whose earlier effect never reported back must still be choppable.
-            cells[i].setAnimationState(true);
         }
         m_chopIndex = 0;
-        m_lastChopTime = Time.time;
-        // The chefs, the recipe bar and the chop effects must not keep the move from resolving; the
-        // time out below clears what they leave.
-        runEffect(() => RYGameSceneManager.SharedInstance().PostMatch(cells[0].CELL_INDEX, cells.Count));
-        runEffect(() => fillBoosterMeter(scoredCells));
-        runEffect(() => RYGameSceneManager.SharedInstance().mEnvtSystem.SetHealthPoint(score, 0.4f, cells.Count, false, false, m_comboMultiplier));
-        runEffect(() => animateScoreValueOnIngredient(score, cells[0].CELL_INDEX, cells[cells.Count - 1].transform.position));
-        runEffect(() => cells[0].playChopAnimation(0));
-        yield return new WaitUntil(() => (m_chopIndex < cells.Count) ? Time.time - m_lastChopTime > kChopStallTime
-            : (getCellsAnimationCompleted(cells) && getCellsAnimationCompleted(m_boosterSelectedCells)) || Time.time - m_lastChopTime > kChopTimeOut);
+        RYGameSceneManager.SharedInstance().PostMatch(cells[0].CELL_INDEX, cells.Count);
+        fillBoosterMeter(scoredCells);
+        RYGameSceneManager.SharedInstance().mEnvtSystem.SetHealthPoint(score, 0.4f, cells.Count, false, false, m_comboMultiplier);
+        animateScoreValueOnIngredient(score, cells[0].CELL_INDEX, cells[cells.Count - 1].transform.position);
+        cells[0].playChopAnimation(0);
+        // Each chopped cell hands the chop on (nextCellToChop); the move resolves once every cell has finished.
+        yield return new WaitUntil(() => m_chopIndex >= cells.Count && getCellsAnimationCompleted(cells) && getCellsAnimationCompleted(m_boosterSelectedCells));
 
-        // A chop that never reported back (a piece missing from the pool) still leaves its cell cleared.
         for (int i = 0; i < cells.Count; i++)
         {
-            if (cells[i].CELL_TYPE == CellTypes.eNormal || cells[i].CELL_TYPE == CellTypes.eCandies)
-            {
-                if (i > m_chopIndex)
-                {
-                    RYGamePlayer.SharedInstance().collectedIngredients(cells[i].CELL_INDEX, 1);
-                }
-                cells[i].changeCellTypeTo(IngredientsType.eNone, IngredientBlockers.eNone, 0, null);
-                cells[i].updateCellDisplay(false);
-            }
             cells[i].clearAffectedCells();
         }
         for (int i = 0; i < m_boosterSelectedCells.Count; i++)
@@ -1109,18 +1091,6 @@ public partial class RYGridManager : MonoBehaviour
         preTileFallCalculations();
     }
 
-    void runEffect(Action inEffect)
-    {
-        try
-        {
-            inEffect();
-        }
-        catch (Exception e)
-        {
-            RYUtilities.LogError("Match effect failed: " + e);
-        }
-    }
-
     /// <summary>
     /// Called by each chopped cell once its piece is on its way: the next cell of the chain is chopped.
     /// </summary>
@@ -1131,7 +1101,6 @@ public partial class RYGridManager : MonoBehaviour
             return;
         }
         m_chopIndex++;
-        m_lastChopTime = Time.time;
         if (m_chopIndex < m_matchedCells.Count)
         {
             m_matchedCells[m_chopIndex].playChopAnimation(m_chopIndex);

@@ -8,9 +8,10 @@ using Almevia.UserInterface;
 
 /// <summary>
 /// Opens the screen for a UserInterfaceStates value and keeps the stack of open screens. A screen is
-/// the instance already open or kept (not destroyed on close), or else a clone of the prefab in
-/// mUserInterfacePrefabs whose UI_STATE matches, placed under mUserInterfaceRoot. The screens run
-/// their own entry and exit animations (RYUserInterface) and report each phase back here.
+/// the instance already open or kept (not destroyed on close), or else the entry of mUserInterfacePrefabs
+/// whose UI_STATE matches: itself when it is a screen of the scene under mUserInterfaceRoot, else a clone
+/// of the prefab placed there. The screens run their own entry and exit animations (RYUserInterface) and
+/// report each phase back here.
 /// </summary>
 public class RYUserInterfaceManager : MonoBehaviour
 {
@@ -85,6 +86,7 @@ public class RYUserInterfaceManager : MonoBehaviour
         if (mStartUserInterface != UserInterfaceStates.NoState)
         {
             DisplayUserInterface(mStartUserInterface);
+            RYAnalyticsEventManager.SharedInstance().SplashLoadingOnce(true);
         }
     }
 
@@ -143,7 +145,8 @@ public class RYUserInterfaceManager : MonoBehaviour
         {
             if (prefab != null && prefab.UI_STATE == inState)
             {
-                RYUserInterface screen = Instantiate(prefab, mUserInterfaceRoot, false);
+                // A screen placed in the scene under the root is used itself; a prefab is cloned.
+                RYUserInterface screen = prefab.transform.parent == mUserInterfaceRoot ? prefab : Instantiate(prefab, mUserInterfaceRoot, false);
                 screen.gameObject.SetActive(false);
                 if (!screen.SHOULD_DESTROY)
                 {

@@ -78,6 +78,24 @@ public class RYUtilityManagerController : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// The save files are read back only when the preference file lists them, so it is written
+    /// whenever the game may end.
+    /// </summary>
+    void OnApplicationPause(bool pauseStatus)
+    {
+        if (pauseStatus)
+        {
+            RYUtilities.SaveFilePreferences();
+        }
+    }
+
+    void OnApplicationQuit()
+    {
+        RYUtilities.SaveFilePreferences();
+        RYAnalyticsEventManager.SharedInstance().OnApplicationQuitEventCall();
+    }
+
     private void StoreServerTime()
     {
         DateTime now = mServerTime.AddSeconds(Time.realtimeSinceStartup - mServerTimeReadAt);

@@ -67,6 +67,15 @@ namespace UnityEngine
 			Random.InitState(0);
 		}
 
+		/// <summary>The program ends: OnApplicationQuit to the live behaviours (once), then PlayerPrefs to disk.</summary>
+		public static void Quit()
+		{
+			if (QuitRequested) return;
+			QuitRequested = true;
+			Broadcast("OnApplicationQuit");
+			PlayerPrefs.Save();
+		}
+
 		public static void RegisterScene(int buildIndex, string name, Action builder) { s_scenes[buildIndex] = (name, builder); }
 		public static void RegisterPrefab(string resourcesPath, Func<GameObject> builder) { s_prefabBuilders[resourcesPath] = builder; }
 		public static void RegisterAsset(string resourcesPath, Func<Object> builder) { s_assetBuilders[resourcesPath] = builder; }

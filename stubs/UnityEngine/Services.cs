@@ -38,13 +38,7 @@ namespace UnityEngine
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 		public static string OpenedURL { get; private set; }
 		public static void OpenURL(string url) { OpenedURL = url; Debug.Log("OpenURL " + url); }
-		public static void Quit()
-		{
-			if (Engine.QuitRequested) return;
-			Engine.QuitRequested = true;
-			Engine.Broadcast("OnApplicationQuit");
-			PlayerPrefs.Save();
-		}
+		public static void Quit() { Engine.Quit(); }
 		// No advertising identifier exists here: the request is refused, as on a platform without one.
 		public static bool RequestAdvertisingIdentifierAsync(AdvertisingIdentifierCallback delegateMethod) { return false; }
 	}
