@@ -1,0 +1,85 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Almevia;
+using UnityEngine;
+using Xunit;
+
+public class BoardTests
+{
+	static RYGridManager Grid { get { return RYGameSceneManager.SharedInstance().mGridManager; } }
+
+	/// <summary>From a fresh profile to level 1's board, by the typed commands.</summary>
+	static void OpenLevelOne()
+	{
+		GameRun.ToLevelMap();
+		Program.Run("press 194 384", TextWriter.Null);
+		Engine.RunSeconds(10);
+	}
+
+	/// <summary>length touching cells (sideways, up-down or diagonal) holding the ingredient type, as (row, column).</summary>
+	static List<(int r, int c)> FindChain(int type, int length)
+	{
+		RYCell[,] cells = Grid.CELL_HOLDER;
+		List<(int r, int c)> path = new List<(int r, int c)>();
+		bool Walk(int r, int c)
+		{
+			if (r < 0 || c < 0 || r >= Grid.TOTAL_ROWS || c >= Grid.TOTAL_COLUMNS || path.Contains((r, c))
+				|| cells[r, c] == null || cells[r, c].CELL_TYPE != CellTypes.eNormal || (int)cells[r, c].CELL_INDEX != type)
+				return false;
+			path.Add((r, c));
+			if (path.Count == length)
+				return true;
+			for (int dr = -1; dr <= 1; dr++)
+				for (int dc = -1; dc <= 1; dc++)
+					if ((dr != 0 || dc != 0) && Walk(r + dr, c + dc))
+						return true;
+			path.RemoveAt(path.Count - 1);
+			return false;
+		}
+		for (int r = 0; r < Grid.TOTAL_ROWS; r++)
+			for (int c = 0; c < Grid.TOTAL_COLUMNS; c++)
+				if (Walk(r, c))
+					return path;
+		return null;
+	}
+
+	/// <summary>Drags the mouse through the cells' centres on screen.</summary>
+	static void Drag(List<(int r, int c)> chain)
+	{
+		string points = string.Join(" ", chain.Select(p => string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0} {1}", 92 + 149.3f * p.c, 1075 - 134.4f * p.r)));
+		Program.Run("drag " + points, TextWriter.Null);
+		Engine.RunSeconds(8);
+	}
+
+	static GoalDetail FruitGoal()
+	{
+		return RYGamePlayer.SharedInstance().GOAL_DETAILS.First(g => g.GOAL_TYPE == GoalType.eIngredient && g.SubType == (int)IngredientsType.eFruits);
+	}
+
+	[Fact]
+	public void AChainIsChoppedScoredAndTheBoardRefills()
+	{
+		OpenLevelOne();
+		RYGamePlayer player = RYGamePlayer.SharedInstance();
+		int moves = player.REMAINING_MOVES, score = player.SCORE, fruitsLeft = FruitGoal().COUNT;
+		Drag(FindChain((int)IngredientsType.eFruits, 3));
+		Assert.Equal(moves - 1, player.REMAINING_MOVES);
+		Assert.True(player.SCORE > score);
+		Assert.Equal(fruitsLeft - 3, FruitGoal().COUNT);
+		foreach (RYCell cell in Grid.CELL_HOLDER)
+			Assert.NotEqual(IngredientsType.eNone, cell.CELL_INDEX);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void TwoCellsAreNoMove()
+	{
+		OpenLevelOne();
+		RYGamePlayer player = RYGamePlayer.SharedInstance();
+		int moves = player.REMAINING_MOVES, fruitsLeft = FruitGoal().COUNT;
+		Drag(FindChain((int)IngredientsType.eFruits, 2));
+		Assert.Equal(moves, player.REMAINING_MOVES);
+		Assert.Equal(fruitsLeft, FruitGoal().COUNT);
+	}
+}
