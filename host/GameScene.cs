@@ -55,6 +55,14 @@ public static class GameScene
 		(UserInterfaceStates.SubscriptionAllScreen, typeof(RYUIScreenSubTandC), false, false),
 	};
 
+	/// <summary>The level map's buttons whose handler names another word than the button field.</summary>
+	static readonly (string handler, string field)[] s_levelMapButtons =
+	{
+		("OnClickHealthButton", "HeartButton"), ("OnClickAdsButton", "mNativeAdsButton"), ("OnClickSpecialOffersButton", "SpecialOfferButton"),
+		("OnProgressButtonClick", "mProgressButton"), ("OnClickExtraLevelButton", "mExtraLevelButton"),
+		("OnCLickSubscriptionBtton", "m_subscriptionButton"), ("OnClickSpecialEventIndicatorButton", "mSpecialEventIndicator"),
+	};
+
 	/// <summary>A scene-wide manager on its own root object.</summary>
 	static void Manager(Type type, params string[] prefabFields)
 	{
@@ -79,6 +87,24 @@ public static class GameScene
 		PrefabAt("Effects/LevelFinishEffect", null);
 		PrefabAt("Effects/RecipeFinishEffect", null);
 		Engine.RegisterAsset("ScriptableObjects/ApplianceDetails", ApplianceDetails);
+		foreach (string chef in s_chefs)
+			Engine.RegisterAsset(chef + "_SkeletonData.asset", () => ChefSkeleton(chef));
+	}
+
+	/// <summary>The chefs' skeletons in the chef bundles (RYSpineAnimationController.GetChefSpineAnimationAsset).</summary>
+	static readonly string[] s_chefs = { "leo", "bob", "lily", "pops", "amy", "khufu", "cowboy", "tap_dancer", "grandma", "ballet_girl", "pirate",
+		"viking", "jake", "painter", "clown", "hula", "kung_fu_master", "magician", "ninja", "rockstar", "sumowrestler", "witch", "monk", "footballer",
+		"thaikhon", "zombie" };
+
+	/// <summary>Placeholder art for a chef's skeleton: its idle and its cooking, which outlasts the chef's 1.5 s walk from its
+	/// ring to the centre of the chef screen.</summary>
+	static UnityEngine.Object ChefSkeleton(string chef)
+	{
+		Spine.Unity.SkeletonDataAsset asset = ScriptableObject.CreateInstance<Spine.Unity.SkeletonDataAsset>();
+		asset.name = chef + "_SkeletonData";
+		asset.GetSkeletonData(true).FindAnimation("idle");
+		asset.GetSkeletonData(true).FindAnimation("cooking").Duration = 2f;
+		return asset;
 	}
 
 	/// <summary>How many appliance and item slots the appliance art holds (ids in appliance_details index into them).</summary>
@@ -163,9 +189,18 @@ public static class GameScene
 				WireAll(chunks);
 			}
 			RYUserInterface ui = (RYUserInterface)p.GetComponent(t);
-			HandlerButtons(ui, p);
-			if (ui is RYChefDescriptionScreen)
+			HandlerButtons(ui, p, t == typeof(RYLevelMapScreen) ? s_levelMapButtons : new (string, string)[0]);
+			if (ui is RYUIScreenFBLogin)
+			{
+				GameObject connect = Child(p, "m_connectObj", typeof(RectTransform), typeof(Image));
+				Set(ui, "m_connectObj", connect);
+				ArgumentButton(connect, ui, "OnClickFBConnect", 0);
+			}
+			if (ui is RYChefDescriptionScreen chefScreen)
+			{
 				Rings(p, ui);
+				ChefUpgrade(p, chefScreen);
+			}
 			if (ui is RYGamePlayScreen play)
 			{
 				Set(play, "mBoosterTrayImage", Child(p, "mBoosterTrayImage", typeof(RectTransform), typeof(Image)));
@@ -219,13 +254,31 @@ public static class GameScene
 			GameObject tag = Child(ring, "m_SpecialTagObj", typeof(RectTransform));
 			Child(Child(tag, "Shine", typeof(RectTransform)), "ShineImage", typeof(RectTransform), typeof(Image));
 			rings[i] = ring.GetComponent<RYRingController>();
+			((Button)Add(ring, typeof(Button))).onClick.AddListener(rings[i].OnClickedChefSelectButton);
 			Set(rings[i], "m_SpecialTagObj", tag);
-			Set(rings[i], "m_ChefSpineObj", Child(ring, "m_ChefSpineObj", typeof(RectTransform), typeof(Spine.Unity.SkeletonGraphic), typeof(RYChefUI)));
+			// The chef leaves its ring, which hides itself while the chef moves on: the chef is the ring's sibling.
+			Set(rings[i], "m_ChefSpineObj", Child(content, "ChefSpine_" + i, typeof(RectTransform), typeof(Spine.Unity.SkeletonGraphic), typeof(RYChefUI)));
 			Set(rings[i], "m_NameBar", Child(ring, "m_NameBar", typeof(RectTransform), typeof(Image)));
 			Set(rings[i], "m_SpecialTagText", Child(tag, "m_SpecialTagText", typeof(RectTransform), typeof(TMPro.TextMeshProUGUI), typeof(RYTMPCurvedText)).GetComponent<TMPro.TextMeshProUGUI>());
 			WireAll(ring);
 		}
 		Set(ui, "m_rings", rings);
+	}
+
+	/// <summary>The chef upgrade view of the chef screen: its score panels are images, its upgrade button has an animator;
+	/// its upgrade, chef box and info buttons.</summary>
+	static void ChefUpgrade(GameObject screen, RYChefDescriptionScreen chefScreen)
+	{
+		GameObject view = Child(screen, "mChefUpgradeUI", typeof(RectTransform), typeof(RYChefUpgradeUI));
+		RYChefUpgradeUI upgrade = view.GetComponent<RYChefUpgradeUI>();
+		foreach (string panel in new[] { "mScorePanelBig", "mScorePanelSmall" })
+			Set(upgrade, panel, Child(view, panel, typeof(RectTransform), typeof(Image)));
+		WireAll(view);
+		Add(upgrade.GetUpgradeButton().gameObject, typeof(Animator));
+		upgrade.GetUpgradeButton().onClick.AddListener(upgrade.OnClickUpgradeButtonClick);
+		upgrade.GetChefBoxButton().onClick.AddListener(upgrade.OnClickChefBoxButton);
+		((Button)Add(Child(view, "InfoButton", typeof(RectTransform)), typeof(Button))).onClick.AddListener(upgrade.OnInfoButtonClicked);
+		chefScreen.mChefUpgradeUI = upgrade;
 	}
 
 	/// <summary>The scene: cameras, touch input, the scene-wide managers, the game scene manager with the board, and
@@ -304,6 +357,10 @@ public static class GameScene
 		Set(manager, "mStartUserInterface", UserInterfaceStates.LevelMap);
 		Wire(manager, go, 0);
 		HandlerButtons(manager.mSimpleDialogue, manager.mSimpleDialogue.gameObject);
+		// The slide-in panel's object runs its slide (RYSimpleDialogue takes it with GetComponent).
+		object slideDialogue = Field(manager.mSimpleDialogue, "SlideDialogue").GetValue(manager.mSimpleDialogue);
+		GameObject slide = (GameObject)Field(slideDialogue, "mMainObject").GetValue(slideDialogue);
+		Wire(Add(slide, typeof(RYSlidingAnimationWithBob)), slide, 1);
 		// Closed until the game opens them: the dialogue, the tutorial layer, the progress editor and the pop-up background.
 		foreach (string field in new[] { "mSimpleDialogue", "mTutorials", "mProgressEditUI", "mPopUpBackground" })
 			((Component)Field(manager, field).GetValue(manager)).gameObject.SetActive(false);

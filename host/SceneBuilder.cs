@@ -114,7 +114,7 @@ public static class SceneBuilder
 	{
 		for (; t != null && t.Assembly == s_game; t = t.BaseType)
 			foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-				if (!f.IsInitOnly && !f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField), true)))
+				if (!f.IsInitOnly && (f.Attributes & FieldAttributes.NotSerialized) == 0 && (f.IsPublic || f.IsDefined(typeof(SerializeField), true)))
 					yield return f;
 	}
 
@@ -161,7 +161,7 @@ public static class SceneBuilder
 	{
 		if (typeof(UnityEngine.Object).IsAssignableFrom(t))
 			return !t.IsAbstract;
-		return t.IsClass && t.Assembly == s_game && t.IsSerializable && t.GetConstructor(Type.EmptyTypes) != null;
+		return t.IsClass && t.Assembly == s_game && (t.Attributes & TypeAttributes.Serializable) != 0 && t.GetConstructor(Type.EmptyTypes) != null;
 	}
 
 	static IEnumerable<Component> GameComponents(GameObject root)
@@ -187,8 +187,9 @@ public static class SceneBuilder
 
 	/// <summary>The buttons the inspector would have linked to the handlers of target (public, no arguments, named
 	/// On…Click/Button/Btn/Tap): one Button per handler, named after it, under parent. A listener bound to a prefab's
-	/// component moves to the clone's component when the prefab is instantiated.</summary>
-	public static void HandlerButtons(Component target, GameObject parent)
+	/// component moves to the clone's component when the prefab is instantiated. links name the button field (Button or
+	/// GameObject) of a handler whose name does not say it.</summary>
+	public static void HandlerButtons(Component target, GameObject parent, params (string handler, string field)[] links)
 	{
 		foreach (MethodInfo m in target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public))
 		{
@@ -197,16 +198,28 @@ public static class SceneBuilder
 				|| !new[] { "Click", "Button", "Btn", "Tap" }.Any(w => n.Contains(w)) || parent.transform.Find(n) != null)
 				continue;
 			// A Button field named in the handler's name (SettingButton for OnClickSettingButton) is that handler's button.
-			FieldInfo field = SerializedFields(target.GetType()).FirstOrDefault(f => f.FieldType == typeof(Button) && f.Name.TrimStart('m', '_').Length >= 4
+			string link = links.FirstOrDefault(l => l.handler == n).field;
+			FieldInfo field = link != null ? Field(target, link) : SerializedFields(target.GetType()).FirstOrDefault(f => f.FieldType == typeof(Button) && f.Name.TrimStart('m', '_').Length >= 4
 				&& n.IndexOf(f.Name.TrimStart('m', '_'), StringComparison.OrdinalIgnoreCase) >= 0);
-			Button button = field?.GetValue(target) as Button;
+			Button button = field?.GetValue(target) as Button ?? (field?.GetValue(target) as GameObject)?.GetComponent<Button>();
 			if (button == null)
 			{
 				button = Child(parent, field?.Name ?? n, typeof(RectTransform), typeof(Image), typeof(Button)).GetComponent<Button>();
-				field?.SetValue(target, button);
+				field?.SetValue(target, field.FieldType == typeof(GameObject) ? button.gameObject : (object)button);
 			}
 			button.onClick.AddListener((UnityAction)Delegate.CreateDelegate(typeof(UnityAction), target, m));
 		}
+	}
+
+	/// <summary>Makes button (given an Image and a Button if it has none) call target's handler with a fixed argument, as the
+	/// inspector sets a listener with a static int.</summary>
+	public static void ArgumentButton(GameObject button, Component target, string handler, int argument)
+	{
+		ArgumentCall call = (ArgumentCall)Add(button, typeof(ArgumentCall));
+		call.target = target;
+		call.handler = handler;
+		call.argument = argument;
+		((Button)Add(button, typeof(Button))).onClick.AddListener(call.Invoke);
 	}
 
 	/// <summary>Gives a serialized array of objects n empty slots, for Fill to fill (what the inspector shows as its size).</summary>
@@ -368,5 +381,18 @@ public static class SceneBuilder
 	{
 		go.SetActive(true);
 		return go;
+	}
+}
+
+/// <summary>A listener with a fixed int argument on a button (the inspector's persistent call); copied with its target.</summary>
+public class ArgumentCall : MonoBehaviour
+{
+	public Component target;
+	public string handler;
+	public int argument;
+
+	public void Invoke()
+	{
+		((Action<int>)Delegate.CreateDelegate(typeof(Action<int>), target, handler))(argument);
 	}
 }

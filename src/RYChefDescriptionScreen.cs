@@ -136,6 +136,8 @@ public class RYChefDescriptionScreen : RYUserInterface
 	{
 		m_screenMoveFinished = true;
 		mChefUpgradeUI.CenterImageAnimated(isBypass);
+		// The ring's chef hides now: the upgrade view's centre chef takes its place (bypass goes on to the info view).
+		mChefUpgradeUI.EnableCenterChef(isBypass);
 	}
 
 	public bool isScreenMoveFinish()

@@ -437,6 +437,8 @@ public class RYGamePlayer
 		if (lGoal != null && lGoal.COUNT > 0)
 		{
 			lGoal.COUNT = Math.Max(0, lGoal.COUNT - inCount);
+			// The goal panel shows the new count at once (blockers it lists as delayed wait for their own events).
+			GameEventManager.Instance.onUpdateObjectives(GOAL_DETAILS);
 		}
 	}
 

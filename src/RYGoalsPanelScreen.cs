@@ -57,6 +57,8 @@ public class RYGoalsPanelScreen : MonoBehaviour
 		yield return new WaitForSeconds(0.5f + kShowTime);
 		m_panel.DOLocalMove(m_restPosition + new Vector3(0f, kSlideDistance, 0f), 0.4f).SetEase(Ease.InBack);
 		yield return new WaitForSeconds(0.4f);
+		// Past level 1 the chefs pop in (and the grid opens) once the goals have been shown.
+		RYGameSceneManager.SharedInstance().mChefController.StartTheCoroutin();
 		gameObject.SetActive(false);
 	}
 }

@@ -1732,7 +1732,11 @@ public partial class RYGridManager : MonoBehaviour
         RYGamePlayScreen screen = RYGameSceneManager.SharedInstance().GAME_PLAY_SCREEN;
         if (screen != null)
         {
+            // The used booster's button is released and every count shows what is left.
+            InGameUIDisplay used = RYGamePlayer.SharedInstance().CurrentSelectedBoosterType;
             screen.hideBoosterUsageUI();
+            screen.deselectInGameBooster(used);
+            screen.updateInGameBoosterCount();
         }
         RYGamePlayer.SharedInstance().CurrentSelectedBoosterType = InGameUIDisplay.eNone;
     }

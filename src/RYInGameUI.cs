@@ -48,7 +48,7 @@ public class RYInGameUI : MonoBehaviour
 			deSelect();
 			screen.hideBoosterUsageUI();
 		}
-		else if (RYUserConfigManager.SharedInstance().GetUserBalance(PURCHASE_ITEM) <= 0)
+		else if (RYUserConfigManager.SharedInstance().GetUserInGameBoosterCount(PURCHASE_ITEM) <= 0)
 		{
 			RYUserInterfaceManager.SharedInstance().DisplayUserInterface(Almevia.UserInterface.UserInterfaceStates.InGameBoosterShop, new RYUserInterface.UserInterfaceCommunicationData(Almevia.UserInterface.UserInterfaceStates.GameScene, AlertStatus.eNuetral, PURCHASE_ITEM));
 		}
@@ -68,7 +68,7 @@ public class RYInGameUI : MonoBehaviour
 
 	public void updateInGameBoosterCount()
 	{
-		long count = RYUserConfigManager.SharedInstance().GetUserBalance(PURCHASE_ITEM);
+		int count = RYUserConfigManager.SharedInstance().GetUserInGameBoosterCount(PURCHASE_ITEM);
 		m_countText.text = count > 0 ? count.ToString() : "+";
 	}
 

@@ -54,7 +54,7 @@ namespace Almevia
 
 	public enum ChefSpecialType
 	{
-		eSpecial,
+		eSpecial = 1,
 	}
 
 	public enum ChefBoxes
