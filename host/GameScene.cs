@@ -356,9 +356,14 @@ public static class GameScene
 		Set(manager, "mUserInterfaceRoot", screens.transform);
 		Set(manager, "mStartUserInterface", UserInterfaceStates.LevelMap);
 		Wire(manager, go, 0);
-		HandlerButtons(manager.mSimpleDialogue, manager.mSimpleDialogue.gameObject);
+		RYSimpleDialogue dialogue = manager.mSimpleDialogue;
+		HandlerButtons(dialogue, dialogue.gameObject);
+		// Each kind of dialogue's close button closes the dialogue (OnCloseButtonClick takes an argument, so it is linked here).
+		foreach (object kind in dialogue.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public)
+			.Select(f => f.GetValue(dialogue)).Where(v => v != null && v.GetType().IsNested && v.GetType().GetField("mCloseButton") != null))
+			(kind.GetType().GetField("mCloseButton").GetValue(kind) as Button)?.onClick.AddListener(() => dialogue.OnCloseButtonClick(false));
 		// The slide-in panel's object runs its slide (RYSimpleDialogue takes it with GetComponent).
-		object slideDialogue = Field(manager.mSimpleDialogue, "SlideDialogue").GetValue(manager.mSimpleDialogue);
+		object slideDialogue = Field(dialogue, "SlideDialogue").GetValue(dialogue);
 		GameObject slide = (GameObject)Field(slideDialogue, "mMainObject").GetValue(slideDialogue);
 		Wire(Add(slide, typeof(RYSlidingAnimationWithBob)), slide, 1);
 		// Closed until the game opens them: the dialogue, the tutorial layer, the progress editor and the pop-up background.

@@ -136,11 +136,11 @@ public static class SceneBuilder
 			object cur = f.GetValue(target);
 			if (ft.IsArray && Wireable(ft.GetElementType()))
 			{
-				if (cur != null && ((Array)cur).Length > 0)
-					continue;
-				Array a = Array.CreateInstance(ft.GetElementType(), DefaultArrayLength);
+				// A sized array keeps its size; its empty slots are filled like an unsized one's.
+				Array a = cur != null && ((Array)cur).Length > 0 ? (Array)cur : Array.CreateInstance(ft.GetElementType(), DefaultArrayLength);
 				for (int i = 0; i < a.Length; i++)
-					a.SetValue(Make(ft.GetElementType(), f.Name + "_" + i, owner, depth), i);
+					if (a.GetValue(i) == null || (a.GetValue(i) is UnityEngine.Object u && !u))
+						a.SetValue(Make(ft.GetElementType(), f.Name + "_" + i, owner, depth), i);
 				f.SetValue(target, a);
 			}
 			else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) && Wireable(ft.GetGenericArguments()[0]))

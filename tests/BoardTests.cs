@@ -82,4 +82,29 @@ public class BoardTests
 		Assert.Equal(moves, player.REMAINING_MOVES);
 		Assert.Equal(fruitsLeft, FruitGoal().COUNT);
 	}
+
+	[Fact]
+	public void WinningLevelOneIsKeptAfterARestart()
+	{
+		OpenLevelOne();
+		RYGamePlayer player = RYGamePlayer.SharedInstance();
+		while (!player.LEVEL_COMPLETE_SHOWN && player.REMAINING_MOVES > 0)
+		{
+			List<(int r, int c)> chain = null;
+			for (int length = 7; chain == null && length >= 3; length--)
+				chain = FindChain((int)IngredientsType.eFruits, length);
+			for (int type = 1; chain == null && type <= 5; type++)
+				chain = FindChain(type, 3);
+			Drag(chain);
+		}
+		Engine.RunSeconds(40);
+		Assert.True(player.LEVEL_COMPLETE_SHOWN);
+		Assert.Equal(Almevia.UserInterface.UserInterfaceStates.LevelMap, RYUserInterfaceManager.SharedInstance().CURRENT_UI.UI_STATE);
+		Engine.Quit();
+
+		// A new run of the program on the same profile opens level 2 from the map.
+		string output = GameRun.RunProgram("wait 5", "press 424 384", "wait 10", "show", "quit");
+		Assert.Contains("m_levelText: level 2", output);
+		Assert.DoesNotContain("exception:", output);
+	}
 }

@@ -20,6 +20,25 @@ public static class GameRun
 		Program.Start();
 	}
 
+	/// <summary>Runs the start program in a process of its own on this profile with the typed commands; its output.</summary>
+	public static string RunProgram(params string[] commands)
+	{
+		System.Diagnostics.ProcessStartInfo start = new System.Diagnostics.ProcessStartInfo("dotnet", typeof(Program).Assembly.Location)
+		{
+			RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true,
+		};
+		start.Environment["GAME_DATA_PATH"] = Engine.DataPath;
+		using (System.Diagnostics.Process run = System.Diagnostics.Process.Start(start))
+		{
+			run.StandardInput.Write(string.Join("\n", commands) + "\n");
+			run.StandardInput.Close();
+			System.Threading.Tasks.Task<string> errors = run.StandardError.ReadToEndAsync();
+			string output = run.StandardOutput.ReadToEnd();
+			run.WaitForExit();
+			return output + errors.Result;
+		}
+	}
+
 	/// <summary>The text of the live object named name.</summary>
 	public static string Text(string name)
 	{
