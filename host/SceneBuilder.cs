@@ -139,7 +139,9 @@ public static class SceneBuilder
 				// A sized array keeps its size; its empty slots are filled like an unsized one's.
 				Array a = cur != null && ((Array)cur).Length > 0 ? (Array)cur : Array.CreateInstance(ft.GetElementType(), DefaultArrayLength);
 				for (int i = 0; i < a.Length; i++)
-					if (a.GetValue(i) == null || (a.GetValue(i) is UnityEngine.Object u && !u))
+					if (ft.GetElementType().IsValueType)
+						a.SetValue(WireValue(a.GetValue(i), owner, depth), i);
+					else if (a.GetValue(i) == null || (a.GetValue(i) is UnityEngine.Object u && !u))
 						a.SetValue(Make(ft.GetElementType(), f.Name + "_" + i, owner, depth), i);
 				f.SetValue(target, a);
 			}
@@ -152,16 +154,27 @@ public static class SceneBuilder
 					l.Add(Make(ft.GetGenericArguments()[0], f.Name + "_" + i, owner, depth));
 				f.SetValue(target, l);
 			}
+			else if (Wireable(ft) && ft.IsValueType)
+				f.SetValue(target, WireValue(cur, owner, depth));
 			else if (Wireable(ft) && (cur == null || (cur is UnityEngine.Object u && u == null)))
 				f.SetValue(target, Make(ft, f.Name, owner, depth));
 		}
+	}
+
+	/// <summary>A struct's fields are wired on a boxed copy, which is then stored back.</summary>
+	static object WireValue(object boxed, GameObject owner, int depth)
+	{
+		Wire(boxed, owner, depth + 1);
+		return boxed;
 	}
 
 	static bool Wireable(Type t)
 	{
 		if (typeof(UnityEngine.Object).IsAssignableFrom(t))
 			return !t.IsAbstract;
-		return t.IsClass && t.Assembly == s_game && (t.Attributes & TypeAttributes.Serializable) != 0 && t.GetConstructor(Type.EmptyTypes) != null;
+		// The game's [Serializable] classes and structs, which Unity creates and fills whatever the scene holds.
+		return (t.IsValueType ? !t.IsPrimitive && !t.IsEnum : t.IsClass && t.GetConstructor(Type.EmptyTypes) != null)
+			&& t.Assembly == s_game && (t.Attributes & TypeAttributes.Serializable) != 0;
 	}
 
 	static IEnumerable<Component> GameComponents(GameObject root)

@@ -107,4 +107,23 @@ public class BoardTests
 		Assert.Contains("m_levelText: level 2", output);
 		Assert.DoesNotContain("exception:", output);
 	}
+
+	[Fact]
+	public void RunningOutOfMovesOffersMoreMoves()
+	{
+		OpenLevelOne();
+		RYGamePlayer player = RYGamePlayer.SharedInstance();
+		// Chains of anything but fruits leave the fruit goal open until the moves run out.
+		while (player.REMAINING_MOVES > 0)
+		{
+			List<(int r, int c)> chain = null;
+			for (int type = 2; chain == null && type <= 5; type++)
+				chain = FindChain(type, 3);
+			Drag(chain);
+		}
+		Engine.RunSeconds(5);
+		Assert.False(player.isGoalCleared());
+		Assert.Equal(Almevia.UserInterface.UserInterfaceStates.OutOfMovesPopUp, RYUserInterfaceManager.SharedInstance().CURRENT_UI.UI_STATE);
+		Assert.Empty(Engine.Exceptions);
+	}
 }

@@ -26,4 +26,14 @@ public class StartTests
 		Assert.Contains("mPrivacyPolicyConfirmBtn", output.ToString());
 		Assert.False(Program.Run("quit", output));
 	}
+
+	[Fact]
+	public void EscapeOnThePrivacyPanelQuits()
+	{
+		GameRun.Launch();
+		Engine.RunSeconds(2);
+		Program.Run("key Escape", TextWriter.Null);
+		Engine.RunFrame();
+		Assert.True(Engine.QuitRequested);
+	}
 }
