@@ -109,7 +109,7 @@ public class BoardTests
 	}
 
 	[Fact]
-	public void RunningOutOfMovesOffersMoreMoves()
+	public void RunningOutOfMovesSellsMoreMovesForGold()
 	{
 		OpenLevelOne();
 		RYGamePlayer player = RYGamePlayer.SharedInstance();
@@ -124,6 +124,14 @@ public class BoardTests
 		Engine.RunSeconds(5);
 		Assert.False(player.isGoalCleared());
 		Assert.Equal(Almevia.UserInterface.UserInterfaceStates.OutOfMovesPopUp, RYUserInterfaceManager.SharedInstance().CURRENT_UI.UI_STATE);
+
+		// Gold buys more moves, and play goes on.
+		long gold = RYUserConfigManager.SharedInstance().GetUserBalance(CurrencyType.eGoldBars);
+		Assert.True(Program.Tap("OnAddFiveMovesBtnClick"));
+		Engine.RunSeconds(3);
+		Assert.True(player.REMAINING_MOVES > 0);
+		Assert.True(RYUserConfigManager.SharedInstance().GetUserBalance(CurrencyType.eGoldBars) < gold);
+		Drag(FindChain((int)IngredientsType.eFruits, 3));
 		Assert.Empty(Engine.Exceptions);
 	}
 }
