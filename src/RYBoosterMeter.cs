@@ -71,7 +71,7 @@ public class RYBoosterMeter : MonoBehaviour
 			for (int j = 0; j < grid.TOTAL_COLUMNS; j++)
 			{
 				RYCell cell = grid.CELL_HOLDER[i, j];
-				if (cell != null && cell.CELL_INDEX == m_chef.INGRDIENT_TYPE && cell.CELL_BOOSTER == 0 && cell.CELL_BLOCKER == IngredientBlockers.eNone)
+				if (cell != null && cell.CELL_TYPE == CellTypes.eNormal && cell.CELL_INDEX == m_chef.INGRDIENT_TYPE && cell.CELL_BOOSTER == 0 && cell.CELL_BLOCKER == IngredientBlockers.eNone)
 				{
 					cells.Add(cell);
 				}

@@ -10,6 +10,11 @@ using UnityEngine;
 /// </summary>
 public class RYChefDetailManager
 {
+	// The booster each chef data value (booster_type 0 to 12) stands for, as RYChefAnimation reads it.
+	static readonly IngredientBoosters[] kChefBoosters = { IngredientBoosters.eNone, IngredientBoosters.eHorizontalBooster, IngredientBoosters.eVerticalBooster,
+		IngredientBoosters.eConverterBooster, IngredientBoosters.e3MovesBooster, IngredientBoosters.eBomberBooster, IngredientBoosters.eCrossBlaster,
+		IngredientBoosters.eMultipleIngredientConverter, IngredientBoosters.ePestBuster, IngredientBoosters.eExtraMatchBooster,
+		IngredientBoosters.eIngredientRotator, IngredientBoosters.eDiagonalBooster, IngredientBoosters.eMagicalHatBooster };
 	private static RYChefDetailManager mGlobalRef;
 	private Dictionary<string, object> mChefDetails;
 	private Dictionary<string, object> mBoosterDetails;
@@ -251,7 +256,8 @@ public class RYChefDetailManager
 		{
 			object lIngredient = GetChefDataFromParam(lChefId, ChefParam.eIngredientType);
 			object lBooster = GetChefDataFromParam(lChefId, ChefParam.eBoosterType);
-			if (lIngredient != null && lBooster != null && Convert.ToInt32(lIngredient) == (int)inIngredient && Convert.ToInt32(lBooster) == (int)inBooster)
+			int lBoosterValue = lBooster != null ? Convert.ToInt32(lBooster) : -1;
+			if (lIngredient != null && lBoosterValue >= 0 && lBoosterValue < kChefBoosters.Length && Convert.ToInt32(lIngredient) == (int)inIngredient && kChefBoosters[lBoosterValue] == inBooster)
 			{
 				ChefType lChef = (ChefType)lChefId;
 				int lUpgrade = RYUserConfigManager.SharedInstance().GetChefUpgradeLevel(lChef);

@@ -1225,6 +1225,7 @@ public partial class RYGridManager : MonoBehaviour
         m_isGridBusy = true;
         m_gridActionCompleted = false;
         RYGamePlayer.SharedInstance().m_itemsFalling = true;
+        bool moveEnded = false;
         do
         {
             m_fallRequested = false;
@@ -1240,6 +1241,7 @@ public partial class RYGridManager : MonoBehaviour
             if (m_moveEndPending)
             {
                 m_moveEndPending = false;
+                moveEnded = true;
                 if (m_fungusSpawning && spreadFungus())
                 {
                     yield return new WaitForSeconds(kFallTime);
@@ -1248,6 +1250,14 @@ public partial class RYGridManager : MonoBehaviour
         }
         while (m_fallRequested);
 
+        // After a move, a chef whose booster meter is full drops its booster onto a cell of its ingredient.
+        RYChefPlayerController chefs = RYGameSceneManager.SharedInstance().mChefController;
+        if (moveEnded && chefs != null && !RYGamePlayer.SharedInstance().isGoalCleared())
+        {
+            chefs.IS_BOOSTER_FALLING = true;
+            yield return chefs.CheckForBoosterFall(fell => { });
+            chefs.IS_BOOSTER_FALLING = false;
+        }
         for (int attempt = 0; attempt < 10 && getMatchGroupSizes().Count == 0; attempt++)
         {
             shuffleBoard();
@@ -1486,49 +1496,43 @@ public partial class RYGridManager : MonoBehaviour
     }
 
     /// <summary>
-    /// The cells from inCell outwards in direction inSide, up to the booster's range when inUseRange and it has one, else to the edge.
+    /// The cells from inCell outwards in direction inSide to the edge of the board: a line booster clears
+    /// its whole row, column or diagonal (the range sizes the area boosters only).
     /// </summary>
-    List<RYCell> getLineCells(RYCell inCell, Positions inSide, bool inUseRange)
+    List<RYCell> getLineCells(RYCell inCell, Positions inSide)
     {
         List<RYCell> cells = new List<RYCell>();
-        int range = (inUseRange && inCell.CELL_BOOSTER_RANGE > 0) ? inCell.CELL_BOOSTER_RANGE : int.MaxValue;
-        int row = inCell.X + kPositionRowStep[(int)inSide];
-        int column = inCell.Y + kPositionColumnStep[(int)inSide];
-        for (int step = 0; step < range; step++)
+        int rowStep = kPositionRowStep[(int)inSide];
+        int columnStep = kPositionColumnStep[(int)inSide];
+        for (int row = inCell.X + rowStep, column = inCell.Y + columnStep; getCellAtPosition(row, column) != null; row += rowStep, column += columnStep)
         {
-            RYCell cell = getCellAtPosition(row, column);
-            if (cell == null)
-            {
-                break;
-            }
+            RYCell cell = m_cells[row, column];
             if (cell.CELL_TYPE != CellTypes.eInvalid && cell.CELL_TYPE != CellTypes.eEmpty)
             {
                 cells.Add(cell);
             }
-            row += kPositionRowStep[(int)inSide];
-            column += kPositionColumnStep[(int)inSide];
         }
         return cells;
     }
 
     public List<RYCell> getHorizontalBoosterAffectedCells(RYCell inCell, Positions inSide, bool inUseRange)
     {
-        return getLineCells(inCell, inSide, inUseRange);
+        return getLineCells(inCell, inSide);
     }
 
     public List<RYCell> getVerticalBoosterAffectedCells(RYCell inCell, Positions inSide, bool inUseRange)
     {
-        return getLineCells(inCell, inSide, inUseRange);
+        return getLineCells(inCell, inSide);
     }
 
     public List<RYCell> getCrossBoosterAffectedCells(RYCell inCell, Positions inSide, bool inUseRange)
     {
-        return getLineCells(inCell, inSide, inUseRange);
+        return getLineCells(inCell, inSide);
     }
 
     public List<RYCell> getDiagonalBoosterAffectedCells(RYCell inCell, Positions inSide, bool inUseRange)
     {
-        return getLineCells(inCell, inSide, inUseRange);
+        return getLineCells(inCell, inSide);
     }
 
     /// <summary>
@@ -1557,13 +1561,13 @@ public partial class RYGridManager : MonoBehaviour
         List<RYCell> cells = new List<RYCell>();
         if ((inBooster & (int)IngredientBoosters.eHorizontalBooster) != 0)
         {
-            cells.AddRange(getLineCells(inCell, Positions.eLeft, true));
-            cells.AddRange(getLineCells(inCell, Positions.eRight, true));
+            cells.AddRange(getLineCells(inCell, Positions.eLeft));
+            cells.AddRange(getLineCells(inCell, Positions.eRight));
         }
         if ((inBooster & (int)IngredientBoosters.eVerticalBooster) != 0)
         {
-            cells.AddRange(getLineCells(inCell, Positions.eTop, true));
-            cells.AddRange(getLineCells(inCell, Positions.eBottom, true));
+            cells.AddRange(getLineCells(inCell, Positions.eTop));
+            cells.AddRange(getLineCells(inCell, Positions.eBottom));
         }
         if ((inBooster & (int)IngredientBoosters.eBomberBooster) != 0)
         {
@@ -1573,7 +1577,7 @@ public partial class RYGridManager : MonoBehaviour
         {
             if ((side < 4 && (inBooster & (int)IngredientBoosters.eCrossBlaster) != 0) || (side >= 4 && (inBooster & (int)IngredientBoosters.eDiagonalBooster) != 0))
             {
-                cells.AddRange(getLineCells(inCell, (Positions)side, true));
+                cells.AddRange(getLineCells(inCell, (Positions)side));
             }
         }
         return cells;

@@ -17,8 +17,9 @@ public class BoardTests
 		Engine.RunSeconds(10);
 	}
 
-	/// <summary>length touching cells (sideways, up-down or diagonal) holding the ingredient type, as (row, column).</summary>
-	static List<(int r, int c)> FindChain(int type, int length)
+	/// <summary>length touching cells (sideways, up-down or diagonal) holding the ingredient type, as (row, column);
+	/// when from is given, the chain starts there.</summary>
+	static List<(int r, int c)> FindChain(int type, int length, (int r, int c)? from = null)
 	{
 		RYCell[,] cells = Grid.CELL_HOLDER;
 		List<(int r, int c)> path = new List<(int r, int c)>();
@@ -37,6 +38,8 @@ public class BoardTests
 			path.RemoveAt(path.Count - 1);
 			return false;
 		}
+		if (from != null)
+			return Walk(from.Value.r, from.Value.c) ? path : null;
 		for (int r = 0; r < Grid.TOTAL_ROWS; r++)
 			for (int c = 0; c < Grid.TOTAL_COLUMNS; c++)
 				if (Walk(r, c))
@@ -119,7 +122,7 @@ public class BoardTests
 			List<(int r, int c)> chain = null;
 			for (int type = 2; chain == null && type <= 5; type++)
 				chain = FindChain(type, 3);
-			Drag(chain);
+			Drag(chain ?? FindChain((int)IngredientsType.eFruits, 3));
 		}
 		Engine.RunSeconds(5);
 		Assert.False(player.isGoalCleared());
@@ -133,5 +136,35 @@ public class BoardTests
 		Assert.True(RYUserConfigManager.SharedInstance().GetUserBalance(CurrencyType.eGoldBars) < gold);
 		Drag(FindChain((int)IngredientsType.eFruits, 3));
 		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void AChefsFullMeterDropsABoosterThatClearsMoreThanItsChain()
+	{
+		OpenLevelOne();
+		RYGamePlayer player = RYGamePlayer.SharedInstance();
+		while (player.REMAINING_MOVES > 0 && !player.LEVEL_COMPLETE_SHOWN)
+		{
+			// A chain that starts on a cell holding a booster, once a chef's meter has put one there.
+			for (int r = 0; r < Grid.TOTAL_ROWS; r++)
+				for (int c = 0; c < Grid.TOTAL_COLUMNS; c++)
+				{
+					RYCell cell = Grid.CELL_HOLDER[r, c];
+					List<(int r, int c)> withBooster = cell.CELL_BOOSTER == 0 ? null : FindChain((int)cell.CELL_INDEX, 3, (r, c));
+					if (withBooster == null)
+						continue;
+					int collected = player.CONNECTION_DETAILS.Values.Sum();
+					Drag(withBooster);
+					Assert.True(player.CONNECTION_DETAILS.Values.Sum() - collected > withBooster.Count);
+					Assert.Empty(Engine.Exceptions);
+					return;
+				}
+			List<(int r, int c)> chain = null;
+			for (int length = 7; chain == null && length >= 3; length--)
+				for (int type = 2; chain == null && type <= 4; type++)
+					chain = FindChain(type, length);
+			Drag(chain);
+		}
+		Assert.Fail("no chef booster came onto the board");
 	}
 }
