@@ -135,7 +135,7 @@ public static class GameScene
 	/// a SetManager with one stand per cell of a 6 x 6 block of the 32-unit environment grid, each with its tint.</summary>
 	static void KitchenPatterns()
 	{
-		foreach (object set in RYConfigManager.SharedInstance().KITCHEN_SET?.Values ?? Enumerable.Empty<object>())
+		foreach (object set in RYConfigManager.SharedInstance().KITCHEN_SET.Values)
 			foreach (object pattern in ((set as IDictionary)?["kitchen_set"] as IEnumerable) ?? new object[0])
 				if ((pattern as IDictionary)?["pattern_id"] is string id)
 					Engine.RegisterPrefab(id, () =>
@@ -361,7 +361,7 @@ public static class GameScene
 		// Each kind of dialogue's close button closes the dialogue (OnCloseButtonClick takes an argument, so it is linked here).
 		foreach (object kind in dialogue.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public)
 			.Select(f => f.GetValue(dialogue)).Where(v => v != null && v.GetType().IsNested && v.GetType().GetField("mCloseButton") != null))
-			(kind.GetType().GetField("mCloseButton").GetValue(kind) as Button)?.onClick.AddListener(() => dialogue.OnCloseButtonClick(false));
+			((Button)kind.GetType().GetField("mCloseButton").GetValue(kind)).onClick.AddListener(() => dialogue.OnCloseButtonClick(false));
 		// The slide-in panel's object runs its slide (RYSimpleDialogue takes it with GetComponent).
 		object slideDialogue = Field(dialogue, "SlideDialogue").GetValue(dialogue);
 		GameObject slide = (GameObject)Field(slideDialogue, "mMainObject").GetValue(slideDialogue);
