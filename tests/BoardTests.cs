@@ -61,21 +61,6 @@ public class BoardTests
 	}
 
 	[Fact]
-	public void AChainIsChoppedScoredAndTheBoardRefills()
-	{
-		OpenLevelOne();
-		RYGamePlayer player = RYGamePlayer.SharedInstance();
-		int moves = player.REMAINING_MOVES, score = player.SCORE, fruitsLeft = FruitGoal().COUNT;
-		Drag(FindChain((int)IngredientsType.eFruits, 3));
-		Assert.Equal(moves - 1, player.REMAINING_MOVES);
-		Assert.True(player.SCORE > score);
-		Assert.Equal(fruitsLeft - 3, FruitGoal().COUNT);
-		foreach (RYCell cell in Grid.CELL_HOLDER)
-			Assert.NotEqual(IngredientsType.eNone, cell.CELL_INDEX);
-		Assert.Empty(Engine.Exceptions);
-	}
-
-	[Fact]
 	public void TwoCellsAreNoMove()
 	{
 		OpenLevelOne();
@@ -87,10 +72,17 @@ public class BoardTests
 	}
 
 	[Fact]
-	public void WinningLevelOneIsKeptAfterARestart()
+	public void AChainIsChoppedAndWinningLevelOneIsKeptAfterARestart()
 	{
 		OpenLevelOne();
 		RYGamePlayer player = RYGamePlayer.SharedInstance();
+		int moves = player.REMAINING_MOVES, score = player.SCORE, fruitsLeft = FruitGoal().COUNT;
+		Drag(FindChain((int)IngredientsType.eFruits, 3));
+		Assert.Equal(moves - 1, player.REMAINING_MOVES);
+		Assert.True(player.SCORE > score);
+		Assert.Equal(fruitsLeft - 3, FruitGoal().COUNT);
+		foreach (RYCell cell in Grid.CELL_HOLDER)
+			Assert.NotEqual(IngredientsType.eNone, cell.CELL_INDEX);
 		while (!player.LEVEL_COMPLETE_SHOWN && player.REMAINING_MOVES > 0)
 		{
 			List<(int r, int c)> chain = null;

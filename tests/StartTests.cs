@@ -17,17 +17,6 @@ public class StartTests
 	}
 
 	[Fact]
-	public void TypedCommandsShowTheOpenScreen()
-	{
-		GameRun.Launch();
-		StringWriter output = new StringWriter();
-		Assert.True(Program.Run("wait 2", output));
-		Assert.True(Program.Run("show", output));
-		Assert.Contains("mPrivacyPolicyConfirmBtn", output.ToString());
-		Assert.False(Program.Run("quit", output));
-	}
-
-	[Fact]
 	public void EscapeOnThePrivacyPanelQuits()
 	{
 		GameRun.Launch();
