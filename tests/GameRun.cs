@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using Almevia;
 using UnityEngine;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -59,5 +62,91 @@ public static class GameRun
 		Program.Tap("OnClickFirstTapOnScreen");
 		Program.Tap("OnClickFirstTapOnScreen");
 		Engine.RunSeconds(10);
+	}
+
+	public static RYGridManager Grid { get { return RYGameSceneManager.SharedInstance().mGridManager; } }
+
+	/// <summary>Taps level n (1-20) of the first world on the level map, by the typed commands, and runs until its board is up.</summary>
+	public static void TapLevel(int n)
+	{
+		int i = n - 1;
+		Program.Run(string.Format("press {0} {1}", 194 + 230 * (i % 4), 384 + 288 * (i / 4)), TextWriter.Null);
+		Engine.RunSeconds(10);
+	}
+
+	/// <summary>From a fresh profile to level n's board (n is open: 1, or a later one after the earlier are won).</summary>
+	public static void OpenLevel(int n)
+	{
+		ToLevelMap();
+		TapLevel(n);
+	}
+
+	/// <summary>Plays the open level through the pointer until it is won (longest fruit chains first), then runs until the level-end effect is over.</summary>
+	public static void PlayToWin()
+	{
+		RYGamePlayer player = RYGamePlayer.SharedInstance();
+		while (!player.LEVEL_COMPLETE_SHOWN && player.REMAINING_MOVES > 0)
+		{
+			List<(int r, int c)> chain = null;
+			for (int length = 7; chain == null && length >= 3; length--)
+				chain = FindChain((int)IngredientsType.eFruits, length);
+			for (int type = 1; chain == null && type <= 5; type++)
+				chain = FindChain(type, 3);
+			Drag(chain);
+		}
+		Engine.RunSeconds(40);
+	}
+
+	/// <summary>Plays the open level through the pointer until its moves run out: chains of anything but fruits leave the
+	/// fruit goal open.</summary>
+	public static void PlayOutOfMoves()
+	{
+		RYGamePlayer player = RYGamePlayer.SharedInstance();
+		while (player.REMAINING_MOVES > 0)
+		{
+			List<(int r, int c)> chain = null;
+			for (int type = 2; chain == null && type <= 5; type++)
+				chain = FindChain(type, 3);
+			Drag(chain ?? FindChain((int)IngredientsType.eFruits, 3));
+		}
+		Engine.RunSeconds(5);
+	}
+
+	/// <summary>length touching cells (sideways, up-down or diagonal) holding the ingredient type, as (row, column);
+	/// when from is given, the chain starts there.</summary>
+	public static List<(int r, int c)> FindChain(int type, int length, (int r, int c)? from = null)
+	{
+		RYCell[,] cells = Grid.CELL_HOLDER;
+		List<(int r, int c)> path = new List<(int r, int c)>();
+		bool Walk(int r, int c)
+		{
+			if (r < 0 || c < 0 || r >= Grid.TOTAL_ROWS || c >= Grid.TOTAL_COLUMNS || path.Contains((r, c))
+				|| cells[r, c] == null || cells[r, c].CELL_TYPE != CellTypes.eNormal || (int)cells[r, c].CELL_INDEX != type)
+				return false;
+			path.Add((r, c));
+			if (path.Count == length)
+				return true;
+			for (int dr = -1; dr <= 1; dr++)
+				for (int dc = -1; dc <= 1; dc++)
+					if ((dr != 0 || dc != 0) && Walk(r + dr, c + dc))
+						return true;
+			path.RemoveAt(path.Count - 1);
+			return false;
+		}
+		if (from != null)
+			return Walk(from.Value.r, from.Value.c) ? path : null;
+		for (int r = 0; r < Grid.TOTAL_ROWS; r++)
+			for (int c = 0; c < Grid.TOTAL_COLUMNS; c++)
+				if (Walk(r, c))
+					return path;
+		return null;
+	}
+
+	/// <summary>Drags the mouse through the cells' centres on screen.</summary>
+	public static void Drag(List<(int r, int c)> chain)
+	{
+		string points = string.Join(" ", chain.Select(p => string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0} {1}", 92 + 149.3f * p.c, 1075 - 134.4f * p.r)));
+		Program.Run("drag " + points, TextWriter.Null);
+		Engine.RunSeconds(8);
 	}
 }
