@@ -53,6 +53,7 @@ public static class GameScene
 		(UserInterfaceStates.AdsDisplayPopUp, typeof(RYAdsDisplayPopUp), false, false),
 		(UserInterfaceStates.SubscriptionInfo, typeof(RYUIScreenSubscriptionInfo), false, false),
 		(UserInterfaceStates.SubscriptionAllScreen, typeof(RYUIScreenSubTandC), false, false),
+		(UserInterfaceStates.RewardOpenLevelMapScreen, typeof(RYRewardOpenLevelMapScreen), false, false),
 	};
 
 	/// <summary>The level map's buttons whose handler names another word than the button field.</summary>
@@ -78,7 +79,7 @@ public static class GameScene
 		for (int w = 0; w < s_worlds.Length; w++)
 			Engine.RegisterPrefab("LevelMapModels/" + s_worlds[w] + "_Level_Map", World(s_worlds[w]));
 		PrefabAt("LevelMapModels/Highlight", null);
-		PrefabAt("LevelMapModels/PicPrefeb", null, typeof(RYLeveMapFBPic));
+		PrefabAt("LevelMapModels/PicPrefeb", null, typeof(RYLeveMapFBPic), typeof(BoxCollider2D));
 		PrefabAt("LevelMapModels/MedalParent", null, typeof(RYLevelMapMedals));
 		PrefabAt("LevelMapModels/GiftBox", null, typeof(RYGiftController));
 		PrefabAt("LevelMapModels/EndClouds", null);
@@ -293,7 +294,8 @@ public static class GameScene
 		camera.tag = "MainCamera";
 		camera.transform.position = new Vector3(0f, 0f, -10f);
 		camera.SetActive(true);
-		Root("EnvtCamera", typeof(Camera), typeof(RYEnvtCamController));
+		// The player's picture waits at the envt camera's corner anchor: beside the level the camera looks at, between its neighbours.
+		Root("EnvtCamera", typeof(Camera), typeof(RYEnvtCamController)).transform.Find("mPicObjAnchor").localPosition = new Vector3(0.6f, 0.75f, 0f);
 		Root("UserTouch", typeof(RYUserTouch));
 		new GameObject("Player").tag = "Player";
 		Manager(typeof(RYCellDisplayManager), "m_RayEffect");

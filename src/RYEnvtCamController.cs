@@ -37,7 +37,8 @@ public class RYEnvtCamController : MonoBehaviour
 
     public Vector3 mLastLevelPosition;
 
-    private CameraState mCameraState = CameraState.eLevelMap;
+    // The level map's chunk manager puts the camera on the map once the map is loaded.
+    private CameraState mCameraState = CameraState.eGamePlay;
     private bool mIsCutScene;
     private bool mIsMoving;
     private float mMinRange;
@@ -180,13 +181,16 @@ public class RYEnvtCamController : MonoBehaviour
         mLastMousePosition = Input.mousePosition;
     }
 
+    /// <summary>
+    /// On the level map: a drag moves the camera, and the worlds follow the camera wherever it is, dragged or flying.
+    /// </summary>
     void Update()
     {
-        if (mCameraState != CameraState.eLevelMap || mIsMoving || mIsCutScene)
+        if (mCameraState != CameraState.eLevelMap || mIsCutScene)
         {
             return;
         }
-        if (Input.GetMouseButton(0) && !Input.GetMouseButtonDown(0))
+        if (!mIsMoving && Input.GetMouseButton(0) && !Input.GetMouseButtonDown(0))
         {
             Vector3 position = transform.position;
             position.z = Mathf.Clamp(position.z - (Input.mousePosition.y - mLastMousePosition.y) * mDragSpeed, mMinRange, mMaxRange);
@@ -194,5 +198,6 @@ public class RYEnvtCamController : MonoBehaviour
             mPlacedPosition = position;
         }
         mLastMousePosition = Input.mousePosition;
+        RYChunkManager.SharedInstance().UpdateChunks(transform.position.z);
     }
 }

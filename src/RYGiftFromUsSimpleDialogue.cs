@@ -50,16 +50,18 @@ public class RYGiftFromUsSimpleDialogue : MonoBehaviour
 		{
 			FreeCredit credit = m_freeCredit;
 			m_freeCredit = null;
-			creditRewards(credit);
+			CreditRewards(credit.m_rewardedItems, "free_credit_" + credit.m_creditType.ToString());
 		}
 		RYUserInterfaceManager.SharedInstance().mSimpleDialogue.CloseSimpleDailogue(SimpleAlertTypes.eCreditFreeOffer);
 	}
 
-	void creditRewards(FreeCredit credit)
+	/// <summary>
+	/// Adds each reward to the player's balance; source names where it came from for analytics.
+	/// </summary>
+	public static void CreditRewards(Dictionary<AppleWatchRewardType, int> rewards, string source)
 	{
 		RYUserConfigManager config = RYUserConfigManager.SharedInstance();
-		string source = "free_credit_" + credit.m_creditType.ToString();
-		foreach (KeyValuePair<AppleWatchRewardType, int> pair in credit.m_rewardedItems)
+		foreach (KeyValuePair<AppleWatchRewardType, int> pair in rewards)
 		{
 			switch (pair.Key)
 			{

@@ -6,8 +6,9 @@ using MiniJSON;
 
 /// <summary>
 /// Gift boxes on the level map. gift_config lists the fixed gifts per level ("levels": {"12": [0]}
-/// with GiftType values) and the timed gift: from "timed_gift_start_level" on, a timed gift appears
-/// on the player's current level every "timed_gift_minutes"; claiming it starts the wait again.
+/// with GiftType values), what a gift of each type gives ("rewards": {"1": {"6": 100}}, GiftType value:
+/// AppleWatchRewardType value: count) and the timed gift: from "timed_gift_start_level" on, a timed gift
+/// appears on the player's current level every "timed_gift_minutes"; claiming it starts the wait again.
 /// </summary>
 public class RYGiftManager
 {
@@ -129,6 +130,16 @@ public class RYGiftManager
             }
         }
         return gifts;
+    }
+
+    /// <summary>
+    /// What a gift of inType gives (AppleWatchRewardType value: count), or null.
+    /// </summary>
+    public Dictionary<string, object> GetGiftRewards(GiftType inType)
+    {
+        Dictionary<string, object> rewards = mGiftConfig.ContainsKey("rewards") ? mGiftConfig["rewards"] as Dictionary<string, object> : null;
+        string type = ((int)inType).ToString();
+        return rewards != null && rewards.ContainsKey(type) ? rewards[type] as Dictionary<string, object> : null;
     }
 
     public void ScheduleLocalNotificationForGiftBox()

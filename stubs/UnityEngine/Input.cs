@@ -73,9 +73,10 @@ namespace UnityEngine
 	{
 		public Vector2 offset { get; set; }
 		public Vector2 size { get; set; } = Vector2.one;
+		// As in 2D physics, the collider's depth plays no part: the point is taken at the collider's own z.
 		public bool OverlapPoint(Vector2 point)
 		{
-			Vector3 l = transform.InverseTransformPoint(point);
+			Vector3 l = transform.InverseTransformPoint(new Vector3(point.x, point.y, transform.position.z));
 			return Mathf.Abs(l.x - offset.x) <= size.x / 2 && Mathf.Abs(l.y - offset.y) <= size.y / 2;
 		}
 	}
