@@ -43,7 +43,8 @@ public class BoardTests
 
 		// A new run of the program on the same profile opens level 2 from the map.
 		string output = GameRun.RunProgram("wait 5", "press 424 384", "wait 10", "show", "quit");
-		Assert.Contains("m_levelText: level 2", output);
+		Assert.Contains("m_levelText: Level 2", output);
+		Assert.DoesNotMatch(GameRun.RawKey, output);
 		Assert.DoesNotContain("exception:", output);
 	}
 
@@ -55,6 +56,7 @@ public class BoardTests
 		GameRun.PlayOutOfMoves();
 		Assert.False(player.isGoalCleared());
 		Assert.Equal(Almevia.UserInterface.UserInterfaceStates.OutOfMovesPopUp, RYUserInterfaceManager.SharedInstance().CURRENT_UI.UI_STATE);
+		Assert.DoesNotMatch(GameRun.RawKey, Program.Show());
 
 		// Gold buys more moves, and play goes on.
 		long gold = RYUserConfigManager.SharedInstance().GetUserBalance(CurrencyType.eGoldBars);

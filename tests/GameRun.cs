@@ -51,6 +51,10 @@ public static class GameRun
 		return null;
 	}
 
+	/// <summary>A text of show that is a raw text key, as the game shows a key it has no text for: lower-case words joined by
+	/// underscores, or one lower-case word, maybe followed by a number.</summary>
+	public static readonly System.Text.RegularExpressions.Regex RawKey = new System.Text.RegularExpressions.Regex(@"(?m): ([a-z0-9]+_[a-z0-9_{}]*|[a-z]+)( \d+)?\r?$");
+
 	/// <summary>Launches, accepts the privacy terms and runs until the game scene's level map is up.</summary>
 	public static void ToLevelMap()
 	{

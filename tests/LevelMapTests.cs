@@ -11,6 +11,7 @@ public class LevelMapTests
 		Assert.True(Program.Tap("SettingButton"));
 		Engine.RunSeconds(1);
 		Assert.Equal(UserInterfaceStates.Settings, RYUserInterfaceManager.SharedInstance().CURRENT_UI.UI_STATE);
+		Assert.DoesNotMatch(GameRun.RawKey, Program.Show());
 		Program.Tap("OnClickSound");
 		Assert.Equal(0, PlayerPrefs.GetInt("sound_enabled", 1));
 		Program.Tap("OnClickSound");
