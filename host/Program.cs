@@ -32,6 +32,7 @@ public static class Program
 	public static void Start()
 	{
 		Engine.Reset();
+		GameServer.Start();
 		Scenes.Register();
 		UnityEngine.SceneManagement.SceneManager.LoadScene(0);
 		Engine.RunFrame();

@@ -141,7 +141,7 @@ public class RYServerInterface : MonoBehaviour, IDisposable
         if (internetPossiblyAvailable)
         {
             // Check with Google ping
-            Ping pingServer = new Ping("8.8.8.8");
+            Ping pingServer = new Ping(Environment.GetEnvironmentVariable("GAME_NETWORK_CHECK"));
             float startTime = Time.time;
             while (!pingServer.isDone && Time.time < startTime + 5)
             {
@@ -160,7 +160,7 @@ public class RYServerInterface : MonoBehaviour, IDisposable
             {
                 //Ping not working
                 // check with Google URL
-                WWW testURLFetch = new WWW("https://www.google.co.in");
+                WWW testURLFetch = new WWW("http://" + Environment.GetEnvironmentVariable("GAME_NETWORK_CHECK"));
                 if (testURLFetch.error == null)
                 {
                     //server able to reach Google URL
@@ -193,7 +193,7 @@ public class RYServerInterface : MonoBehaviour, IDisposable
 
     void checkInternetWithUrl1()
     {
-        WWW testURLFetch = new WWW("https://www.google.co.in");
+        WWW testURLFetch = new WWW("http://" + Environment.GetEnvironmentVariable("GAME_NETWORK_CHECK"));
         if (testURLFetch.error == null)
         {
             //server able to reach Google URL
@@ -257,7 +257,7 @@ public class RYServerInterface : MonoBehaviour, IDisposable
         if(internetPossiblyAvailable)
         {
             // Check with Google ping
-            Ping pingServer = new Ping("8.8.8.8");
+            Ping pingServer = new Ping(Environment.GetEnvironmentVariable("GAME_NETWORK_CHECK"));
             float startTime = Time.time;
             while (!pingServer.isDone && Time.time < startTime + 5)
             {
@@ -303,7 +303,7 @@ public class RYServerInterface : MonoBehaviour, IDisposable
 
     void checkInternetWithUrl()
     {
-        WWW testURLFetch = new WWW("https://www.google.co.in");
+        WWW testURLFetch = new WWW("http://" + Environment.GetEnvironmentVariable("GAME_NETWORK_CHECK"));
         if (testURLFetch.error == null)
         {
             //server able to reach Google URL
@@ -487,8 +487,8 @@ public class RYServerInterface : MonoBehaviour, IDisposable
     IEnumerator RequestServer(WWWForm formdata, Action<RYServerResponse> completionHandler, eRequestMessageType inMsgType)
     {
         WaitForSeconds wait = new WaitForSeconds(0.1f);
-        UnityWebRequest httpRequest = UnityWebRequest.Post("https://game-server.example/client/api", formdata);
-        RYUtilities.LogText(string.Format("Url requested is {0}?{1}", "https://game-server.example/client/api", WWW.UnEscapeURL(RYUtilities.GetUTF8EncodedString(formdata.data))));
+        UnityWebRequest httpRequest = UnityWebRequest.Post(Environment.GetEnvironmentVariable("GAME_SERVER_URL"), formdata);
+        RYUtilities.LogText(string.Format("Url requested is {0}?{1}", Environment.GetEnvironmentVariable("GAME_SERVER_URL"), WWW.UnEscapeURL(RYUtilities.GetUTF8EncodedString(formdata.data))));
         bool timeOut = false;
 
         httpRequest.disposeUploadHandlerOnDispose = true;

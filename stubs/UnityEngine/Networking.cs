@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine: WWW, WWWForm, UnityWebRequest, AssetBundle and Caching. file://, plain paths and
-// http://127.0.0.1 do real I/O; any other host fails as it does with no network.
+// http://127.0.0.1 do real I/O, the game server's address is answered by its stand-in (stubs/GameServer); any other
+// host fails as it does with no network.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -17,6 +18,7 @@ namespace UnityEngine
 		{
 			try
 			{
+				if (GameServer.Serves(url)) return GameServer.Answer(method, body);
 				if (url.StartsWith("file://", StringComparison.OrdinalIgnoreCase)) url = new Uri(url).LocalPath;
 				if (!url.Contains("://"))
 					return File.Exists(url) ? (File.ReadAllBytes(url), null, 200L) : (null, "Cannot connect to destination host", 0L);
