@@ -53,6 +53,8 @@ public static class GameScene
 		(UserInterfaceStates.AdsDisplayPopUp, typeof(RYAdsDisplayPopUp), false, false),
 		(UserInterfaceStates.SubscriptionInfo, typeof(RYUIScreenSubscriptionInfo), false, false),
 		(UserInterfaceStates.SubscriptionAllScreen, typeof(RYUIScreenSubTandC), false, false),
+		(UserInterfaceStates.ShopGoldbarUIScreen, typeof(RYUIScreenShop), false, false),
+		(UserInterfaceStates.ShopStarUIScreen, typeof(RYUIScreenShop), false, false),
 	};
 
 	/// <summary>The level map's buttons whose handler names another word than the button field.</summary>
@@ -213,7 +215,7 @@ public static class GameScene
 			Set(ui, "mUserInterfaceType", full ? UserInterfaceType.CompleteUI : UserInterfaceType.BackgroundVisiblePopUp);
 			Set(ui, "mShouldDestroyOnClose", !keep);
 		};
-		GameObject go = keep ? Create(t.Name, root, typeof(RectTransform), t) : PrefabAt("__scene/" + t.Name, build, typeof(RectTransform), t);
+		GameObject go = keep ? Create(t.Name, root, typeof(RectTransform), t) : PrefabAt("__scene/" + state + "/" + t.Name, build, typeof(RectTransform), t);
 		if (keep)
 		{
 			build(go);

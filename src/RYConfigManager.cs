@@ -371,6 +371,14 @@ public class RYConfigManager
 		return (int)GetSubNumber("ingame_booster_threshold", KeyFor(inType));
 	}
 
+	// The store packs of a currency in iap_details: each with its "product_id", the "count" it credits and its "price".
+	public List<object> GetIAPPacks(CurrencyType inType)
+	{
+		object lPacks;
+		GetFile(RYConstants.kRYIAPDetails).TryGetValue(KeyFor(inType), out lPacks);
+		return lPacks as List<object> ?? new List<object>();
+	}
+
 	public int GetChefboxCost(ChefBoxes inBox)
 	{
 		return (int)GetSubNumber("chefbox_cost", KeyFor(inBox));

@@ -15,6 +15,12 @@ public class RYInAppManager
         return mGlobalRef;
     }
 
+    // inCallback gets whether the store says the product is paid; only then may the caller credit it.
+    public void PurchaseProduct(string inProductId, Action<bool> inCallback)
+    {
+        UnityPurchasing.Purchase(inProductId, inCallback);
+    }
+
     // inCallback gets whether the store answered the restore; what it restored is what the store now owns.
     public void RestorePurchases(Action<bool> inCallback)
     {

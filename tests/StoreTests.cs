@@ -1,25 +1,24 @@
-using System;
-using System.Collections.Generic;
+using Almevia;
+using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
 
 public class StoreTests
 {
 	[Fact]
-	public void SavedSubscriptionCountsOnlyWhenTheStoreOwnsIt()
+	public void TheGoldShopCreditsAPackOnlyWhenTheStoreSaysItIsPaid()
 	{
-		GameRun.Launch();
-		string product = "test.subscription." + Guid.NewGuid().ToString("N");
-		RYUserConfigManager.SharedInstance().SaveSubscriptionInfo(new Dictionary<string, object>
-		{
-			{ "product_id", product },
-			{ "expiry", DateTimeOffset.UtcNow.AddDays(7).ToUnixTimeSeconds() },
-		});
-		RYSubscriptionManager.SharedInstance().InitializeSubscriptionAfterSync();
-		Assert.False(RYSubscriptionManager.SharedInstance().IS_SUBCRIPTION_ACTIVE);
+		GameRun.ToLevelMap();
+		long gold = RYUserConfigManager.SharedInstance().GetUserBalance(CurrencyType.eGoldBars);
+		Program.Tap("GoldButton");
+		Engine.RunSeconds(2);
+		Program.Tap("m_packButtons_0");
+		Assert.Equal("purchase_failed", GameRun.Text("m_messageText"));
+		Assert.Equal(gold, RYUserConfigManager.SharedInstance().GetUserBalance(CurrencyType.eGoldBars));
 
-		UnityPurchasing.GrantForTest(product);
-		RYSubscriptionManager.SharedInstance().InitializeSubscriptionAfterSync();
-		Assert.True(RYSubscriptionManager.SharedInstance().IS_SUBCRIPTION_ACTIVE);
+		UnityPurchasing.GrantForTest("goldbars_pack_1");
+		Program.Tap("m_packButtons_0");
+		Assert.Equal("purchase_success", GameRun.Text("m_messageText"));
+		Assert.Equal((gold + 300).ToString("n0"), GameRun.Text("m_balanceText"));
 	}
 }

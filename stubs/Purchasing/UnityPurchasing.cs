@@ -13,6 +13,12 @@ namespace UnityEngine.Purchasing
 
 		public static bool IsOwned(string productId) { return productId != null && sOwned.Contains(productId); }
 
+		// The store answers a purchase: paid only for a product a test granted, as there is no way to pay.
+		public static void Purchase(string productId, Action<bool> callback)
+		{
+			callback(IsOwned(productId));
+		}
+
 		// The store answers; what it restores is only what is owned.
 		public static void RestoreTransactions(Action<bool> callback)
 		{
