@@ -13,12 +13,13 @@ public class StoreTests
 		Program.Tap("GoldButton");
 		Engine.RunSeconds(2);
 		Program.Tap("m_packButtons_0");
-		Assert.Equal("purchase_failed", GameRun.Text("m_messageText"));
+		Assert.DoesNotMatch(GameRun.RawKey, Program.Show());
+		Assert.Equal("The purchase failed.", GameRun.Text("m_messageText"));
 		Assert.Equal(gold, RYUserConfigManager.SharedInstance().GetUserBalance(CurrencyType.eGoldBars));
 
 		UnityPurchasing.GrantForTest("goldbars_pack_1");
 		Program.Tap("m_packButtons_0");
-		Assert.Equal("purchase_success", GameRun.Text("m_messageText"));
+		Assert.Equal("Thank you for your purchase!", GameRun.Text("m_messageText"));
 		Assert.Equal((gold + 300).ToString("n0"), GameRun.Text("m_balanceText"));
 	}
 }
