@@ -344,6 +344,18 @@ public static class GameScene
 		return manager;
 	}
 
+	/// <summary>The tutorial layer: its chef stands in a chef holder, on the holder's base, as the board's chefs do; a tap
+	/// on its dialogue is the tap on the step's prompt.</summary>
+	static void TutorialLayer(RYTutorialInterface tutorials)
+	{
+		RYChefHolder holder = Child(tutorials.gameObject, "ChefHolder", typeof(RYChefHolder)).GetComponent<RYChefHolder>();
+		holder.mChefModel = tutorials.mChefModel;
+		tutorials.mChefModel.transform.SetParent(holder.transform, false);
+		WireAll(holder.gameObject);
+		GameObject dialogue = (GameObject)Field(tutorials, "m_dialogue").GetValue(tutorials);
+		((Button)Add(dialogue, typeof(Button))).onClick.AddListener(tutorials.OnClickTutorialPrompt);
+	}
+
 	/// <summary>The UI root with its screens; returns the game play screen.</summary>
 	static RYGamePlayScreen BuildUserInterface()
 	{
@@ -366,6 +378,7 @@ public static class GameScene
 		object slideDialogue = Field(dialogue, "SlideDialogue").GetValue(dialogue);
 		GameObject slide = (GameObject)Field(slideDialogue, "mMainObject").GetValue(slideDialogue);
 		Wire(Add(slide, typeof(RYSlidingAnimationWithBob)), slide, 1);
+		TutorialLayer(manager.mTutorials);
 		// Closed until the game opens them: the dialogue, the tutorial layer, the progress editor and the pop-up background.
 		foreach (string field in new[] { "mSimpleDialogue", "mTutorials", "mProgressEditUI", "mPopUpBackground" })
 			((Component)Field(manager, field).GetValue(manager)).gameObject.SetActive(false);

@@ -211,6 +211,11 @@ public class GameEventManager
         EventTutorialDialogAnimationCompleted?.Invoke();
     }
 
+    public void onEventForcedTutorialClicked(int value)
+    {
+        EventForcedTutorialClicked?.Invoke(value);
+    }
+
     public void onSimpleDialogueShown(int value)
     {
         EventSimpleDialogueShown?.Invoke(value);

@@ -773,6 +773,15 @@ private void CheckForTutorials()
                         RYUserConfigManager.SharedInstance().SetMagicWandTutorialShown();
                         
                     }break;
+                // A text step of the game, tapped on its prompt: its next step, and the chain that one points at.
+                default:
+                    if (RYUserInterfaceManager.SharedInstance().CURRENT_UI == mGamePlayScreen)
+                    {
+                        OnCompletingTutorialTrigger();
+                        mGridManager.animateMatchForTutorial();
+                        StartCoroutine(RYUserInterfaceManager.SharedInstance().mTutorials.AnimateMatch());
+                    }
+                    break;
             }
         }
     }

@@ -57,6 +57,28 @@ public class RYInGameUI : MonoBehaviour
 			m_isSelected = true;
 			transform.GetChild(0).DOScale(Vector3.one * 1.2f, 0.2f);
 			screen.displayBoosterUsageUI(PURCHASE_ITEM, gameObject);
+			moveTutorialOn();
+		}
+	}
+
+	/// <summary>
+	/// The booster tutorial that points at this button moves on; the board, kept from touches while the button was
+	/// the only way forward, takes them again.
+	/// </summary>
+	void moveTutorialOn()
+	{
+		RYTutorialDetail step = RYTutorialManager.SharedInstance().CURRENT_TUTORIAL;
+		RYGameSceneManager scene = RYGameSceneManager.SharedInstance();
+		switch (m_currentInGameType)
+		{
+			case InGameUIDisplay.eColorBomb: scene.OnColorBombClicked(); break;
+			case InGameUIDisplay.eSwapper: scene.OnSwapperClicked(); break;
+			case InGameUIDisplay.eMagicWand: scene.OnMagicWandClicked(); break;
+			default: scene.OnPickerClicked(); break;
+		}
+		if (step != RYTutorialManager.SharedInstance().CURRENT_TUTORIAL)
+		{
+			RYGamePlayer.SharedInstance().m_disableTouch = false;
 		}
 	}
 

@@ -16,6 +16,7 @@ public class RYTutorialDetail
 	string m_title;
 	string m_description;
 	bool m_requireChef;
+	bool m_requireGesture;
 
 	public RYTutorialDetail(int tutorialId, List<object> matchCells, int nextId, int levelNo, TutorialType tutorialType, MandatoryLevel mandatoryLevel, bool requireGesture, string title, string description, int imageId, TutorialPositions chefAlignment, Positions textAlignment, bool requireChef, int chefId, bool canReverseMatch)
 	{
@@ -29,6 +30,7 @@ public class RYTutorialDetail
 		m_title = title;
 		m_description = description;
 		m_requireChef = requireChef;
+		m_requireGesture = requireGesture;
 	}
 
 	public int TUTORIAL_ID { get { return m_tutorialId; } }
@@ -41,4 +43,8 @@ public class RYTutorialDetail
 	public string TITLE { get { return m_title; } }
 	public string DESCRIPTION { get { return m_description; } }
 	public bool REQUIRE_CHEF { get { return m_requireChef; } }
+	/// <summary>
+	/// The step moves on by the player's own move (a chain, a booster); without it a tap on its prompt moves it on.
+	/// </summary>
+	public bool REQUIRE_GESTURE { get { return m_requireGesture; } }
 }

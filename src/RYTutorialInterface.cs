@@ -107,6 +107,19 @@ public class RYTutorialInterface : RYUserInterface
         GameEventManager.Instance.onEventTutorialDialogAnimationCompleted();
     }
 
+    /// <summary>
+    /// A tap on the dialogue (the step's prompt): a step that waits for no move of the player tells the
+    /// screen on top, which moves it on.
+    /// </summary>
+    public void OnClickTutorialPrompt()
+    {
+        RYTutorialDetail current = RYTutorialManager.SharedInstance().CURRENT_TUTORIAL;
+        if (current != null && RYTutorialManager.SharedInstance().TUTORIAL_IN_VIEW && !current.REQUIRE_GESTURE)
+        {
+            GameEventManager.Instance.onEventForcedTutorialClicked(current.TUTORIAL_ID);
+        }
+    }
+
     void SetTexts(RYTutorialDetail inDetail)
     {
         m_titleText.text = RYLocalizationManager.SharedInstance().getLocalizedString(inDetail.TITLE);
