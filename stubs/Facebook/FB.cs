@@ -1,5 +1,5 @@
 // Stand-in for the Facebook SDK for Unity (Facebook.Unity): it initialises but is never logged in; every login,
-// request, share or graph call ends with its callback reporting cancelled or failed.
+// request, share or graph call ends with its callback reporting cancelled or failed, on a later frame (as from the network).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -61,9 +61,31 @@ namespace Facebook.Unity
 			Answer(callback, new Result(false, "An active access token must be used to query information about the current user."));
 		}
 
+		static readonly List<Action> sPending = new List<Action>();
+		static GameObject sRunner;
+
 		static void Answer<T>(FacebookDelegate<T> callback, T result) where T : IResult
 		{
-			if (callback != null) callback(result);
+			if (callback == null) return;
+			if (sRunner == null)
+			{
+				sPending.Clear();    // the runner only goes with the whole world (Engine.Reset): so do its answers
+				sRunner = new GameObject("[Facebook]");
+				sRunner.AddComponent<FacebookAnswers>();
+				UnityEngine.Object.DontDestroyOnLoad(sRunner);
+			}
+			sPending.Add(() => callback(result));
+		}
+
+		// Answers asked for during a frame are delivered in the next one.
+		internal class FacebookAnswers : MonoBehaviour
+		{
+			void Update()
+			{
+				Action[] due = sPending.ToArray();
+				sPending.Clear();
+				foreach (Action answer in due) answer();
+			}
 		}
 	}
 }
