@@ -7,7 +7,7 @@ using UnityEngine;
 /// <summary>
 /// Reads local_notif_details: "rewarded" and "journal" map a day number to a list of
 /// notifications, "achievement" is a list. A notification has "id", "title", "desc", "delay"
-/// (seconds), "task_type", "reward_title", "reward_desc" and "rewards" (AppleWatchRewardType value:
+/// (minutes), "task_type", "reward_title", "reward_desc" and "rewards" (AppleWatchRewardType value:
 /// count).
 /// </summary>
 public class RYLocalNotificationDetails
