@@ -63,6 +63,12 @@ public static class GameScene
 		("OnCLickSubscriptionBtton", "m_subscriptionButton"), ("OnClickSpecialEventIndicatorButton", "mSpecialEventIndicator"),
 	};
 
+	/// <summary>The daily-login screen's tap targets: the panels the code shows and hides around a claim.</summary>
+	static readonly (string handler, string field)[] s_dailyLoginButtons =
+	{
+		("OnClickAnyWhere", "mOnClickAnywherePanel"), ("OnClickContinue", "mOnClickContinuePanel"), ("OnClickIntroContinue", "mOnClikIntroContinuePanel"),
+	};
+
 	/// <summary>A scene-wide manager on its own root object.</summary>
 	static void Manager(Type type, params string[] prefabFields)
 	{
@@ -189,12 +195,19 @@ public static class GameScene
 				WireAll(chunks);
 			}
 			RYUserInterface ui = (RYUserInterface)p.GetComponent(t);
-			HandlerButtons(ui, p, t == typeof(RYLevelMapScreen) ? s_levelMapButtons : new (string, string)[0]);
+			HandlerButtons(ui, p, t == typeof(RYLevelMapScreen) ? s_levelMapButtons : t == typeof(RYUIScreenDailyLogin) ? s_dailyLoginButtons : new (string, string)[0]);
 			if (ui is RYUIScreenFBLogin)
 			{
 				GameObject connect = Child(p, "m_connectObj", typeof(RectTransform), typeof(Image));
 				Set(ui, "m_connectObj", connect);
 				ArgumentButton(connect, ui, "OnClickFBConnect", 0);
+			}
+			if (ui is RYUIScreenDailyLogin)
+			{
+				Set(ui, "mCellPrefab", Prefab("mCellPrefab", typeof(RYDailyLoginCell)));
+				Set(ui, "mGiantCellPrefab", Prefab("mGiantCellPrefab", typeof(RYDailyLoginCell)));
+				foreach (var link in s_dailyLoginButtons)
+					((GameObject)Field(ui, link.field).GetValue(ui)).SetActive(false);
 			}
 			if (ui is RYChefDescriptionScreen chefScreen)
 			{

@@ -7,6 +7,7 @@ using UnityEngine.UI;
 using DG.Tweening;
 using TMPro;
 using Almevia;
+using Spine.Unity;
 
 /// <summary>
 /// One day of the daily login screen. It shows the day's rewards; claiming today credits them.
@@ -242,8 +243,15 @@ public class RYDailyLoginCell : MonoBehaviour
 		transform.DOPunchScale(Vector3.one * 0.1f, 0.3f, 6, 1);
 	}
 
+	/// <summary>
+	/// The cauldron takes its skeleton from its SkeletonGraphic on first use, as the screen's cat does.
+	/// </summary>
 	public RYSpineAnimationUIModel GetCauldronSpine()
 	{
+		if (m_cauldronSpine.AnimationModel == null)
+		{
+			m_cauldronSpine.AnimationModel = m_cauldronSpine.GetComponent<SkeletonGraphic>().SkeletonDataAsset;
+		}
 		return m_cauldronSpine;
 	}
 

@@ -6,7 +6,7 @@ using Almevia;
 /// <summary>
 /// The object kept across scenes that parents the game's lazily created managers. It also keeps the
 /// server time: once a server answer gives it, "current_time_new" holds the server time as ticks and
-/// is moved forward every second.
+/// is moved forward every second. The first server time is the install time.
 /// </summary>
 public class RYUtilityManagerController : MonoBehaviour
 {
@@ -66,6 +66,7 @@ public class RYUtilityManagerController : MonoBehaviour
         mServerTime = DateTimeOffset.FromUnixTimeSeconds(Convert.ToInt64(data["current_time"])).UtcDateTime;
         mServerTimeReadAt = Time.realtimeSinceStartup;
         mHasServerTime = true;
+        RYUserConfigManager.SharedInstance().SaveInstallTime(mServerTime);
         StoreServerTime();
         GameEventManager.Instance.onEventServerTimeUpdated();
     }
@@ -79,19 +80,22 @@ public class RYUtilityManagerController : MonoBehaviour
     }
 
     /// <summary>
-    /// The save files are read back only when the preference file lists them, so it is written
-    /// whenever the game may end.
+    /// The player's data changed since the last save (daily-login claims, balances) is written whenever
+    /// the game may end, and the preference file with it, as the save files are read back only when it
+    /// lists them.
     /// </summary>
     void OnApplicationPause(bool pauseStatus)
     {
         if (pauseStatus)
         {
+            RYUserConfigManager.SharedInstance().SaveUpdatedUserData();
             RYUtilities.SaveFilePreferences();
         }
     }
 
     void OnApplicationQuit()
     {
+        RYUserConfigManager.SharedInstance().SaveUpdatedUserData();
         RYUtilities.SaveFilePreferences();
         RYAnalyticsEventManager.SharedInstance().OnApplicationQuitEventCall();
     }

@@ -25,6 +25,7 @@ namespace Almevia
 
 	public enum DailyLoginRewardCategory
 	{
+		eNormal,
 		eGiant,
 	}
 

@@ -3,7 +3,8 @@
 // that the GAME_SERVER_URL setting names, on this machine; GAME_NETWORK_CHECK names the address that the game's
 // internet check pings and fetches. Start() points both at this machine when they are unset. It reads the posted form
 // (message_type and the JSON "data" that RYServerInterface builds) and answers in the form RYServerInterface reads:
-// the server time from this machine's clock (moved on by ClockOffset, a test's own call), and for every other request
+// the server time from this machine's clock (moved on by ClockOffset: a test's own call, or the setting
+// GAME_SERVER_CLOCK_OFFSET, e.g. 1.00:00:00 for a day on), and for every other request
 // the plain answer that means "nothing there": no announcements, gifts, friends, saved progress or config change, and
 // no offer or receipt is ever redeemed. Each request it answers is logged (GAME_LOG=1).
 using System;
@@ -14,7 +15,7 @@ using System.Text.Json;
 
 public static class GameServer
 {
-	public static TimeSpan ClockOffset { get; set; }
+	public static TimeSpan ClockOffset { get; set; } = TimeSpan.Parse(Environment.GetEnvironmentVariable("GAME_SERVER_CLOCK_OFFSET") ?? "0");
 
 	public static void Start()
 	{
