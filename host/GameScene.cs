@@ -53,6 +53,8 @@ public static class GameScene
 		(UserInterfaceStates.AdsDisplayPopUp, typeof(RYAdsDisplayPopUp), false, false),
 		(UserInterfaceStates.SubscriptionInfo, typeof(RYUIScreenSubscriptionInfo), false, false),
 		(UserInterfaceStates.SubscriptionAllScreen, typeof(RYUIScreenSubTandC), false, false),
+		(UserInterfaceStates.ShopGoldbarUIScreen, typeof(RYUIScreenShop), false, false),
+		(UserInterfaceStates.ShopStarUIScreen, typeof(RYUIScreenShop), false, false),
 	};
 
 	/// <summary>The level map's buttons whose handler names another word than the button field.</summary>
@@ -226,7 +228,7 @@ public static class GameScene
 			Set(ui, "mUserInterfaceType", full ? UserInterfaceType.CompleteUI : UserInterfaceType.BackgroundVisiblePopUp);
 			Set(ui, "mShouldDestroyOnClose", !keep);
 		};
-		GameObject go = keep ? Create(t.Name, root, typeof(RectTransform), t) : PrefabAt("__scene/" + t.Name, build, typeof(RectTransform), t);
+		GameObject go = keep ? Create(t.Name, root, typeof(RectTransform), t) : PrefabAt("__scene/" + state + "/" + t.Name, build, typeof(RectTransform), t);
 		if (keep)
 		{
 			build(go);
@@ -357,6 +359,18 @@ public static class GameScene
 		return manager;
 	}
 
+	/// <summary>The tutorial layer: its chef stands in a chef holder, on the holder's base, as the board's chefs do; a tap
+	/// on its dialogue is the tap on the step's prompt.</summary>
+	static void TutorialLayer(RYTutorialInterface tutorials)
+	{
+		RYChefHolder holder = Child(tutorials.gameObject, "ChefHolder", typeof(RYChefHolder)).GetComponent<RYChefHolder>();
+		holder.mChefModel = tutorials.mChefModel;
+		tutorials.mChefModel.transform.SetParent(holder.transform, false);
+		WireAll(holder.gameObject);
+		GameObject dialogue = (GameObject)Field(tutorials, "m_dialogue").GetValue(tutorials);
+		((Button)Add(dialogue, typeof(Button))).onClick.AddListener(tutorials.OnClickTutorialPrompt);
+	}
+
 	/// <summary>The UI root with its screens; returns the game play screen.</summary>
 	static RYGamePlayScreen BuildUserInterface()
 	{
@@ -379,6 +393,7 @@ public static class GameScene
 		object slideDialogue = Field(dialogue, "SlideDialogue").GetValue(dialogue);
 		GameObject slide = (GameObject)Field(slideDialogue, "mMainObject").GetValue(slideDialogue);
 		Wire(Add(slide, typeof(RYSlidingAnimationWithBob)), slide, 1);
+		TutorialLayer(manager.mTutorials);
 		// Closed until the game opens them: the dialogue, the tutorial layer, the progress editor and the pop-up background.
 		foreach (string field in new[] { "mSimpleDialogue", "mTutorials", "mProgressEditUI", "mPopUpBackground" })
 			((Component)Field(manager, field).GetValue(manager)).gameObject.SetActive(false);

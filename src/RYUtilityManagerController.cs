@@ -80,9 +80,8 @@ public class RYUtilityManagerController : MonoBehaviour
     }
 
     /// <summary>
-    /// The player's data changed since the last save (daily-login claims, balances) is written whenever
-    /// the game may end, and the preference file with it, as the save files are read back only when it
-    /// lists them.
+    /// The player's details, kept in memory during play, are saved whenever the game may end, and
+    /// the preference file with them: the save files are read back only when it lists them.
     /// </summary>
     void OnApplicationPause(bool pauseStatus)
     {
