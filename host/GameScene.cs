@@ -55,6 +55,7 @@ public static class GameScene
 		(UserInterfaceStates.SubscriptionAllScreen, typeof(RYUIScreenSubTandC), false, false),
 		(UserInterfaceStates.ShopGoldbarUIScreen, typeof(RYUIScreenShop), false, false),
 		(UserInterfaceStates.ShopStarUIScreen, typeof(RYUIScreenShop), false, false),
+		(UserInterfaceStates.InGameBoosterShop, typeof(RYUIScreenInGameBoosterShop), false, false),
 	};
 
 	/// <summary>The level map's buttons whose handler names another word than the button field.</summary>
