@@ -10,10 +10,16 @@ using UnityEngine;
 /// <summary>Starts the game the way the start program does, each time from a fresh profile.</summary>
 public static class GameRun
 {
+	/// <summary>Launches on a fresh profile. As in a new process, the game's singletons (static fields of their own class)
+	/// start empty, so nothing of an earlier test's profile stays.</summary>
 	public static void Launch()
 	{
 		Engine.DataPath = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(Engine.DataPath);
+		foreach (Type t in typeof(RYUserConfigManager).Assembly.GetTypes())
+			foreach (System.Reflection.FieldInfo f in t.GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic))
+				if (f.FieldType == t && !f.IsInitOnly && !f.IsLiteral)
+					f.SetValue(null, null);
 		Program.Start();
 	}
 
