@@ -190,6 +190,13 @@ public static class GameScene
 			}
 			RYUserInterface ui = (RYUserInterface)p.GetComponent(t);
 			HandlerButtons(ui, p, t == typeof(RYLevelMapScreen) ? s_levelMapButtons : new (string, string)[0]);
+			if (ui is RYUIScreenLevelFailed)
+			{
+				// The level-failed screen's close is its own (OnBackButtonClick): it ends the level.
+				Button close = p.transform.Find("OnCloseButtonClick").GetComponent<Button>();
+				close.onClick.RemoveAllListeners();
+				close.onClick.AddListener(ui.OnBackButtonClick);
+			}
 			if (ui is RYUIScreenFBLogin)
 			{
 				GameObject connect = Child(p, "m_connectObj", typeof(RectTransform), typeof(Image));

@@ -139,7 +139,7 @@ public class RYGamePlayer
 	public int TOTAL_RECIPES_COMPLETED_THIS_TURN { get; private set; }
 	public bool IS_ENCOURAGEMENT_TEXT_SHOWN_FOR_PREVIOUS_MOVE { get; private set; }
 	public int MOVE_AT_WHICH_ENCOURAGEMENT_TEXT_SHOWN { get; private set; }
-	public int INGAME_USAGE { get; private set; }
+	public Dictionary<string, object> INGAME_USAGE { get; private set; }
 	public Dictionary<string, int> CHEF_BOOSTERS_USED { get; private set; }
 	public Dictionary<string, int> CONNECTION_DETAILS { get; private set; }
 	public RYLeaderboardFriendInfo USER_HIGHER_SCORE { get; set; }
@@ -250,7 +250,7 @@ public class RYGamePlayer
 		CONNECTION_DETAILS = new Dictionary<string, int>();
 		MOVES_PURCHASE_COUNT = 0;
 		TOTAL_EXTRA_MOVES_PURCHASE_COUNT = 0;
-		INGAME_USAGE = 0;
+		INGAME_USAGE = new Dictionary<string, object>();
 		LEVEL_COMPLETE_SHOWN = false;
 		IS_NEAR_MISS = false;
 		CHOCOLATE_COLLECTED = false;
@@ -362,6 +362,24 @@ public class RYGamePlayer
 		PauseLevelTimer();
 		long lTotal = Convert.ToInt64(PlayerPrefs.GetString(RYConstants.kRYTotalDurationForLevel, "0"));
 		return (float)TimeSpan.FromTicks(lTotal).TotalMinutes;
+	}
+	#endregion
+
+	#region LEVEL END
+	/// <summary>
+	/// At the level end the level's rewards (gold, stars) and the stars earned by the moves left are credited, and the
+	/// level is the last one completed.
+	/// </summary>
+	public void creditLevelEndRewards()
+	{
+		RYUserConfigManager lConfig = RYUserConfigManager.SharedInstance();
+		foreach (CurrencyType lType in new[] { CurrencyType.eGoldBars, CurrencyType.eStars })
+		{
+			int lCredit = RYGridConfigManger.Instance().getRewardCountForLevel(CURRENT_LEVEL, lType) + (lType == CurrencyType.eStars ? STAR_CREDIT : 0);
+			lConfig.SetUserBalance(lType, lConfig.GetUserBalance(lType) + lCredit);
+		}
+		STAR_CREDIT = 0;
+		RYAlmeviaExtraDataHolderManager.SharedInstance().LAST_LEVEL_COMPLETED = CURRENT_LEVEL;
 	}
 	#endregion
 
@@ -801,13 +819,14 @@ public class RYGamePlayer
 	}
 
 	/// <summary>
-	/// A move made with an in-game booster selected counts as one in-game booster use.
+	/// A move made with an in-game booster selected counts as one use of that booster.
 	/// </summary>
 	public void updateInGameBoosterCount()
 	{
 		if (CurrentSelectedBoosterType != InGameUIDisplay.eNone || BoosterSelectedIngredient != null)
 		{
-			INGAME_USAGE++;
+			string key = CurrentSelectedBoosterType.ToString();
+			INGAME_USAGE[key] = (INGAME_USAGE.TryGetValue(key, out object count) ? (int)count : 0) + 1;
 			BoosterSelectedIngredient = null;
 		}
 	}

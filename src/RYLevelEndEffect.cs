@@ -4,7 +4,8 @@ using DG.Tweening;
 
 /// <summary>
 /// Level-end celebration: a dark overlay behind the dancing chef, placed at mLevelEndPosition. The
-/// entry fades the overlay in; the exit fades it out, hides the effect and takes the player back to the level map.
+/// entry fades the overlay in; the exit fades it out, hides the effect, credits the level's rewards and takes the player
+/// back to the level map.
 /// </summary>
 public class RYLevelEndEffect : MonoBehaviour
 {
@@ -36,6 +37,7 @@ public class RYLevelEndEffect : MonoBehaviour
 			mChef.gameObject.SetActive(false);
 			mBackGroundBg.gameObject.SetActive(false);
 			gameObject.SetActive(false);
+			RYGamePlayer.SharedInstance().creditLevelEndRewards();
 			RYGameSceneManager.SharedInstance().ResetGameScene(false);
 			RYUserInterfaceManager.SharedInstance().DisplayUserInterface(Almevia.UserInterface.UserInterfaceStates.LevelMap, null);
 		});

@@ -79,19 +79,21 @@ public class RYUtilityManagerController : MonoBehaviour
     }
 
     /// <summary>
-    /// The save files are read back only when the preference file lists them, so it is written
-    /// whenever the game may end.
+    /// The user data is saved whenever the game may end; the save files are read back only when the
+    /// preference file lists them, so it is written after them.
     /// </summary>
     void OnApplicationPause(bool pauseStatus)
     {
         if (pauseStatus)
         {
+            RYUserConfigManager.SharedInstance().SaveUpdatedUserData();
             RYUtilities.SaveFilePreferences();
         }
     }
 
     void OnApplicationQuit()
     {
+        RYUserConfigManager.SharedInstance().SaveUpdatedUserData();
         RYUtilities.SaveFilePreferences();
         RYAnalyticsEventManager.SharedInstance().OnApplicationQuitEventCall();
     }
