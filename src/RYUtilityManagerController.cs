@@ -79,8 +79,8 @@ public class RYUtilityManagerController : MonoBehaviour
     }
 
     /// <summary>
-    /// The user data is saved whenever the game may end; the save files are read back only when the
-    /// preference file lists them, so it is written after them.
+    /// The player's details, kept in memory during play, are saved whenever the game may end, and
+    /// the preference file with them: the save files are read back only when it lists them.
     /// </summary>
     void OnApplicationPause(bool pauseStatus)
     {
