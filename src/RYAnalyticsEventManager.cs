@@ -156,6 +156,7 @@ public class RYAnalyticsEventManager : MonoBehaviour {
 		RYApsalarEventsManager.SharedInstance();
 		RYLocalyticsManager.SharedInstance();
 		RYdeltaDNAManager.SharedInstance();
+		TriggerSessionstartEvent();
 
         if (PlayerPrefs.GetInt("Analytics_AttributionDataSent", 0) == 10)
             {

@@ -1279,6 +1279,10 @@ private void CheckForTutorials()
         }
         RYUserConfigManager.SharedInstance().SaveLevelProgress(RYGamePlayer.SharedInstance().CURRENT_LEVEL,
                         userPlayingLevelCount, RYGamePlayer.SharedInstance().SCORE, totalBadgeCount, true, false);
+        if (userPlayingLevelCount <= 1)
+        {
+            RYAnalyticsEventManager.SharedInstance().LevelCompleteOnceEvent(RYGamePlayer.SharedInstance().SCORE);
+        }
         // In the special event screen, play data and journal tasks are not written. The level
         // progress above is still saved.
         if(RYSpecialEventManager.SharedInstance().IS_SPECIAL_EVENT_SCREEN)

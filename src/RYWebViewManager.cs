@@ -1,7 +1,7 @@
 using UnityEngine;
 
-// The game's in-app web view, made on the utility controller at start. This device has no web view, so none is
-// ever on screen.
+// The game's in-app web view, made at start (before the utility controller) and kept across scenes. This device has
+// no web view, so none is ever on screen.
 public class RYWebViewManager : MonoBehaviour
 {
     static RYWebViewManager mGlobalRef;
@@ -11,7 +11,7 @@ public class RYWebViewManager : MonoBehaviour
         if (mGlobalRef == null)
         {
             GameObject webView = new GameObject("RYWebViewManager");
-            webView.transform.SetParent(RYUtilityManagerController.GetController().transform);
+            DontDestroyOnLoad(webView);
             mGlobalRef = webView.AddComponent<RYWebViewManager>();
         }
         return mGlobalRef;

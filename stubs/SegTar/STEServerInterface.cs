@@ -1,7 +1,8 @@
-// Stand-in for the SegTar analytics SDK's server link: requests are accepted and dropped; each answers that the
-// server could not be reached.
+// Stand-in for the SegTar analytics SDK's server link: requests are accepted and written, with their data, to the
+// engine's log; each answers that the server could not be reached.
 using System;
 using System.Collections.Generic;
+using UnityEngine;
 
 namespace SegTar
 {
@@ -14,6 +15,7 @@ namespace SegTar
 
 		public void PostReqest(eSTEMessageType messageType, Dictionary<string, object> data, Action<STEServerResponse> onResponse, bool isEncrypted, bool isRetry)
 		{
+			Debug.Log("SegTar request " + messageType + " " + SegTarJSON.Json.Serialize(data));
 			if (onResponse != null) onResponse(new STEServerResponse(eSTEResponseStatus.FailedToConnect, null));
 		}
 	}

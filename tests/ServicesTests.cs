@@ -1,0 +1,29 @@
+using System;
+using System.IO;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using Xunit;
+
+public class ServicesTests
+{
+	[Fact]
+	public void AWonLevelSendsItsLevelCompleteEventOnce()
+	{
+		GameRun.OpenLevel(1);
+		TextWriter error = Console.Error;
+		StringWriter log = new StringWriter();
+		Console.SetError(log);
+		Engine.LogToConsole = true;
+		try
+		{
+			GameRun.PlayToWin();
+		}
+		finally
+		{
+			Engine.LogToConsole = false;
+			Console.SetError(error);
+		}
+		Assert.True(RYGamePlayer.SharedInstance().LEVEL_COMPLETE_SHOWN);
+		Assert.Single(Regex.Matches(log.ToString(), "deltaDNA:LevelCompleteEvent \\{\"value0\":\"Level_001\""));
+	}
+}
