@@ -1,7 +1,8 @@
 using System;
 using UnityEngine;
 
-// The game's Game Center / Play Games sign-in. This device has no such service: the player is never signed in.
+// The game's Game Center / Play Games sign-in. It answers in place of that outside service, which has no stand-in in
+// stubs/: the player is never signed in.
 public class RYGameCenterManager
 {
     static RYGameCenterManager mGlobalRef;

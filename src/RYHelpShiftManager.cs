@@ -1,4 +1,5 @@
-// The game's Helpshift support desk. This device has no such service, so the help button opens nothing.
+// The game's Helpshift support desk. It answers in place of that outside service, which has no stand-in in stubs/:
+// the help button opens nothing.
 public class RYHelpShiftManager
 {
     static RYHelpShiftManager mGlobalRef;

@@ -1,6 +1,7 @@
 using System;
 
-// The game's refer-a-friend links. This device has no link service, so no install or referral reward is ever owed.
+// The game's refer-a-friend links. It answers in place of the outside link service, which has no stand-in in stubs/:
+// no install or referral reward is ever owed.
 public class RYReferralLinkManager
 {
     static RYReferralLinkManager mGlobalRef;

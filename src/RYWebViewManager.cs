@@ -1,7 +1,7 @@
 using UnityEngine;
 
-// The game's in-app web view, made at start (before the utility controller) and kept across scenes. This device has
-// no web view, so none is ever on screen.
+// The game's in-app web view, made at start (before the utility controller) and kept across scenes. It answers in
+// place of the outside web-view plug-in, which has no stand-in in stubs/: no web view is ever on screen.
 public class RYWebViewManager : MonoBehaviour
 {
     static RYWebViewManager mGlobalRef;
