@@ -56,6 +56,7 @@ public static class GameScene
 		(UserInterfaceStates.ShopGoldbarUIScreen, typeof(RYUIScreenShop), false, false),
 		(UserInterfaceStates.ShopStarUIScreen, typeof(RYUIScreenShop), false, false),
 		(UserInterfaceStates.InGameBoosterShop, typeof(RYUIScreenInGameBoosterShop), false, false),
+		(UserInterfaceStates.SpecialOfferBundle, typeof(RYUIScreenSpecialOfferBundle), false, false),
 	};
 
 	/// <summary>The level map's buttons whose handler names another word than the button field.</summary>

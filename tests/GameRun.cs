@@ -14,6 +14,11 @@ public static class GameRun
 	{
 		Engine.DataPath = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(Engine.DataPath);
+		// As in a new process, the game's singletons (SharedInstance) are made again on first use, from this profile.
+		foreach (Type t in typeof(RYUserConfigManager).Assembly.GetTypes())
+			foreach (System.Reflection.FieldInfo f in t.GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic))
+				if (f.FieldType == t && t.IsClass && !f.IsInitOnly && !f.IsLiteral)
+					f.SetValue(null, null);
 		Program.Start();
 	}
 
@@ -66,6 +71,10 @@ public static class GameRun
 		Program.Tap("OnClickFirstTapOnScreen");
 		Program.Tap("OnClickFirstTapOnScreen");
 		Engine.RunSeconds(10);
+		// The map offers the starter pack the first time it opens.
+		if (RYUserInterfaceManager.SharedInstance().CURRENT_UI.UI_STATE == Almevia.UserInterface.UserInterfaceStates.SpecialOfferBundle)
+			Program.Tap("OnBackButtonClick");
+		Engine.RunSeconds(2);
 	}
 
 	public static RYGridManager Grid { get { return RYGameSceneManager.SharedInstance().mGridManager; } }
