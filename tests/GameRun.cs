@@ -10,15 +10,14 @@ using UnityEngine;
 /// <summary>Starts the game the way the start program does, each time from a fresh profile.</summary>
 public static class GameRun
 {
-	/// <summary>Launches on a fresh profile. As in a new process, the game's singletons (static fields of their own class)
-	/// start empty, so nothing of an earlier test's profile stays.</summary>
 	public static void Launch()
 	{
 		Engine.DataPath = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(Engine.DataPath);
+		// As in a new process, the game's singletons (SharedInstance) are made again on first use, from this profile.
 		foreach (Type t in typeof(RYUserConfigManager).Assembly.GetTypes())
 			foreach (System.Reflection.FieldInfo f in t.GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic))
-				if (f.FieldType == t && !f.IsInitOnly && !f.IsLiteral)
+				if (f.FieldType == t && t.IsClass && !f.IsInitOnly && !f.IsLiteral)
 					f.SetValue(null, null);
 		Program.Start();
 	}
@@ -72,6 +71,10 @@ public static class GameRun
 		Program.Tap("OnClickFirstTapOnScreen");
 		Program.Tap("OnClickFirstTapOnScreen");
 		Engine.RunSeconds(10);
+		// The map offers the starter pack the first time it opens.
+		if (RYUserInterfaceManager.SharedInstance().CURRENT_UI.UI_STATE == Almevia.UserInterface.UserInterfaceStates.SpecialOfferBundle)
+			Program.Tap("OnBackButtonClick");
+		Engine.RunSeconds(2);
 	}
 
 	public static RYGridManager Grid { get { return RYGameSceneManager.SharedInstance().mGridManager; } }
