@@ -54,6 +54,7 @@ public static class GameScene
 		(UserInterfaceStates.SubscriptionInfo, typeof(RYUIScreenSubscriptionInfo), false, false),
 		(UserInterfaceStates.SubscriptionAllScreen, typeof(RYUIScreenSubTandC), false, false),
 		(UserInterfaceStates.RewardOpenLevelMapScreen, typeof(RYRewardOpenLevelMapScreen), false, false),
+		(UserInterfaceStates.AchievementUIScreen, typeof(RYAchievementUIScreen), false, false),
 		(UserInterfaceStates.ShopGoldbarUIScreen, typeof(RYUIScreenShop), false, false),
 		(UserInterfaceStates.ShopStarUIScreen, typeof(RYUIScreenShop), false, false),
 		(UserInterfaceStates.InGameBoosterShop, typeof(RYUIScreenInGameBoosterShop), false, false),
@@ -65,7 +66,7 @@ public static class GameScene
 	{
 		("OnClickHealthButton", "HeartButton"), ("OnClickAdsButton", "mNativeAdsButton"), ("OnClickSpecialOffersButton", "SpecialOfferButton"),
 		("OnProgressButtonClick", "mProgressButton"), ("OnClickExtraLevelButton", "mExtraLevelButton"),
-		("OnCLickSubscriptionBtton", "m_subscriptionButton"), ("OnClickSpecialEventIndicatorButton", "mSpecialEventIndicator"),
+		("OnCLickSubscriptionBtton", "m_subscriptionButton"), ("OnClickSpecialEventIndicatorButton", "mSpecialEventIndicator"), ("OnClickJournalButton", "m_JournalButton"),
 	};
 
 	/// <summary>The daily-login screen's tap targets: the panels the code shows and hides around a claim.</summary>
@@ -221,6 +222,8 @@ public static class GameScene
 				foreach (var link in s_dailyLoginButtons)
 					((GameObject)Field(ui, link.field).GetValue(ui)).SetActive(false);
 			}
+			if (ui is RYAchievementUIScreen)
+				Set(ui, "m_achievementCellPrefab", PrefabAt("__scene/RYAchievementCell", c => HandlerButtons(c.GetComponent<RYAchievementCell>(), c), typeof(RectTransform), typeof(RYAchievementCell)).GetComponent<RYAchievementCell>());
 			if (ui is RYChefDescriptionScreen chefScreen)
 			{
 				Rings(p, ui);

@@ -137,6 +137,17 @@ public partial class RYLevelMapScreen : RYUserInterface
 		}
 	}
 
+	public void OnClickJournalButton()
+	{
+		if (m_canTakeButtonsClick && !isAnimating)
+		{
+			RYSoundManager.SharedInstance().PlaySFX(AudioClips.sx_ui_default_tap_01, false);
+			RYAnalyticsEventManager.SharedInstance().ButtonTaps("Journal Button");
+			ResetAnimation();
+			RYUserInterfaceManager.SharedInstance().DisplayUserInterface(UserInterfaceStates.ChefJournal);
+		}
+	}
+
 	public void OnClickSettingButton()
 	{
 		if (m_canTakeButtonsClick && !isAnimating)

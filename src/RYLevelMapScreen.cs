@@ -288,6 +288,7 @@ public partial class RYLevelMapScreen : RYUserInterface
             GameEventManager.Instance.EventServerTimeUpdated += CheckSpinTimer;
         }
 
+        RYJournalManager.SharedInstance().JournalSetup();
         isJournalIconDisplay = RYConfigManager.SharedInstance().IsJournalEnabled() && RYJournalManager.SharedInstance().CanShowJournal();
 
         // The spin wheel becomes required once the count of played levels reaches the configured
