@@ -15,6 +15,7 @@ public class LevelEndTests
 		Program.Tap("OnBackButtonClick");
 		Engine.RunSeconds(3);
 		Assert.Equal(UserInterfaceStates.LevelFail, RYUserInterfaceManager.SharedInstance().CURRENT_UI.UI_STATE);
+		Assert.DoesNotMatch(GameRun.RawKey, Program.Show());
 		Program.Tap("OnCloseButtonClick");
 		Engine.RunSeconds(5);
 		Assert.Equal(UserInterfaceStates.LevelMap, RYUserInterfaceManager.SharedInstance().CURRENT_UI.UI_STATE);
