@@ -238,16 +238,18 @@ public static class GameScene
 	}
 
 	/// <summary>The in-game booster tray: a ScrollView whose pool is one RYInGameUI per in-game booster (picker, colour
-	/// bomb, swapper, magic wand), each with its visual (CanvasGroup) and icon as first children.</summary>
+	/// bomb, swapper, magic wand), each with its visual (CanvasGroup) and icon as first children. The game gives the
+	/// places of the pool the unlocked boosters in turn (RYGamePlayScreen.InitializeBoosters), so they are named by place.</summary>
 	static void BoosterTray(GameObject screen, RYGamePlayScreen play)
 	{
 		GameObject tray = Child(screen, "m_scrollView", typeof(RectTransform), typeof(FancyScrollView.ScrollPositionController), typeof(ScrollView));
-		foreach (InGameUIDisplay booster in new[] { InGameUIDisplay.ePicker, InGameUIDisplay.eColorBomb, InGameUIDisplay.eSwapper, InGameUIDisplay.eMagicWand })
+		InGameUIDisplay[] boosters = { InGameUIDisplay.ePicker, InGameUIDisplay.eColorBomb, InGameUIDisplay.eSwapper, InGameUIDisplay.eMagicWand };
+		for (int i = 0; i < boosters.Length; i++)
 		{
-			GameObject cell = Child(tray, "InGameBooster_" + booster.ToString().Substring(1), typeof(RectTransform), typeof(RYInGameUI));
+			GameObject cell = Child(tray, "InGameBooster_" + i, typeof(RectTransform), typeof(RYInGameUI));
 			Child(Child(cell, "Visual", typeof(RectTransform), typeof(CanvasGroup)), "Icon", typeof(RectTransform), typeof(Image));
 			RYInGameUI ui = cell.GetComponent<RYInGameUI>();
-			ui.m_currentInGameType = booster;
+			ui.m_currentInGameType = boosters[i];
 			((Button)Add(cell, typeof(Button))).onClick.AddListener(ui.OnBooster_PickerClicked);
 			WireAll(cell);
 		}

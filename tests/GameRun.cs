@@ -14,6 +14,8 @@ public static class GameRun
 	{
 		Engine.DataPath = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(Engine.DataPath);
+		// The player's details are read from the fresh profile, as a new run of the program reads them.
+		typeof(RYUserConfigManager).GetField("mGlobalRef", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
 		Program.Start();
 	}
 

@@ -1,11 +1,15 @@
+using System;
+using System.Globalization;
+using System.IO;
 using System.Linq;
+using Almevia;
 using UnityEngine;
 using Xunit;
 
 public class TutorialTests
 {
 	[Fact]
-	public void LevelOnesTutorialMovesOnByItsPromptEndsWithItsChainAndStaysDoneAfterARestart()
+	public void TutorialsMoveOnByTheirPromptChainAndBoosterAndStayDoneAfterARestart()
 	{
 		GameRun.OpenLevel(1);
 		RYTutorialManager tutorials = RYTutorialManager.SharedInstance();
@@ -17,10 +21,31 @@ public class TutorialTests
 		Engine.RunSeconds(1);
 		RYTutorialDetail chainStep = tutorials.CURRENT_TUTORIAL;
 		Assert.NotEqual(first, chainStep.TUTORIAL_ID);
-		GameRun.Drag(chainStep.MATCH_CELLS.Select(id => (System.Convert.ToInt32(id) / 7, System.Convert.ToInt32(id) % 7)).ToList());
+		GameRun.Drag(chainStep.MATCH_CELLS.Select(id => (Convert.ToInt32(id) / 7, Convert.ToInt32(id) % 7)).ToList());
 		Assert.Null(tutorials.CURRENT_TUTORIAL);
 		Assert.False(RYUserInterfaceManager.SharedInstance().mTutorials.gameObject.activeSelf);
-		GameRun.PlayToWin();
+
+		// The colour bomb unlocks at level 6: its tutorial points at its button, then at the cell to use it on.
+		for (int n = 1; n <= 5; n++)
+			RYUserConfigManager.SharedInstance().SaveLevelProgress(n, 0, 1000, 3, true, true);
+		RYUserConfigManager.SharedInstance().SetUserInGameBoosterCount(VirtualPurchaseItems.eColorBomb, 1);
+		Engine.Quit();
+		GameRun.Relaunch();
+		Engine.RunSeconds(15);
+		Assert.True(Program.Tap("OnBackButtonClick"));  // the daily sign-in offer
+		Engine.RunSeconds(3);
+		GameRun.TapLevel(6);
+		Assert.True(Program.Tap("OnRustUpButton"));
+		Engine.RunSeconds(12);
+		Assert.True(tutorials.TUTORIAL_IN_VIEW);
+		Assert.True(Program.Tap("InGameBooster_0"));
+		Engine.RunSeconds(1);
+		int cell = Convert.ToInt32(tutorials.CURRENT_TUTORIAL.MATCH_CELLS[0]);
+		Program.Run(string.Format(CultureInfo.InvariantCulture, "press {0} {1}", 92 + 149.3f * (cell % 7), 1075 - 134.4f * (cell / 7)), TextWriter.Null);
+		Engine.RunSeconds(5);
+		Assert.Null(tutorials.CURRENT_TUTORIAL);
+		Assert.True(RYGameSceneManager.SharedInstance().GAME_PLAY_SCREEN.m_scrollView.gameObject.activeInHierarchy);
+		Assert.Empty(Engine.Exceptions);
 		Engine.Quit();
 
 		// A new run of the program on the same profile: level 1 played again shows no tutorial.
