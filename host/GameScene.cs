@@ -55,6 +55,8 @@ public static class GameScene
 		(UserInterfaceStates.SubscriptionAllScreen, typeof(RYUIScreenSubTandC), false, false),
 		(UserInterfaceStates.ShopGoldbarUIScreen, typeof(RYUIScreenShop), false, false),
 		(UserInterfaceStates.ShopStarUIScreen, typeof(RYUIScreenShop), false, false),
+		(UserInterfaceStates.InGameBoosterShop, typeof(RYUIScreenInGameBoosterShop), false, false),
+		(UserInterfaceStates.SpecialOfferBundle, typeof(RYUIScreenSpecialOfferBundle), false, false),
 	};
 
 	/// <summary>The level map's buttons whose handler names another word than the button field.</summary>
@@ -198,6 +200,13 @@ public static class GameScene
 			}
 			RYUserInterface ui = (RYUserInterface)p.GetComponent(t);
 			HandlerButtons(ui, p, t == typeof(RYLevelMapScreen) ? s_levelMapButtons : t == typeof(RYUIScreenDailyLogin) ? s_dailyLoginButtons : new (string, string)[0]);
+			if (ui is RYUIScreenLevelFailed)
+			{
+				// The level-failed screen's close is its own (OnBackButtonClick): it ends the level.
+				Button close = p.transform.Find("OnCloseButtonClick").GetComponent<Button>();
+				close.onClick.RemoveAllListeners();
+				close.onClick.AddListener(ui.OnBackButtonClick);
+			}
 			if (ui is RYUIScreenFBLogin)
 			{
 				GameObject connect = Child(p, "m_connectObj", typeof(RectTransform), typeof(Image));
