@@ -32,8 +32,14 @@ public class TutorialTests
 		Engine.Quit();
 		GameRun.Relaunch();
 		Engine.RunSeconds(15);
-		Assert.True(Program.Tap("OnBackButtonClick"));  // the daily sign-in offer
+		// The level map's offers first: the daily sign-in offer, the gift boxes' explanation, level 6's gift box.
+		Assert.True(Program.Tap("OnBackButtonClick"));
 		Engine.RunSeconds(3);
+		Assert.True(Program.Tap("OnOKButtonClick"));
+		Engine.RunSeconds(2);
+		GameRun.TapLevel(6);
+		Assert.True(Program.Tap("OnClickClaim"));
+		Engine.RunSeconds(2);
 		GameRun.TapLevel(6);
 		Assert.True(Program.Tap("OnRustUpButton"));
 		Engine.RunSeconds(12);
