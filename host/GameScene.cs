@@ -205,6 +205,8 @@ public static class GameScene
 				Set(ui, "m_connectObj", connect);
 				ArgumentButton(connect, ui, "OnClickFBConnect", 0);
 			}
+			if (ui is RYUIScreenFBInBox)
+				PrefabFields(ui, "m_cellPrefab");
 			if (ui is RYUIScreenDailyLogin)
 			{
 				Set(ui, "mCellPrefab", Prefab("mCellPrefab", typeof(RYDailyLoginCell)));

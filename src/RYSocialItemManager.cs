@@ -137,6 +137,33 @@ public class RYSocialItemManager
     }
 
     /// <summary>
+    /// The gifts and requests friends sent the player.
+    /// </summary>
+    public void GetSocialGifts(Action<bool, List<RYGiftInfo>> inCallback)
+    {
+        RYServerInterface.SharedInstance().GetUserSocialGifts((RYServerResponse resp) =>
+        {
+            List<object> rows = List(Data(resp), "gifts");
+            if (rows == null)
+            {
+                inCallback(false, null);
+                return;
+            }
+            List<RYGiftInfo> result = new List<RYGiftInfo>();
+            foreach (object row in rows)
+            {
+                Dictionary<string, object> entry = row as Dictionary<string, object>;
+                result.Add(new RYGiftInfo(entry[RYConstants.kServerMessageDataGiftObjId].ToString(),
+                    (SocialItem)Convert.ToInt32(entry[RYConstants.kServerMessageDataGiftItemType]),
+                    (SocialItemStatus)Convert.ToInt32(entry[RYConstants.kServerMessageDataGiftItemStatus]),
+                    entry[RYConstants.kServerMessageDataGiftFriendId].ToString(), entry[RYConstants.kServerMessageDataGiftFriendName].ToString(),
+                    (FbGenderType)Convert.ToInt32(entry[RYConstants.kServerMessageDataGiftGenderType])));
+            }
+            inCallback(true, result);
+        });
+    }
+
+    /// <summary>
     /// A gift can be asked of each friend once a day: on a new day the list of asked friends is
     /// cleared.
     /// </summary>

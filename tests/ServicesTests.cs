@@ -26,4 +26,14 @@ public class ServicesTests
 		Assert.True(RYGamePlayer.SharedInstance().LEVEL_COMPLETE_SHOWN);
 		Assert.Single(Regex.Matches(log.ToString(), "deltaDNA:LevelCompleteEvent \\{\"value0\":\"Level_001\""));
 	}
+
+	[Fact]
+	public void TheInboxSaysNoMessagesWhenNoGiftsCome()
+	{
+		GameRun.ToLevelMap();
+		Assert.True(Program.Tap("FBMsgButton"));
+		Engine.RunSeconds(2);
+		Assert.Contains("m_noMessageText: " + RYLocalizationManager.SharedInstance().getLocalizedString("no_messages"), Program.Show());
+		Assert.Empty(Engine.Exceptions);
+	}
 }
