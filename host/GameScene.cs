@@ -306,6 +306,14 @@ public static class GameScene
 		foreach (string panel in new[] { "mScorePanelBig", "mScorePanelSmall" })
 			Set(upgrade, panel, Child(view, panel, typeof(RectTransform), typeof(Image)));
 		WireAll(view);
+		// The meter's evolve levels and each one's upgrade steps are numbered from 1, as the chef's levels they stand for.
+		EvolveLevel[] levels = (EvolveLevel[])Field(upgrade, "mChefEvolveLevels").GetValue(upgrade);
+		for (int i = 0; i < levels.Length; i++)
+		{
+			levels[i].mEvolveLevel = i + 1;
+			for (int j = 0; j < levels[i].mUpgradeLevel.Length; j++)
+				levels[i].mUpgradeLevel[j].mUpgradeLevel = j + 1;
+		}
 		Add(upgrade.GetUpgradeButton().gameObject, typeof(Animator));
 		upgrade.GetUpgradeButton().onClick.AddListener(upgrade.OnClickUpgradeButtonClick);
 		upgrade.GetChefBoxButton().onClick.AddListener(upgrade.OnClickChefBoxButton);

@@ -4,12 +4,14 @@ using Almevia;
 
 /// <summary>
 /// Full-evolve view of a chef on the chef description screen (also its chef info view): the chef
-/// stands alone in the centre over its glow, vine and mask.
+/// stands alone in the centre over its glow, vine and mask, with its name and description.
 /// </summary>
 public class RYFullUpgradeChef : MonoBehaviour
 {
 	public CenterObjects mCenterObjects;
 	public CanvasGroup mChefHolderCanvas;
+	public TMPro.TextMeshProUGUI mChefNameText;
+	public TMPro.TextMeshProUGUI mChefDescText;
 	public bool mInitialInfoScreenEntryAnimation = false;
 	public bool mInitialInfoScreenBackAnimation = false;
 
@@ -20,6 +22,8 @@ public class RYFullUpgradeChef : MonoBehaviour
 		mCenterObjects.mCenterChef.AssignIngredientProperties(ingType, (ChefType)chefId);
 		mCenterObjects.mCenterChef.gameObject.SetActive(false);
 		mChefHolderCanvas.alpha = 1;
+		mChefNameText.text = RYLocalizationManager.SharedInstance().getLocalizedString(RYChefDetailManager.SharedInstance().GetChefDataFromParam(chefId, ChefParam.eChefName).ToString());
+		mChefDescText.text = RYLocalizationManager.SharedInstance().getLocalizedString(RYChefDetailManager.SharedInstance().GetChefDataFromParam(chefId, ChefParam.eChefDesc).ToString());
 		mInitialInfoScreenEntryAnimation = false;
 	}
 

@@ -50,8 +50,7 @@ public class AchievementJournalTests
 		Program.Tap("OnBackButtonClick");
 		Engine.RunSeconds(1);
 
-		for (int level = 2; level <= 10; level++)
-			config.SaveLevelProgress(level, 1, 1000, 3, true);
+		GameRun.SaveLevelsWon(10);
 		Engine.Quit();
 		GameRun.Relaunch();
 		Engine.RunSeconds(10);

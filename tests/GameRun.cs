@@ -60,6 +60,13 @@ public static class GameRun
 	/// underscores, or one lower-case word, maybe followed by a number.</summary>
 	public static readonly System.Text.RegularExpressions.Regex RawKey = new System.Text.RegularExpressions.Regex(@"(?m): ([a-z0-9]+_[a-z0-9_{}]*|[a-z]+)( \d+)?\r?$");
 
+	/// <summary>A test's precondition: levels 1 to n saved as won, with three badges each.</summary>
+	public static void SaveLevelsWon(int n)
+	{
+		for (int level = 1; level <= n; level++)
+			RYUserConfigManager.SharedInstance().SaveLevelProgress(level, 1, 1000, 3, true);
+	}
+
 	/// <summary>Launches, accepts the privacy terms and runs until the game scene's level map is up.</summary>
 	public static void ToLevelMap()
 	{

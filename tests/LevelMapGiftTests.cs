@@ -15,8 +15,7 @@ public class LevelMapGiftTests
 	public void AGiftIsClaimedOnceAndTheWorldsFollowTheDraggedMap()
 	{
 		GameRun.ToLevelMap();
-		RYUserConfigManager.SharedInstance().SaveLevelProgress(1, 1, 100, 1, true);
-		RYUserConfigManager.SharedInstance().SaveLevelProgress(2, 1, 100, 1, true);
+		GameRun.SaveLevelsWon(2);
 		Engine.Quit();
 		GameRun.Relaunch();
 		Engine.RunSeconds(8);
