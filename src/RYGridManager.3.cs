@@ -1035,6 +1035,7 @@ public partial class RYGridManager : MonoBehaviour
         m_kitchenActivityCompleted = false;
         m_fungusSpawning = true;
         m_intial_cells_state = null;
+        setBlockerDestructionForCells(true);
         RYGameSceneManager.SharedInstance().RUNNING_GRID_ANIMATION = true;
         if (cxe != null)
         {
@@ -1070,8 +1071,8 @@ public partial class RYGridManager : MonoBehaviour
         RYGameSceneManager.SharedInstance().mEnvtSystem.SetHealthPoint(score, 0.4f, cells.Count, false, false, m_comboMultiplier);
         animateScoreValueOnIngredient(score, cells[0].CELL_INDEX, cells[cells.Count - 1].transform.position);
         cells[0].playChopAnimation(0);
-        // Each chopped cell hands the chop on (nextCellToChop); the move resolves once every cell has finished.
-        yield return new WaitUntil(() => m_chopIndex >= cells.Count && getCellsAnimationCompleted(cells) && getCellsAnimationCompleted(m_boosterSelectedCells));
+        // Each chopped cell hands the chop on (nextCellToChop); the move resolves once every cell, and every blocker hit beside them, has finished.
+        yield return new WaitUntil(() => m_chopIndex >= cells.Count && getCellsAnimationCompleted(cells) && allCellsAnimationCompleted());
 
         for (int i = 0; i < cells.Count; i++)
         {

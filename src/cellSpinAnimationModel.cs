@@ -31,7 +31,7 @@ public class cellSpinAnimationModel : RYSpineAnimationModel
 	/// </summary>
 	public void playAnimation(string inAnimName, bool local = false, Action<bool> inCallback = null, float inTimeScale = 1.0f, bool setUpPose = true)
 	{
-		PlayAnimation(true, inAnimName, inCallback, local, inTimeScale, setUpPose, StartCallbackFor(inAnimName));
+		PlayAnimation(true, inAnimName, CallbackFor(inAnimName, inCallback), local, inTimeScale, setUpPose, StartCallbackFor(inAnimName));
 		ChangeTimeScale(inTimeScale);
 	}
 
@@ -40,7 +40,7 @@ public class cellSpinAnimationModel : RYSpineAnimationModel
 	/// </summary>
 	public void playAnimationNoRandom(string inAnimName, bool looping = false, Action<bool> inCallback = null, float inTimeScale = 1.0f, bool local = true)
 	{
-		PlayAnimation(false, inAnimName, inCallback, looping, inTimeScale, local, StartCallbackFor(inAnimName));
+		PlayAnimation(false, inAnimName, CallbackFor(inAnimName, inCallback), looping, inTimeScale, local, StartCallbackFor(inAnimName));
 		ChangeTimeScale(inTimeScale);
 	}
 
@@ -79,6 +79,19 @@ public class cellSpinAnimationModel : RYSpineAnimationModel
 		{
 			meshRenderer.sortingOrder = inOrder;
 		}
+	}
+
+	/// <summary>
+	/// The model keeps a clip's callback when a later clip comes without one: it is answered only while its own clip
+	/// plays, so the idle loop after a hit does not repeat the hit's completion.
+	/// </summary>
+	private Action<bool> CallbackFor(string inAnimName, Action<bool> inCallback)
+	{
+		if (inCallback == null)
+		{
+			return null;
+		}
+		return (bool done) => { if (getCurrentAnimationName() == inAnimName) { inCallback(done); } };
 	}
 
 	private Action<bool> StartCallbackFor(string inAnimName)
