@@ -48,6 +48,7 @@ public class RYGamePlayer
 
 	private int mCurrentLevel;
 	private int mMagicalHatSpawnOrder;
+	private int mGoalsScored;
 	private Almevia.CellFallTypes mCellFallType;
 	private double mCurrentRecipeFilled;
 	private double mRecipeHealth;
@@ -203,6 +204,7 @@ public class RYGamePlayer
 		TOTAL_MOVES_MADE = 0;
 		USER_MADE_MOVE = false;
 		SCORE = 0;
+		mGoalsScored = 0;
 		REMAINING_HITPOINTS = lGrid.GetTargetHitPoint();
 		GOAL_DETAILS = RYLevelConfig.Instance().GetLevelGoals(mCurrentLevel);
 		TARGET_GOALS = RYLevelConfig.Instance().GetLevelGoals(mCurrentLevel);
@@ -742,9 +744,14 @@ public class RYGamePlayer
 		SCORE += kScorePerInGameBooster;
 	}
 
+	/// <summary>
+	/// The goal bonus, once for each goal completed since the last call.
+	/// </summary>
 	public void UpdateScoreForGoalComplete()
 	{
-		SCORE += kScorePerGoal;
+		int completed = GOAL_DETAILS.FindAll(g => g.COUNT <= 0).Count;
+		SCORE += Math.Max(0, completed - mGoalsScored) * kScorePerGoal;
+		mGoalsScored = Math.Max(mGoalsScored, completed);
 	}
 
 	public void updateScoreForRemaingMoves()

@@ -377,7 +377,7 @@ public partial class RYGridManager : MonoBehaviour
         }
          cxe = null;
         animateOverLay(0,m_finalAlpha,m_overlayTime,false);
-        inCell.playFlyAnimation(0, extraCells.Count);
+        inCell.playFlyAnimation(0, inCell.CELL_BOOSTER);
         RYGameSceneManager.SharedInstance().PostMatch(inCell.CELL_INDEX, extraCells.Count);
         fillBoosterMeter(extraCells);
         int score = getScore(extraCells);

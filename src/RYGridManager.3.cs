@@ -1243,6 +1243,7 @@ public partial class RYGridManager : MonoBehaviour
             {
                 m_moveEndPending = false;
                 moveEnded = true;
+                RYGamePlayer.SharedInstance().UpdateScoreForGoalComplete();
                 if (m_fungusSpawning && spreadFungus())
                 {
                     yield return new WaitForSeconds(kFallTime);
