@@ -53,9 +53,11 @@ public static class GameScene
 		(UserInterfaceStates.AdsDisplayPopUp, typeof(RYAdsDisplayPopUp), false, false),
 		(UserInterfaceStates.SubscriptionInfo, typeof(RYUIScreenSubscriptionInfo), false, false),
 		(UserInterfaceStates.SubscriptionAllScreen, typeof(RYUIScreenSubTandC), false, false),
+		(UserInterfaceStates.RewardOpenLevelMapScreen, typeof(RYRewardOpenLevelMapScreen), false, false),
 		(UserInterfaceStates.ShopGoldbarUIScreen, typeof(RYUIScreenShop), false, false),
 		(UserInterfaceStates.ShopStarUIScreen, typeof(RYUIScreenShop), false, false),
 		(UserInterfaceStates.InGameBoosterShop, typeof(RYUIScreenInGameBoosterShop), false, false),
+		(UserInterfaceStates.SpecialOfferBundle, typeof(RYUIScreenSpecialOfferBundle), false, false),
 	};
 
 	/// <summary>The level map's buttons whose handler names another word than the button field.</summary>
@@ -87,7 +89,7 @@ public static class GameScene
 		for (int w = 0; w < s_worlds.Length; w++)
 			Engine.RegisterPrefab("LevelMapModels/" + s_worlds[w] + "_Level_Map", World(s_worlds[w]));
 		PrefabAt("LevelMapModels/Highlight", null);
-		PrefabAt("LevelMapModels/PicPrefeb", null, typeof(RYLeveMapFBPic));
+		PrefabAt("LevelMapModels/PicPrefeb", null, typeof(RYLeveMapFBPic), typeof(BoxCollider2D));
 		PrefabAt("LevelMapModels/MedalParent", null, typeof(RYLevelMapMedals));
 		PrefabAt("LevelMapModels/GiftBox", null, typeof(RYGiftController));
 		PrefabAt("LevelMapModels/EndClouds", null);
@@ -199,6 +201,13 @@ public static class GameScene
 			}
 			RYUserInterface ui = (RYUserInterface)p.GetComponent(t);
 			HandlerButtons(ui, p, t == typeof(RYLevelMapScreen) ? s_levelMapButtons : t == typeof(RYUIScreenDailyLogin) ? s_dailyLoginButtons : new (string, string)[0]);
+			if (ui is RYUIScreenLevelFailed)
+			{
+				// The level-failed screen's close is its own (OnBackButtonClick): it ends the level.
+				Button close = p.transform.Find("OnCloseButtonClick").GetComponent<Button>();
+				close.onClick.RemoveAllListeners();
+				close.onClick.AddListener(ui.OnBackButtonClick);
+			}
 			if (ui is RYUIScreenFBLogin)
 			{
 				GameObject connect = Child(p, "m_connectObj", typeof(RectTransform), typeof(Image));
@@ -309,7 +318,8 @@ public static class GameScene
 		camera.tag = "MainCamera";
 		camera.transform.position = new Vector3(0f, 0f, -10f);
 		camera.SetActive(true);
-		Root("EnvtCamera", typeof(Camera), typeof(RYEnvtCamController));
+		// The player's picture waits at the envt camera's corner anchor: beside the level the camera looks at, between its neighbours.
+		Root("EnvtCamera", typeof(Camera), typeof(RYEnvtCamController)).transform.Find("mPicObjAnchor").localPosition = new Vector3(0.6f, 0.75f, 0f);
 		Root("UserTouch", typeof(RYUserTouch));
 		new GameObject("Player").tag = "Player";
 		Manager(typeof(RYCellDisplayManager), "m_RayEffect");
