@@ -1,0 +1,65 @@
+using System.Collections.Generic;
+using System.Linq;
+using Almevia;
+using UnityEngine;
+using Xunit;
+
+public class BlockerTests
+{
+	static RYCell Cell(int r, int c) { return GameRun.Grid.CELL_HOLDER[r, c]; }
+
+	static readonly (int r, int c)[] kSides = { (-1, 0), (1, 0), (0, -1), (0, 1) };
+
+	/// <summary>Three cells of one ingredient joined up, down or sideways (no diagonal corner for the drag to cut), the first
+	/// up, down, left or right of the cell at (r, c).</summary>
+	static List<(int r, int c)> ChainBeside(int r, int c)
+	{
+		List<(int r, int c)> path = new List<(int r, int c)>();
+		bool Walk(int pr, int pc)
+		{
+			if (pr < 0 || pc < 0 || pr >= 7 || pc >= 7 || path.Contains((pr, pc)) || Cell(pr, pc).CELL_TYPE != CellTypes.eNormal
+				|| (path.Count > 0 && Cell(pr, pc).CELL_INDEX != Cell(path[0].r, path[0].c).CELL_INDEX))
+				return false;
+			path.Add((pr, pc));
+			if (path.Count == 3 || kSides.Any(d => Walk(pr + d.r, pc + d.c)))
+				return true;
+			path.RemoveAt(path.Count - 1);
+			return false;
+		}
+		return kSides.Any(d => Walk(r + d.r, c + d.c)) ? path : null;
+	}
+
+	[Fact]
+	public void AChainBesideABlockerWearsItDownUntilItBreaksAndItsGoalCountsDown()
+	{
+		// Level 4 (breakable blockers of strength 2) is opened as after three won levels.
+		GameRun.ToLevelMap();
+		for (int level = 1; level <= 3; level++)
+			RYUserConfigManager.SharedInstance().SaveLevelProgress(level, 0, 1000, 3, true);
+		GameRun.Relaunch();
+		Engine.RunSeconds(10);
+		GameRun.TapLevel(4);
+		Program.Tap("OnRustUpButton");
+		Engine.RunSeconds(10);
+		RYGamePlayer player = RYGamePlayer.SharedInstance();
+		GoalDetail goal = player.GOAL_DETAILS.Single(g => g.GOAL_TYPE == GoalType.eBlockers);
+		Assert.Equal(3, goal.COUNT);
+		Assert.Equal(2, Cell(3, 1).BLOCKER_STRENGTH);
+
+		// A press is no move and scores nothing.
+		Program.Run("press 92 1075", System.IO.TextWriter.Null);
+		Engine.RunSeconds(2);
+		Assert.Equal(0, player.SCORE);
+
+		GameRun.Drag(ChainBeside(3, 1));
+		Assert.Equal(1, Cell(3, 1).BLOCKER_STRENGTH);
+		Assert.Equal(3, goal.COUNT);
+		// The chain's score is what the goal bar shows.
+		Assert.True(player.SCORE > 0);
+		Assert.Contains("m_currentHitpointAnimText: " + player.SCORE, Program.Show());
+		GameRun.Drag(ChainBeside(3, 1));
+		Assert.Equal(IngredientBlockers.eNone, Cell(3, 1).CELL_BLOCKER);
+		Assert.Equal(2, goal.COUNT);
+		Assert.Empty(Engine.Exceptions);
+	}
+}
