@@ -837,6 +837,9 @@ public partial class RYGridManager : MonoBehaviour
         m_matchedCells.Add(inCell);
         m_gridActionCompleted = false;
         StartCoroutine(rowColumnBlaster(inCell));
+        // Scored above, the tapped cell then blasts its row and column as a line booster of the board's size would.
+        int lines = (int)(IngredientBoosters.eHorizontalBooster | IngredientBoosters.eVerticalBooster);
+        inCell.changeCellTypeTo(inCell.CELL_INDEX, inCell.CELL_BLOCKER, inCell.BLOCKER_STRENGTH, inCell.CELL_BOOSTER | lines, Mathf.Max(m_GridRowCount, m_GridColumnCount));
     }
 
     /// <summary>
@@ -1498,15 +1501,16 @@ public partial class RYGridManager : MonoBehaviour
     }
 
     /// <summary>
-    /// The cells from inCell outwards in direction inSide to the edge of the board: a line booster clears
-    /// its whole row, column or diagonal (the range sizes the area boosters only).
+    /// The cells from inCell outwards in direction inSide to the edge of the board, or, with inUseRange, as many as
+    /// the cell's booster range (a chef upgrade raises it): the booster's line.
     /// </summary>
-    List<RYCell> getLineCells(RYCell inCell, Positions inSide)
+    List<RYCell> getLineCells(RYCell inCell, Positions inSide, bool inUseRange = false)
     {
         List<RYCell> cells = new List<RYCell>();
         int rowStep = kPositionRowStep[(int)inSide];
         int columnStep = kPositionColumnStep[(int)inSide];
-        for (int row = inCell.X + rowStep, column = inCell.Y + columnStep; getCellAtPosition(row, column) != null; row += rowStep, column += columnStep)
+        int steps = (inUseRange && inCell.CELL_BOOSTER_RANGE > 0) ? inCell.CELL_BOOSTER_RANGE : int.MaxValue;
+        for (int row = inCell.X + rowStep, column = inCell.Y + columnStep; getCellAtPosition(row, column) != null && steps-- > 0; row += rowStep, column += columnStep)
         {
             RYCell cell = m_cells[row, column];
             if (cell.CELL_TYPE != CellTypes.eInvalid && cell.CELL_TYPE != CellTypes.eEmpty)
@@ -1519,22 +1523,22 @@ public partial class RYGridManager : MonoBehaviour
 
     public List<RYCell> getHorizontalBoosterAffectedCells(RYCell inCell, Positions inSide, bool inUseRange)
     {
-        return getLineCells(inCell, inSide);
+        return getLineCells(inCell, inSide, inUseRange);
     }
 
     public List<RYCell> getVerticalBoosterAffectedCells(RYCell inCell, Positions inSide, bool inUseRange)
     {
-        return getLineCells(inCell, inSide);
+        return getLineCells(inCell, inSide, inUseRange);
     }
 
     public List<RYCell> getCrossBoosterAffectedCells(RYCell inCell, Positions inSide, bool inUseRange)
     {
-        return getLineCells(inCell, inSide);
+        return getLineCells(inCell, inSide, inUseRange);
     }
 
     public List<RYCell> getDiagonalBoosterAffectedCells(RYCell inCell, Positions inSide, bool inUseRange)
     {
-        return getLineCells(inCell, inSide);
+        return getLineCells(inCell, inSide, inUseRange);
     }
 
     /// <summary>
@@ -1563,13 +1567,13 @@ public partial class RYGridManager : MonoBehaviour
         List<RYCell> cells = new List<RYCell>();
         if ((inBooster & (int)IngredientBoosters.eHorizontalBooster) != 0)
         {
-            cells.AddRange(getLineCells(inCell, Positions.eLeft));
-            cells.AddRange(getLineCells(inCell, Positions.eRight));
+            cells.AddRange(getLineCells(inCell, Positions.eLeft, true));
+            cells.AddRange(getLineCells(inCell, Positions.eRight, true));
         }
         if ((inBooster & (int)IngredientBoosters.eVerticalBooster) != 0)
         {
-            cells.AddRange(getLineCells(inCell, Positions.eTop));
-            cells.AddRange(getLineCells(inCell, Positions.eBottom));
+            cells.AddRange(getLineCells(inCell, Positions.eTop, true));
+            cells.AddRange(getLineCells(inCell, Positions.eBottom, true));
         }
         if ((inBooster & (int)IngredientBoosters.eBomberBooster) != 0)
         {
@@ -1579,7 +1583,7 @@ public partial class RYGridManager : MonoBehaviour
         {
             if ((side < 4 && (inBooster & (int)IngredientBoosters.eCrossBlaster) != 0) || (side >= 4 && (inBooster & (int)IngredientBoosters.eDiagonalBooster) != 0))
             {
-                cells.AddRange(getLineCells(inCell, (Positions)side));
+                cells.AddRange(getLineCells(inCell, (Positions)side, true));
             }
         }
         return cells;
