@@ -73,6 +73,9 @@ public static class GameScene
 		("OnClickAnyWhere", "mOnClickAnywherePanel"), ("OnClickContinue", "mOnClickContinuePanel"), ("OnClickIntroContinue", "mOnClikIntroContinuePanel"),
 	};
 
+	/// <summary>The pause menu's music and sound buttons on the game play screen.</summary>
+	static readonly (string handler, string field)[] s_pauseMenuButtons = { ("OnClickMusicBtn", "m_pauseBtnMusic"), ("OnClickSoundBtn", "m_pauseBtnSound") };
+
 	/// <summary>A scene-wide manager on its own root object.</summary>
 	static void Manager(Type type, params string[] prefabFields)
 	{
@@ -199,7 +202,8 @@ public static class GameScene
 				WireAll(chunks);
 			}
 			RYUserInterface ui = (RYUserInterface)p.GetComponent(t);
-			HandlerButtons(ui, p, t == typeof(RYLevelMapScreen) ? s_levelMapButtons : t == typeof(RYUIScreenDailyLogin) ? s_dailyLoginButtons : new (string, string)[0]);
+			HandlerButtons(ui, p, t == typeof(RYLevelMapScreen) ? s_levelMapButtons : t == typeof(RYUIScreenDailyLogin) ? s_dailyLoginButtons
+				: t == typeof(RYGamePlayScreen) ? s_pauseMenuButtons : new (string, string)[0]);
 			if (ui is RYUIScreenLevelFailed)
 			{
 				// The level-failed screen's close is its own (OnBackButtonClick): it ends the level.

@@ -3436,6 +3436,8 @@ public class RYGamePlayScreen:RYUserInterface
         EnableInGameAnimation();
         updateInGameBoosterCount();
 		EnableUpgradeChefButton(true);
+        // Pausing left the board busy: the closed pause pop-up (Continue or back) hands it back.
+        RYGameSceneManager.SharedInstance().mGridManager.GRID_BUSY = false;
 
         base.OnPopUpClosed(inData);
     }
