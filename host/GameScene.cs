@@ -40,7 +40,7 @@ public static class GameScene
 		(UserInterfaceStates.NewWorldUnlocked, typeof(RYNewWorldUnlockScreen), true, false),
 		(UserInterfaceStates.SpecialEventScreen, typeof(RYUIScreenSpecialEvent), true, false),
 		(UserInterfaceStates.ChefDescriptionScreen, typeof(RYChefDescriptionScreen), false, false),
-		(UserInterfaceStates.NewChefOpenScreen, typeof(RYSubscriptionChefBonus), false, false),
+		(UserInterfaceStates.NewChefOpenScreen, typeof(RYChefDescriptionScreen), false, false),
 		(UserInterfaceStates.Settings, typeof(RYUIScreenSettings), false, false),
 		(UserInterfaceStates.Language, typeof(RYUIScreenLanguage), false, false),
 		(UserInterfaceStates.ChefJournal, typeof(RYUIJournal), false, false),

@@ -208,7 +208,7 @@ public static class SceneBuilder
 		{
 			string n = m.Name;
 			if (m.ReturnType != typeof(void) || m.GetParameters().Length > 0 || m.DeclaringType.Assembly != s_game || !n.StartsWith("On", StringComparison.OrdinalIgnoreCase)
-				|| !new[] { "Click", "Button", "Btn", "Tap" }.Any(w => n.Contains(w)) || parent.transform.Find(n) != null)
+				|| !new[] { "Click", "Button", "Btn", "Tap" }.Any(w => n.Contains(w)) && !links.Any(l => l.handler == n) || parent.transform.Find(n) != null)
 				continue;
 			// A Button field named in the handler's name (SettingButton for OnClickSettingButton) is that handler's button.
 			string link = links.FirstOrDefault(l => l.handler == n).field;

@@ -340,6 +340,26 @@ public class GameEventManager
 
 
 
+    public void onEventSubscriptionInitialized()
+    {
+        EventSubscriptionInitialized?.Invoke();
+    }
+
+    public void onEventSubscriptionActivated(bool value)
+    {
+        EventSubscriptionActivated?.Invoke(value);
+    }
+
+    public void onSubscriptionFreeTrialTimerLevelMap(string value)
+    {
+        SubscriptionFreeTrialTimerLevelMap?.Invoke(value);
+    }
+
+    public void onSubscriptionFreeTrialTimerFinished()
+    {
+        SubscriptionFreeTrialTimerFinished?.Invoke();
+    }
+
     public void OnSubscriptionInfoUIEnable(bool value)
     {
         SubscriptionInfoUIEnable?.Invoke(value);

@@ -217,6 +217,15 @@ public class RYChefDescriptionScreen : RYUserInterface
 		}
 	}
 
+	/// <summary>
+	/// Back from a pop-up over it (the star shop), the upgrade view shows what it hid for it again.
+	/// </summary>
+	public override void OnPopUpClosed(UserInterfaceCommunicationData inData)
+	{
+		mChefUpgradeUI.OnPopUpClosed();
+		base.OnPopUpClosed(inData);
+	}
+
 	public override void OnBackButtonClick()
 	{
 		if (m_selectedChefId >= 0)

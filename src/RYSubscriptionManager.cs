@@ -61,9 +61,11 @@ public class RYSubscriptionManager
         return mGlobalRef;
     }
 
-    // Reads the pack from the saved subscription info; a pack the store does not own is dropped.
+    // Reads the pack from the saved subscription info; a pack the store does not own is dropped. Tells the screens the
+    // store is initialised, that the subscription became active (only when the store owns it) and how long a free trial has left.
     public void InitializeSubscriptionAfterSync()
     {
+        bool wasActive = IS_SUBCRIPTION_ACTIVE;
         Dictionary<string, object> info = RYUserConfigManager.SharedInstance().GetSubscriptionInfo();
         mPackInfo = null;
         if (info != null)
@@ -75,6 +77,19 @@ public class RYSubscriptionManager
             }
         }
         mIsInitialized = true;
+        GameEventManager.Instance.onEventSubscriptionInitialized();
+        if (IS_SUBCRIPTION_ACTIVE && !wasActive)
+        {
+            GameEventManager.Instance.onEventSubscriptionActivated(true);
+        }
+        if (HAS_FREE_TRIAL)
+        {
+            GameEventManager.Instance.onSubscriptionFreeTrialTimerLevelMap(RYUtilities.timeDisplaySubscriptionWithDHM(mPackInfo.FREE_TRIAL_END_DATE - DateTime.UtcNow));
+        }
+        else if (mPackInfo != null)
+        {
+            GameEventManager.Instance.onSubscriptionFreeTrialTimerFinished();
+        }
     }
 
     public void SetupSubscriptionFromPreviousDevice(Action<bool> inCallback)
