@@ -54,6 +54,7 @@ public static class GameScene
 		(UserInterfaceStates.SubscriptionInfo, typeof(RYUIScreenSubscriptionInfo), false, false),
 		(UserInterfaceStates.SubscriptionAllScreen, typeof(RYUIScreenSubTandC), false, false),
 		(UserInterfaceStates.RewardOpenLevelMapScreen, typeof(RYRewardOpenLevelMapScreen), false, false),
+		(UserInterfaceStates.AchievementUIScreen, typeof(RYAchievementUIScreen), false, false),
 		(UserInterfaceStates.ShopGoldbarUIScreen, typeof(RYUIScreenShop), false, false),
 		(UserInterfaceStates.ShopStarUIScreen, typeof(RYUIScreenShop), false, false),
 		(UserInterfaceStates.InGameBoosterShop, typeof(RYUIScreenInGameBoosterShop), false, false),
@@ -65,7 +66,7 @@ public static class GameScene
 	{
 		("OnClickHealthButton", "HeartButton"), ("OnClickAdsButton", "mNativeAdsButton"), ("OnClickSpecialOffersButton", "SpecialOfferButton"),
 		("OnProgressButtonClick", "mProgressButton"), ("OnClickExtraLevelButton", "mExtraLevelButton"),
-		("OnCLickSubscriptionBtton", "m_subscriptionButton"), ("OnClickSpecialEventIndicatorButton", "mSpecialEventIndicator"),
+		("OnCLickSubscriptionBtton", "m_subscriptionButton"), ("OnClickSpecialEventIndicatorButton", "mSpecialEventIndicator"), ("OnClickJournalButton", "m_JournalButton"),
 	};
 
 	/// <summary>The daily-login screen's tap targets: the panels the code shows and hides around a claim.</summary>
@@ -73,6 +74,9 @@ public static class GameScene
 	{
 		("OnClickAnyWhere", "mOnClickAnywherePanel"), ("OnClickContinue", "mOnClickContinuePanel"), ("OnClickIntroContinue", "mOnClikIntroContinuePanel"),
 	};
+
+	/// <summary>The pause menu's music and sound buttons on the game play screen.</summary>
+	static readonly (string handler, string field)[] s_pauseMenuButtons = { ("OnClickMusicBtn", "m_pauseBtnMusic"), ("OnClickSoundBtn", "m_pauseBtnSound") };
 
 	/// <summary>A scene-wide manager on its own root object.</summary>
 	static void Manager(Type type, params string[] prefabFields)
@@ -200,7 +204,8 @@ public static class GameScene
 				WireAll(chunks);
 			}
 			RYUserInterface ui = (RYUserInterface)p.GetComponent(t);
-			HandlerButtons(ui, p, t == typeof(RYLevelMapScreen) ? s_levelMapButtons : t == typeof(RYUIScreenDailyLogin) ? s_dailyLoginButtons : new (string, string)[0]);
+			HandlerButtons(ui, p, t == typeof(RYLevelMapScreen) ? s_levelMapButtons : t == typeof(RYUIScreenDailyLogin) ? s_dailyLoginButtons
+				: t == typeof(RYGamePlayScreen) ? s_pauseMenuButtons : new (string, string)[0]);
 			if (ui is RYUIScreenLevelFailed)
 			{
 				// The level-failed screen's close is its own (OnBackButtonClick): it ends the level.
@@ -214,6 +219,8 @@ public static class GameScene
 				Set(ui, "m_connectObj", connect);
 				ArgumentButton(connect, ui, "OnClickFBConnect", 0);
 			}
+			if (ui is RYUIScreenFBInBox)
+				PrefabFields(ui, "m_cellPrefab");
 			if (ui is RYUIScreenDailyLogin)
 			{
 				Set(ui, "mCellPrefab", Prefab("mCellPrefab", typeof(RYDailyLoginCell)));
@@ -221,6 +228,8 @@ public static class GameScene
 				foreach (var link in s_dailyLoginButtons)
 					((GameObject)Field(ui, link.field).GetValue(ui)).SetActive(false);
 			}
+			if (ui is RYAchievementUIScreen)
+				Set(ui, "m_achievementCellPrefab", PrefabAt("__scene/RYAchievementCell", c => HandlerButtons(c.GetComponent<RYAchievementCell>(), c), typeof(RectTransform), typeof(RYAchievementCell)).GetComponent<RYAchievementCell>());
 			if (ui is RYChefDescriptionScreen chefScreen)
 			{
 				Rings(p, ui);
