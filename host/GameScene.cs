@@ -206,9 +206,10 @@ public static class GameScene
 			RYUserInterface ui = (RYUserInterface)p.GetComponent(t);
 			HandlerButtons(ui, p, t == typeof(RYLevelMapScreen) ? s_levelMapButtons : t == typeof(RYUIScreenDailyLogin) ? s_dailyLoginButtons
 				: t == typeof(RYGamePlayScreen) ? s_pauseMenuButtons : new (string, string)[0]);
-			if (ui is RYUIScreenLevelFailed)
+			if (ui is RYUIScreenLevelFailed || ui is RYUIScreenFBLogin)
 			{
-				// The level-failed screen's close is its own (OnBackButtonClick): it ends the level.
+				// The level-failed and sign-in screens' close is their own (OnBackButtonClick): it ends the level, or hands
+				// the level map's start-up checks on.
 				Button close = p.transform.Find("OnCloseButtonClick").GetComponent<Button>();
 				close.onClick.RemoveAllListeners();
 				close.onClick.AddListener(ui.OnBackButtonClick);

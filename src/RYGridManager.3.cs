@@ -635,7 +635,8 @@ public partial class RYGridManager : MonoBehaviour
     }
 
     /// <summary>
-    /// A cell the player can put in a chain: an ingredient (plain, glazed, candy or in a basket), not a hole or a solid blocker.
+    /// A cell the player can put in a chain: an ingredient (plain, glazed, candy, in a basket or under a neglectable
+    /// blocker such as charcoal), not a hole or a solid blocker.
     /// </summary>
     bool isIntractableCell(RYCell inCell)
     {
@@ -644,7 +645,8 @@ public partial class RYGridManager : MonoBehaviour
             return false;
         }
         CellTypes type = inCell.CELL_TYPE;
-        bool chainable = type == CellTypes.eNormal || type == CellTypes.eGlaze || type == CellTypes.eCandies || type == CellTypes.eBasket;
+        bool chainable = type == CellTypes.eNormal || type == CellTypes.eGlaze || type == CellTypes.eCandies || type == CellTypes.eBasket
+            || (type == CellTypes.eBreakableBlocker && IsNeglectableBlocker(inCell.CELL_BLOCKER));
         return chainable && (RYGamePlayer.SharedInstance().IsValidIngredient(inCell.CELL_INDEX) || RYGamePlayer.SharedInstance().IsCandyTypeIngredient(inCell.CELL_INDEX) || inCell.CELL_INDEX == IngredientsType.eRainbow);
     }
 
@@ -1068,6 +1070,10 @@ public partial class RYGridManager : MonoBehaviour
             cells[i].disableAllConnectors();
             cells[i].m_matchIndex = i;
         }
+        // A chained ingredient under charcoal, oil or fungus first takes the blocker's hit; its ingredient is then chopped with the chain.
+        List<RYCell> covered = cells.FindAll(c => c.CELL_TYPE == CellTypes.eBreakableBlocker);
+        covered.ForEach(c => c.playCellAnimation(CellAnimations.eChop, false));
+        yield return new WaitUntil(() => getCellsAnimationCompleted(covered));
         m_chopIndex = 0;
         RYGameSceneManager.SharedInstance().PostMatch(cells[0].CELL_INDEX, cells.Count);
         fillBoosterMeter(scoredCells);

@@ -18,9 +18,7 @@ public class PickerTests
 		Engine.RunSeconds(10);
 		Program.Tap("OnCloseButtonClick");  // the sign-in offer
 		Engine.RunSeconds(3);
-		// The level's cell on the map hands the game this press (the map takes no taps on its third row yet).
-		GameEventManager.Instance.onLevelButtonPressed(10);
-		Engine.RunSeconds(10);
+		GameRun.TapLevel(10);
 		Program.Tap("OnRustUpButton");
 		Engine.RunSeconds(10);
 		RYGamePlayer player = RYGamePlayer.SharedInstance();
