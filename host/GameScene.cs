@@ -36,6 +36,7 @@ public static class GameScene
 		(UserInterfaceStates.TeamSelectionWithGoal, typeof(RYTeamSelectionUserInterface), false, false),
 		(UserInterfaceStates.OutOfMovesPopUp, typeof(RYUIScreenOutOfMoves), false, false),
 		(UserInterfaceStates.LevelFail, typeof(RYUIScreenLevelFailed), false, false),
+		(UserInterfaceStates.GetMoreLivesPopUp, typeof(RYUIScreenGetMoreLives), false, false),
 		(UserInterfaceStates.EndGamePopUp, typeof(RYPauseScreen), false, false),
 		(UserInterfaceStates.NewWorldUnlocked, typeof(RYNewWorldUnlockScreen), true, false),
 		(UserInterfaceStates.SpecialEventScreen, typeof(RYUIScreenSpecialEvent), true, false),

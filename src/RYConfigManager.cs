@@ -586,6 +586,7 @@ public class RYConfigManager
 	public int BuildUpLevelMultiplier() { return GetInt("buildup_level_multiplier"); }
 	public int SimpleLevelMultiplier() { return GetInt("simple_level_multiplier"); }
 	public float NoMoreLivesMultiplier() { return GetFloat("no_more_lives_multiplier"); }
+	public int NoMoreLivesCost() { return GetInt("no_more_lives_cost"); }
 	public float SpecialChefUnlockMultiplier() { return GetFloat("special_chef_unlock_multiplier"); }
 	public float SpendingPercentageHeavy() { return GetFloat("spending_percentage_heavy"); }
 	public float SpendingPercentageMedium() { return GetFloat("spending_percentage_medium"); }

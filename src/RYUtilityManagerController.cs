@@ -71,11 +71,23 @@ public class RYUtilityManagerController : MonoBehaviour
         GameEventManager.Instance.onEventServerTimeUpdated();
     }
 
+    /// <summary>
+    /// Keeps the server time, and runs the game's per-frame timers once the game scene (with its energy
+    /// controller) is up: lives, unlimited lives, the starter pack, the special event and the special offer.
+    /// </summary>
     void Update()
     {
         if (mHasServerTime && Time.realtimeSinceStartup >= mNextTick)
         {
             StoreServerTime();
+        }
+        if (RYEnergyController.SharedInstance() != null)
+        {
+            RYEnergyController.SharedInstance().UpdateTimer();
+            RYUnlimitedLivesManager.SharedInstance().UpdateUnlimitedLivesTimer();
+            RYStarterPackLocalManager.SharedInstance().TimerUpdate();
+            RYSpecialEventManager.SharedInstance().TimerUpdate();
+            RYSpecialOfferManagerBundle.SharedInstance().TimerUpdateLevelMap();
         }
     }
 

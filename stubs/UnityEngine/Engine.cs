@@ -109,7 +109,9 @@ namespace UnityEngine
 				s_behaviours.RemoveAll(b => b.m_destroyed);
 				s_objects.RemoveAll(g => g.m_destroyed);
 				Input.EndFrame();
-				PlayerPrefs.Flush();
+				// PlayerPrefs go to disk once a second of frames (and at quit), not on every frame that sets one.
+				if (Time.frameCount % Math.Max(1, (int)Math.Round(1f / FrameTime)) == 0)
+					PlayerPrefs.Flush();
 			}
 			finally { s_inFrame = false; }
 		}
