@@ -97,6 +97,14 @@ public static class GameScene
 		Engine.RegisterAsset("ScriptableObjects/ApplianceDetails", ApplianceDetails);
 		foreach (string chef in s_chefs)
 			Engine.RegisterAsset(chef + "_SkeletonData.asset", () => ChefSkeleton(chef));
+		// The special event's bundle: its icons and its level map, one cell per level of a stage.
+		foreach (string icon in new[] { "level_map_icon", "level_name_panel", "info_icon" })
+			Engine.RegisterAsset(icon, () => new Texture2D(2, 2) { name = icon });
+		PrefabAt("LevelMap", map =>
+		{
+			for (int i = 0; i < LevelsPerWorld; i++)
+				WireAll(Child(map, "EventLevel_" + (i + 1), typeof(RectTransform), typeof(Image), typeof(Button), typeof(RYSpecialEventLevelCell)));
+		}, typeof(RySpecialEventLevelMap));
 	}
 
 	/// <summary>The chefs' skeletons in the chef bundles (RYSpineAnimationController.GetChefSpineAnimationAsset).</summary>

@@ -169,8 +169,31 @@ public class RYConfigManager
 
 	public Dictionary<string, object> GetLevelDetailFileForLevel(int inLevel)
 	{
+		if (inLevel > RYConstants.kRYSpecialEventLevelStartNumber)
+		{
+			return SpecialEventLevels();
+		}
 		int lFileIndex = (inLevel - 1) / RYConstants.KRYLevelRange + 1;
 		return GetFile(string.Format(RYConstants.kRYLevelDetails, lFileIndex));
+	}
+
+	/// <summary>
+	/// The special event's levels, numbered on from kRYSpecialEventLevelStartNumber across its stages: each is the
+	/// shipped level its stage entry names ("level").
+	/// </summary>
+	private Dictionary<string, object> SpecialEventLevels()
+	{
+		Dictionary<string, object> lLevels = new Dictionary<string, object>();
+		int lNumber = RYConstants.kRYSpecialEventLevelStartNumber;
+		foreach (object lStage in SpecialEvent["stage"] as List<object>)
+		{
+			foreach (object lLevel in (lStage as Dictionary<string, object>)["levels"] as List<object>)
+			{
+				int lShipped = Convert.ToInt32((lLevel as Dictionary<string, object>)["level"]);
+				lLevels["level_" + (++lNumber)] = GetLevelDetailFileForLevel(lShipped)["level_" + lShipped];
+			}
+		}
+		return lLevels;
 	}
 
 	public int TotalLevelsInConfig()

@@ -37,7 +37,9 @@ public class RYLevelEndEffect : MonoBehaviour
 			mBackGroundBg.gameObject.SetActive(false);
 			gameObject.SetActive(false);
 			RYGameSceneManager.SharedInstance().ResetGameScene(false);
-			RYUserInterfaceManager.SharedInstance().DisplayUserInterface(Almevia.UserInterface.UserInterfaceStates.LevelMap, null);
+			// An event level goes back to the event's screen, as a failed one does (RYUIScreenLevelFailed).
+			RYUserInterfaceManager.SharedInstance().DisplayUserInterface(RYSpecialEventManager.SharedInstance().IS_SPECIAL_EVENT_SCREEN
+				? Almevia.UserInterface.UserInterfaceStates.SpecialEventScreen : Almevia.UserInterface.UserInterfaceStates.LevelMap, null);
 		});
 	}
 }

@@ -84,16 +84,13 @@ public partial class RYLevelMapScreen : RYUserInterface
 	/// </summary>
 	void OnSimpleDialogueClosed(int alertType)
 	{
-		bool closedByButton = m_simpleDialogueClosePressed;
 		m_simpleDialogueClosePressed = false;
 		if (m_fromSpecialEventAutoOpen)
 		{
+			// The auto-opened event info was answered (OK or close): the checks go on, and the
+			// event button opens the event from now on.
 			m_fromSpecialEventAutoOpen = false;
-			// Closing the auto-opened event info skips the event for now.
-			if (closedByButton)
-			{
-				m_specialEventPrePointerMove = false;
-			}
+			m_specialEventPrePointerMove = false;
 		}
 		if (m_prePointerCheckExecuting && RYUserInterfaceManager.SharedInstance().CURRENT_UI == this)
 		{

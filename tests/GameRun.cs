@@ -12,6 +12,11 @@ public static class GameRun
 {
 	public static void Launch()
 	{
+		// A new launch holds none of the game's singletons of an earlier run, as a new process would not.
+		foreach (Type t in typeof(RYUserConfigManager).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters))
+			foreach (System.Reflection.FieldInfo f in t.GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic))
+				if (f.FieldType == t && !f.IsInitOnly && !f.IsLiteral)
+					f.SetValue(null, null);
 		Engine.DataPath = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(Engine.DataPath);
 		Program.Start();
@@ -85,15 +90,17 @@ public static class GameRun
 		TapLevel(n);
 	}
 
-	/// <summary>Plays the open level through the pointer until it is won (longest fruit chains first), then runs until the level-end effect is over.</summary>
-	public static void PlayToWin()
+	/// <summary>Plays the open level through the pointer until it is won (longest chains of the goal's ingredients first,
+	/// fruits when none are named), then runs until the level-end effect is over.</summary>
+	public static void PlayToWin(params IngredientsType[] goals)
 	{
 		RYGamePlayer player = RYGamePlayer.SharedInstance();
 		while (!player.LEVEL_COMPLETE_SHOWN && player.REMAINING_MOVES > 0)
 		{
 			List<(int r, int c)> chain = null;
 			for (int length = 7; chain == null && length >= 3; length--)
-				chain = FindChain((int)IngredientsType.eFruits, length);
+				foreach (IngredientsType goal in goals.Length > 0 ? goals : new[] { IngredientsType.eFruits })
+					chain ??= FindChain((int)goal, length);
 			for (int type = 1; chain == null && type <= 5; type++)
 				chain = FindChain(type, 3);
 			Drag(chain);

@@ -82,7 +82,8 @@ namespace UnityEngine
 		public Object LoadAsset(string n, Type type)
 		{
 			if (m_destroyed || string.IsNullOrEmpty(n)) return null;
-			if (type == typeof(object) || type == typeof(Object)) type = Resources.TypeFromName(n) ?? typeof(GameObject);
+			// An asset the start registers by name is handed out as what it is; any other by its extension, else as a prefab.
+			if ((type == typeof(object) || type == typeof(Object)) && !Engine.s_assetBuilders.ContainsKey(n)) type = Resources.TypeFromName(n) ?? typeof(GameObject);
 			if (!m_assets.TryGetValue((n, type), out Object o)) m_assets[(n, type)] = o = Resources.Placeholder(n, type, true);
 			return o;
 		}

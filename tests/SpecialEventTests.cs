@@ -1,0 +1,63 @@
+using System.Linq;
+using Almevia.UserInterface;
+using Almevia;
+using UnityEngine;
+using Xunit;
+
+public class SpecialEventTests
+{
+	static UserInterfaceStates Screen { get { return RYUserInterfaceManager.SharedInstance().CURRENT_UI.UI_STATE; } }
+
+	/// <summary>Taps the event level's cell, then Play on its team selection, and runs until its board is up.</summary>
+	static void PlayEventLevel(int n)
+	{
+		Assert.True(Program.Tap("EventLevel_" + n));
+		Engine.RunSeconds(3);
+		Assert.True(Program.Tap("OnRustUpButton"));
+		Engine.RunSeconds(10);
+		Assert.Equal(10000 + n, RYGamePlayer.SharedInstance().CURRENT_LEVEL);
+	}
+
+	static bool Unlocked(int n)
+	{
+		return Engine.LiveObjects.Single(g => g.name == "EventLevel_" + n).GetComponent<RYSpecialEventLevelCell>().IS_UNLOCKED;
+	}
+
+	[Fact]
+	public void EventOpensAtItsLevelSpendsItsEnergyAndItsLevelsOpenInTurn()
+	{
+		GameRun.ToLevelMap();
+		for (int level = 1; level < RYConfigManager.SharedInstance().getSpecialEventButtonOnLevel(); level++)
+			RYUserConfigManager.SharedInstance().SaveLevelProgress(level, 0, 1000, 3, true);
+		GameRun.Relaunch();
+		Engine.RunSeconds(20);
+		// The map's checks offer the sign-in, then the event's info; Start takes it.
+		Assert.True(Program.Tap("OnBackButtonClick"));
+		Engine.RunSeconds(3);
+		Assert.True(Program.Tap("OnOKButtonClick"));
+		Engine.RunSeconds(3);
+
+		Assert.True(Program.Tap("mSpecialEventButton"));
+		Engine.RunSeconds(9);
+		Assert.Equal(UserInterfaceStates.TeamSelectionWithGoal, Screen);
+		Assert.True(Program.Tap("OnRustUpButton"));
+		Engine.RunSeconds(10);
+		GameRun.PlayOutOfMoves();
+		Program.Tap("OnBackButtonClick");
+		Engine.RunSeconds(3);
+		Program.Tap("OnBackButtonClick");
+		Engine.RunSeconds(5);
+		Assert.Equal(UserInterfaceStates.SpecialEventScreen, Screen);
+		Assert.Equal("4", GameRun.Text("m_lifeCount"));
+
+		PlayEventLevel(1);
+		GameRun.PlayToWin();
+		Assert.Equal(UserInterfaceStates.SpecialEventScreen, Screen);
+		Assert.True(Unlocked(2));
+		PlayEventLevel(2);
+		GameRun.PlayToWin(IngredientsType.eMeat, IngredientsType.eVeggies);
+		Assert.Equal(UserInterfaceStates.SpecialEventScreen, Screen);
+		Assert.Equal(2, RYUserConfigManager.SharedInstance().SpecialEventLevelProgress.Count);
+		Assert.Empty(Engine.Exceptions);
+	}
+}
