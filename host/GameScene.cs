@@ -53,8 +53,11 @@ public static class GameScene
 		(UserInterfaceStates.AdsDisplayPopUp, typeof(RYAdsDisplayPopUp), false, false),
 		(UserInterfaceStates.SubscriptionInfo, typeof(RYUIScreenSubscriptionInfo), false, false),
 		(UserInterfaceStates.SubscriptionAllScreen, typeof(RYUIScreenSubTandC), false, false),
+		(UserInterfaceStates.RewardOpenLevelMapScreen, typeof(RYRewardOpenLevelMapScreen), false, false),
 		(UserInterfaceStates.ShopGoldbarUIScreen, typeof(RYUIScreenShop), false, false),
 		(UserInterfaceStates.ShopStarUIScreen, typeof(RYUIScreenShop), false, false),
+		(UserInterfaceStates.InGameBoosterShop, typeof(RYUIScreenInGameBoosterShop), false, false),
+		(UserInterfaceStates.SpecialOfferBundle, typeof(RYUIScreenSpecialOfferBundle), false, false),
 	};
 
 	/// <summary>The level map's buttons whose handler names another word than the button field.</summary>
@@ -86,7 +89,7 @@ public static class GameScene
 		for (int w = 0; w < s_worlds.Length; w++)
 			Engine.RegisterPrefab("LevelMapModels/" + s_worlds[w] + "_Level_Map", World(s_worlds[w]));
 		PrefabAt("LevelMapModels/Highlight", null);
-		PrefabAt("LevelMapModels/PicPrefeb", null, typeof(RYLeveMapFBPic));
+		PrefabAt("LevelMapModels/PicPrefeb", null, typeof(RYLeveMapFBPic), typeof(BoxCollider2D));
 		PrefabAt("LevelMapModels/MedalParent", null, typeof(RYLevelMapMedals));
 		PrefabAt("LevelMapModels/GiftBox", null, typeof(RYGiftController));
 		PrefabAt("LevelMapModels/EndClouds", null);
@@ -206,6 +209,13 @@ public static class GameScene
 			}
 			RYUserInterface ui = (RYUserInterface)p.GetComponent(t);
 			HandlerButtons(ui, p, t == typeof(RYLevelMapScreen) ? s_levelMapButtons : t == typeof(RYUIScreenDailyLogin) ? s_dailyLoginButtons : new (string, string)[0]);
+			if (ui is RYUIScreenLevelFailed)
+			{
+				// The level-failed screen's close is its own (OnBackButtonClick): it ends the level.
+				Button close = p.transform.Find("OnCloseButtonClick").GetComponent<Button>();
+				close.onClick.RemoveAllListeners();
+				close.onClick.AddListener(ui.OnBackButtonClick);
+			}
 			if (ui is RYUIScreenFBLogin)
 			{
 				GameObject connect = Child(p, "m_connectObj", typeof(RectTransform), typeof(Image));
@@ -246,16 +256,18 @@ public static class GameScene
 	}
 
 	/// <summary>The in-game booster tray: a ScrollView whose pool is one RYInGameUI per in-game booster (picker, colour
-	/// bomb, swapper, magic wand), each with its visual (CanvasGroup) and icon as first children.</summary>
+	/// bomb, swapper, magic wand), each with its visual (CanvasGroup) and icon as first children. The game gives the
+	/// places of the pool the unlocked boosters in turn (RYGamePlayScreen.InitializeBoosters), so they are named by place.</summary>
 	static void BoosterTray(GameObject screen, RYGamePlayScreen play)
 	{
 		GameObject tray = Child(screen, "m_scrollView", typeof(RectTransform), typeof(FancyScrollView.ScrollPositionController), typeof(ScrollView));
-		foreach (InGameUIDisplay booster in new[] { InGameUIDisplay.ePicker, InGameUIDisplay.eColorBomb, InGameUIDisplay.eSwapper, InGameUIDisplay.eMagicWand })
+		InGameUIDisplay[] boosters = { InGameUIDisplay.ePicker, InGameUIDisplay.eColorBomb, InGameUIDisplay.eSwapper, InGameUIDisplay.eMagicWand };
+		for (int i = 0; i < boosters.Length; i++)
 		{
-			GameObject cell = Child(tray, "InGameBooster_" + booster.ToString().Substring(1), typeof(RectTransform), typeof(RYInGameUI));
+			GameObject cell = Child(tray, "InGameBooster_" + i, typeof(RectTransform), typeof(RYInGameUI));
 			Child(Child(cell, "Visual", typeof(RectTransform), typeof(CanvasGroup)), "Icon", typeof(RectTransform), typeof(Image));
 			RYInGameUI ui = cell.GetComponent<RYInGameUI>();
-			ui.m_currentInGameType = booster;
+			ui.m_currentInGameType = boosters[i];
 			((Button)Add(cell, typeof(Button))).onClick.AddListener(ui.OnBooster_PickerClicked);
 			WireAll(cell);
 		}
@@ -316,7 +328,8 @@ public static class GameScene
 		camera.tag = "MainCamera";
 		camera.transform.position = new Vector3(0f, 0f, -10f);
 		camera.SetActive(true);
-		Root("EnvtCamera", typeof(Camera), typeof(RYEnvtCamController));
+		// The player's picture waits at the envt camera's corner anchor: beside the level the camera looks at, between its neighbours.
+		Root("EnvtCamera", typeof(Camera), typeof(RYEnvtCamController)).transform.Find("mPicObjAnchor").localPosition = new Vector3(0.6f, 0.75f, 0f);
 		Root("UserTouch", typeof(RYUserTouch));
 		new GameObject("Player").tag = "Player";
 		Manager(typeof(RYCellDisplayManager), "m_RayEffect");
