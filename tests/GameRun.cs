@@ -12,11 +12,6 @@ public static class GameRun
 {
 	public static void Launch()
 	{
-		// A new launch holds none of the game's singletons of an earlier run, as a new process would not.
-		foreach (Type t in typeof(RYUserConfigManager).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters))
-			foreach (System.Reflection.FieldInfo f in t.GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic))
-				if (f.FieldType == t && !f.IsInitOnly && !f.IsLiteral)
-					f.SetValue(null, null);
 		Engine.DataPath = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(Engine.DataPath);
 		// As in a new process, the game's singletons (SharedInstance) are made again on first use, from this profile.

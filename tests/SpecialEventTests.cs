@@ -56,8 +56,20 @@ public class SpecialEventTests
 		Assert.True(Unlocked(2));
 		PlayEventLevel(2);
 		GameRun.PlayToWin(IngredientsType.eMeat, IngredientsType.eVeggies);
-		Assert.Equal(UserInterfaceStates.SpecialEventScreen, Screen);
 		Assert.Equal(2, RYUserConfigManager.SharedInstance().SpecialEventLevelProgress.Count);
+
+		// The finished stage's reward opens on the event's screen; claimed, it is credited and the next stage opens.
+		Assert.Equal(UserInterfaceStates.RewardOpenLevelMapScreen, Screen);
+		long gold = RYUserConfigManager.SharedInstance().GetUserBalance(CurrencyType.eGoldBars);
+		Assert.True(Program.Tap("OnClickClaim"));
+		Engine.RunSeconds(3);
+		Assert.Equal(gold + 50, RYUserConfigManager.SharedInstance().GetUserBalance(CurrencyType.eGoldBars));
+		Assert.True(Program.Tap("OnClickLevelMapBtn"));
+		Engine.RunSeconds(5);
+		Assert.True(Program.Tap("mSpecialEventButton"));
+		Engine.RunSeconds(3);
+		Assert.Equal(1, RYSpecialEventManager.SharedInstance().SELECTED_STAGE_INDEX);
+		Assert.True(Unlocked(1));
 		Assert.Empty(Engine.Exceptions);
 	}
 }
