@@ -1,4 +1,3 @@
-using System.Linq;
 using Almevia;
 using Almevia.UserInterface;
 using UnityEngine;
@@ -6,12 +5,6 @@ using Xunit;
 
 public class BoosterShopTests
 {
-	/// <summary>The tray's button that holds the booster (the tray hands its buttons the unlocked boosters in turn).</summary>
-	static string BoosterButton(InGameUIDisplay type)
-	{
-		return Engine.LiveObjects.Select(g => g.GetComponent<RYInGameUI>()).First(b => b != null && b.INGAME_BOOSTER_TYPE == type).name;
-	}
-
 	[Fact]
 	public void ABoosterWithNoneLeftIsBoughtWithGoldAndShortOfGoldOpensTheGoldShop()
 	{
@@ -23,18 +16,18 @@ public class BoosterShopTests
 		GameRun.TapLevel(1);
 		long gold = config.GetUserBalance(CurrencyType.eGoldBars);
 
-		string colorBomb = BoosterButton(InGameUIDisplay.eColorBomb);
-		Program.Tap(colorBomb);
+		// The tray's buttons take the unlocked boosters in turn: the colour bomb, then the swapper.
+		Program.Tap("InGameBooster_0");
 		Engine.RunSeconds(1);
 		Assert.Equal(UserInterfaceStates.InGameBoosterShop, RYUserInterfaceManager.SharedInstance().CURRENT_UI.UI_STATE);
 		Assert.DoesNotMatch(GameRun.RawKey, Program.Show());
 		Program.Tap("m_packButtons_0");
 		Engine.RunSeconds(1);
 		Assert.Equal(gold - 100, config.GetUserBalance(CurrencyType.eGoldBars));
-		Assert.Contains(colorBomb + "/m_countText: 3", Program.Show());
+		Assert.Contains("InGameBooster_0/m_countText: 3", Program.Show());
 
 		config.SetUserBalance(CurrencyType.eGoldBars, 50);
-		Program.Tap(BoosterButton(InGameUIDisplay.eSwapper));
+		Program.Tap("InGameBooster_1");
 		Engine.RunSeconds(1);
 		Program.Tap("m_packButtons_0");
 		Engine.RunSeconds(1);
