@@ -10,10 +10,9 @@ public class BoosterShopTests
 	{
 		GameRun.ToLevelMap();
 		// Seven levels won unlock the colour bomb (level 6) and the swapper (level 8).
-		RYUserConfigManager config = RYUserConfigManager.SharedInstance();
-		for (int level = 1; level <= 7; level++)
-			config.SaveLevelProgress(level, 1, 1000, 3, true);
+		GameRun.SaveLevelsWon(7);
 		GameRun.TapLevel(1);
+		RYUserConfigManager config = RYUserConfigManager.SharedInstance();
 		long gold = config.GetUserBalance(CurrencyType.eGoldBars);
 
 		// The tray's buttons take the unlocked boosters in turn: the colour bomb, then the swapper.
