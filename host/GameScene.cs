@@ -41,7 +41,7 @@ public static class GameScene
 		(UserInterfaceStates.NewWorldUnlocked, typeof(RYNewWorldUnlockScreen), true, false),
 		(UserInterfaceStates.SpecialEventScreen, typeof(RYUIScreenSpecialEvent), true, false),
 		(UserInterfaceStates.ChefDescriptionScreen, typeof(RYChefDescriptionScreen), false, false),
-		(UserInterfaceStates.NewChefOpenScreen, typeof(RYSubscriptionChefBonus), false, false),
+		(UserInterfaceStates.NewChefOpenScreen, typeof(RYChefDescriptionScreen), false, false),
 		(UserInterfaceStates.Settings, typeof(RYUIScreenSettings), false, false),
 		(UserInterfaceStates.Language, typeof(RYUIScreenLanguage), false, false),
 		(UserInterfaceStates.ChefJournal, typeof(RYUIJournal), false, false),
@@ -105,6 +105,14 @@ public static class GameScene
 		Engine.RegisterAsset("ScriptableObjects/ApplianceDetails", ApplianceDetails);
 		foreach (string chef in s_chefs)
 			Engine.RegisterAsset(chef + "_SkeletonData.asset", () => ChefSkeleton(chef));
+		// The special event's bundle: its icons and its level map, one cell per level of a stage.
+		foreach (string icon in new[] { "level_map_icon", "level_name_panel", "info_icon" })
+			Engine.RegisterAsset(icon, () => new Texture2D(2, 2) { name = icon });
+		PrefabAt("LevelMap", map =>
+		{
+			for (int i = 0; i < LevelsPerWorld; i++)
+				WireAll(Child(map, "EventLevel_" + (i + 1), typeof(RectTransform), typeof(Image), typeof(Button), typeof(RYSpecialEventLevelCell)));
+		}, typeof(RySpecialEventLevelMap));
 	}
 
 	/// <summary>The chefs' skeletons in the chef bundles (RYSpineAnimationController.GetChefSpineAnimationAsset).</summary>
@@ -311,6 +319,14 @@ public static class GameScene
 		foreach (string panel in new[] { "mScorePanelBig", "mScorePanelSmall" })
 			Set(upgrade, panel, Child(view, panel, typeof(RectTransform), typeof(Image)));
 		WireAll(view);
+		// The meter's evolve levels and each one's upgrade steps are numbered from 1, as the chef's levels they stand for.
+		EvolveLevel[] levels = (EvolveLevel[])Field(upgrade, "mChefEvolveLevels").GetValue(upgrade);
+		for (int i = 0; i < levels.Length; i++)
+		{
+			levels[i].mEvolveLevel = i + 1;
+			for (int j = 0; j < levels[i].mUpgradeLevel.Length; j++)
+				levels[i].mUpgradeLevel[j].mUpgradeLevel = j + 1;
+		}
 		Add(upgrade.GetUpgradeButton().gameObject, typeof(Animator));
 		upgrade.GetUpgradeButton().onClick.AddListener(upgrade.OnClickUpgradeButtonClick);
 		upgrade.GetChefBoxButton().onClick.AddListener(upgrade.OnClickChefBoxButton);
