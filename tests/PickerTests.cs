@@ -18,6 +18,8 @@ public class PickerTests
 		Engine.RunSeconds(10);
 		Program.Tap("OnCloseButtonClick");  // the sign-in offer
 		Engine.RunSeconds(3);
+		Program.Tap("mCloseButton");  // the special event's info
+		Engine.RunSeconds(3);
 		GameRun.TapLevel(10);
 		Program.Tap("OnRustUpButton");
 		Engine.RunSeconds(10);
