@@ -380,7 +380,8 @@ public static class GameScene
 		grid.p_gridTile = Prefab("p_gridTile", typeof(SpriteRenderer));
 		Set(grid, "p_colorCandy", Prefab("p_colorCandy", typeof(SpriteRenderer)));
 		Wire(grid, board, 1);
-		Unwire(grid, "m_currentGrid", "m_currentGridParent", "m_currentGridBackground", "mLargeBlockerObjectManager", "magicalHatSelectedCells");
+		Unwire(grid, "m_currentGrid", "m_currentGridParent", "m_currentGridBackground", "magicalHatSelectedCells");
+		Set(grid.mLargeBlockerObjectManager, "pLargeBlockerPrefab", Prefab("pLargeBlockerPrefab", typeof(RYLargeBlocker)));
 		manager.mGridManager = grid;
 		board.SetActive(true);
 

@@ -139,6 +139,11 @@ public class GameEventManager
     }
 
 
+    public void onStarsObjectivesUpdate(List<GoalDetail> value)
+    {
+        StarsObjectivesUpdate?.Invoke(value);
+    }
+
     public void onChickenEggObjectiveUpdate(List<GoalDetail> value)
     {
         ChickenEggObjectiveUpdate?.Invoke(value);

@@ -488,6 +488,11 @@ public class RYGamePlayer
 	public void collectedIngredients(IngredientsType inType, int inCount = 1)
 	{
 		ReduceGoal(GoalType.eIngredient, (int)inType, inCount);
+		if (inType == IngredientsType.eCookie)
+		{
+			// The goal panel leaves cookie goals to their own update.
+			GameEventManager.Instance.onStarsObjectivesUpdate(GOAL_DETAILS);
+		}
 		string lKey = ((int)inType).ToString();
 		int lMatched;
 		CONNECTION_DETAILS.TryGetValue(lKey, out lMatched);

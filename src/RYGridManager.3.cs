@@ -1037,7 +1037,6 @@ public partial class RYGridManager : MonoBehaviour
         m_isGridBusy = true;
         m_gridActionCompleted = false;
         m_allMoveEffectsCompleted = false;
-        m_kitchenActivityCompleted = false;
         m_fungusSpawning = true;
         m_intial_cells_state = null;
         setBlockerDestructionForCells(true);
@@ -1063,6 +1062,8 @@ public partial class RYGridManager : MonoBehaviour
         RYGamePlayer player = RYGamePlayer.SharedInstance();
         player.userMadeMove();
         player.updateRecipeCompletedInThisTurn(score);
+        // The kitchen stays busy until a recipe in the pot that this chain completes is served (recipeServed).
+        m_kitchenActivityCompleted = player.TOTAL_RECIPES_COMPLETED_THIS_TURN == 0 || !m_recipeCompleted;
         player.updateRemainingHitPoints(score);
         m_moveEndPending = true;
         for (int i = 0; i < cells.Count; i++)
@@ -1272,6 +1273,12 @@ public partial class RYGridManager : MonoBehaviour
         for (int attempt = 0; attempt < 10 && getMatchGroupSizes().Count == 0; attempt++)
         {
             shuffleBoard();
+        }
+        // A move ends once the recipe it completed is served (a booster's effects end in recipeCompleted).
+        if (moveEnded)
+        {
+            yield return new WaitUntil(() => m_allMoveEffectsCompleted || m_kitchenActivityCompleted);
+            m_allMoveEffectsCompleted = true;
         }
         for (int i = 0; i < m_GridRowCount; i++)
         {

@@ -30,6 +30,30 @@ public class BlockerTests
 	}
 
 	[Fact]
+	public void AChainStartsOnAFruitUnderCharcoalAndClearsIt()
+	{
+		// Level 5 (fruits under charcoal) is opened as after four won levels.
+		GameRun.ToLevelMap();
+		for (int level = 1; level <= 4; level++)
+			RYUserConfigManager.SharedInstance().SaveLevelProgress(level, 0, 1000, 3, true);
+		GameRun.Relaunch();
+		Engine.RunSeconds(10);
+		GameRun.TapLevel(5);
+		Program.Tap("OnRustUpButton");
+		Engine.RunSeconds(10);
+		RYGamePlayer player = RYGamePlayer.SharedInstance();
+		GoalDetail charcoal = player.GOAL_DETAILS.Single(g => g.GOAL_TYPE == GoalType.eBlockers), fruits = player.GOAL_DETAILS.Single(g => g.GOAL_TYPE == GoalType.eIngredient);
+		(int r, int c) start = new[] { (2, 2), (2, 4), (4, 2), (4, 4) }.First(p => kSides.Any(d => GameRun.FindChain((int)IngredientsType.eFruits, 2, (p.Item1 + d.r, p.Item2 + d.c)) != null));
+		List<(int r, int c)> chain = kSides.Select(d => GameRun.FindChain((int)IngredientsType.eFruits, 2, (start.r + d.r, start.c + d.c))).First(x => x != null);
+		chain.Insert(0, start);
+		Assert.Equal(IngredientBlockers.eCharcoal, Cell(start.r, start.c).CELL_BLOCKER);
+		GameRun.Drag(chain);
+		Assert.Equal(3, charcoal.COUNT);
+		Assert.True(fruits.COUNT <= 12 - chain.Count);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
 	public void AChainBesideABlockerWearsItDownUntilItBreaksAndItsGoalCountsDown()
 	{
 		// Level 4 (breakable blockers of strength 2) is opened as after three won levels.
