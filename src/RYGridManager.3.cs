@@ -1083,6 +1083,27 @@ public partial class RYGridManager : MonoBehaviour
         cells[0].playChopAnimation(0);
         // Each chopped cell hands the chop on (nextCellToChop); the move resolves once every cell, and every blocker hit beside them, has finished.
         yield return new WaitUntil(() => m_chopIndex >= cells.Count && getCellsAnimationCompleted(cells) && allCellsAnimationCompleted());
+        // A chain started on a candy (kept by its chop) carries it along the chain: into the basket the chain ends on, else onto its last cell.
+        RYCell candy = cells[0], end = cells[cells.Count - 1];
+        if (candy.CELL_TYPE == CellTypes.eCandies)
+        {
+            bool collected = end.CELL_TYPE == CellTypes.eBasket, arrived = false;
+            candy.moveCandy(cells.ConvertAll(c => c.transform.position), collected, done => arrived = true);
+            yield return new WaitUntil(() => arrived);
+            if (collected)
+            {
+                end.collectedCandy();
+            }
+            else
+            {
+                end.changeCellTypeTo(candy.CELL_INDEX, end.CELL_BLOCKER, end.BLOCKER_STRENGTH);
+            }
+            candy.changeCellTypeTo(IngredientsType.eNone, IngredientBlockers.eNone);
+            candy.transform.localPosition = getLocalPositionOfCell(candy.X, candy.Y);
+            candy.m_cellSpinModel.transform.localRotation = Quaternion.identity;
+            candy.updateCellDisplay(true);
+            end.updateCellDisplay(true);
+        }
 
         for (int i = 0; i < cells.Count; i++)
         {
