@@ -15,10 +15,15 @@ public class RYInAppManager
         return mGlobalRef;
     }
 
-    // inCallback gets whether the store says the product is paid; only then may the caller credit it.
+    // inCallback gets whether the store says the product is paid; only then may the caller credit it. A purchase that
+    // is not paid is marked failed (RYAdsManager.IS_IAP_PURCHASE_FAIL) for the screen the shop closes to.
     public void PurchaseProduct(string inProductId, Action<bool> inCallback)
     {
-        UnityPurchasing.Purchase(inProductId, inCallback);
+        UnityPurchasing.Purchase(inProductId, (bool paid) =>
+        {
+            RYAdsManager.SharedInstance().IS_IAP_PURCHASE_FAIL = !paid;
+            inCallback(paid);
+        });
     }
 
     // inCallback gets whether the store answered the restore; what it restored is what the store now owns.

@@ -74,7 +74,6 @@ public class RYUIScreenShop : RYUserInterface
 		string productId = pack["product_id"].ToString();
 		RYInAppManager.SharedInstance().PurchaseProduct(productId, (bool paid) =>
 		{
-			RYAdsManager.SharedInstance().IS_IAP_PURCHASE_FAIL = !paid;
 			if (paid)
 			{
 				int count = Convert.ToInt32(pack["count"]);

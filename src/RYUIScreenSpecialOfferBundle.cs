@@ -80,7 +80,6 @@ public class RYUIScreenSpecialOfferBundle : RYUserInterface
 	{
 		RYInAppManager.SharedInstance().PurchaseProduct(m_offer.mStoreSpecificID, (bool paid) =>
 		{
-			RYAdsManager.SharedInstance().IS_IAP_PURCHASE_FAIL = !paid;
 			if (!paid)
 			{
 				m_messageText.text = RYLocalizationManager.SharedInstance().getLocalizedString("purchase_failed");
