@@ -46,18 +46,13 @@ public class RYUIScreenGetMoreLives : RYUserInterface
 	/// </summary>
 	public void OnClickRefillButton()
 	{
-		RYUserConfigManager config = RYUserConfigManager.SharedInstance();
-		int price = RYConfigManager.SharedInstance().NoMoreLivesCost();
-		long gold = config.GetUserBalance(CurrencyType.eGoldBars) - price;
-		if (gold < 0)
+		if (!RYUIScreenShop.PayGold(RYConfigManager.SharedInstance().NoMoreLivesCost(), "Refill_Lives", UI_STATE))
 		{
-			RYUserInterfaceManager.SharedInstance().DisplayUserInterface(UserInterfaceStates.ShopGoldbarUIScreen, new UserInterfaceCommunicationData(UI_STATE));
 			return;
 		}
-		config.SetUserBalance(CurrencyType.eGoldBars, gold);
+		RYUserConfigManager config = RYUserConfigManager.SharedInstance();
 		config.SetNoMoreLivesPurchasedCount(config.GetNoMoreLivesPurchasedCount() + 1);
 		RYEnergyController.SharedInstance().SetFullEnergy();
-		RYAnalyticsEventManager.SharedInstance().GoldSinkByLevel(price, "Refill_Lives");
 		OnBackButtonClick();
 	}
 

@@ -55,17 +55,12 @@ public class RYUIScreenInGameBoosterShop : RYUserInterface
 	public void OnClickBuyPack(int inIndex)
 	{
 		List<object> pack = m_packs[inIndex] as List<object>;
-		int price = Convert.ToInt32(pack[0]);
 		int count = Convert.ToInt32(pack[1]);
-		long gold = RYUserConfigManager.SharedInstance().GetUserBalance(CurrencyType.eGoldBars) - price;
-		if (gold < 0)
+		if (!RYUIScreenShop.PayGold(Convert.ToInt32(pack[0]), "InGame_Booster_" + m_item, UI_STATE))
 		{
-			RYUserInterfaceManager.SharedInstance().DisplayUserInterface(UserInterfaceStates.ShopGoldbarUIScreen, new UserInterfaceCommunicationData(UI_STATE));
 			return;
 		}
-		RYUserConfigManager.SharedInstance().SetUserBalance(CurrencyType.eGoldBars, gold);
 		RYUserConfigManager.SharedInstance().SetUserInGameBoosterCount(m_item, RYUserConfigManager.SharedInstance().GetUserInGameBoosterCount(m_item) + count);
-		RYAnalyticsEventManager.SharedInstance().GoldSinkByLevel(price, "InGame_Booster_" + m_item);
 		RYAnalyticsEventManager.SharedInstance().BoosterSources("ingame_booster_shop", new Dictionary<VirtualPurchaseItems, int> { { m_item, count } });
 		OnBackButtonClick();
 	}

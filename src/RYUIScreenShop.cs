@@ -90,4 +90,21 @@ public class RYUIScreenShop : RYUserInterface
 		SetPopUpCloseCallbackData(new UserInterfaceCommunicationData(UI_STATE));
 		base.OnBackButtonClick();
 	}
+
+	/// <summary>
+	/// Pays inPrice in gold, counted as spent on inSink, for the screen inSource: true when paid. Short of gold, nothing
+	/// is paid and the gold shop opens over inSource.
+	/// </summary>
+	public static bool PayGold(int inPrice, string inSink, UserInterfaceStates inSource)
+	{
+		long gold = RYUserConfigManager.SharedInstance().GetUserBalance(CurrencyType.eGoldBars) - inPrice;
+		if (gold < 0)
+		{
+			RYUserInterfaceManager.SharedInstance().DisplayUserInterface(UserInterfaceStates.ShopGoldbarUIScreen, new UserInterfaceCommunicationData(inSource));
+			return false;
+		}
+		RYUserConfigManager.SharedInstance().SetUserBalance(CurrencyType.eGoldBars, gold);
+		RYAnalyticsEventManager.SharedInstance().GoldSinkByLevel(inPrice, inSink);
+		return true;
+	}
 }
