@@ -62,22 +62,24 @@ public static class GameScene
 		(UserInterfaceStates.SpecialOfferBundle, typeof(RYUIScreenSpecialOfferBundle), false, false),
 	};
 
-	/// <summary>The level map's buttons whose handler names another word than the button field.</summary>
-	static readonly (string handler, string field)[] s_levelMapButtons =
+	/// <summary>The screens' buttons whose handler names another word than the button field (or that the handler's name does
+	/// not mark as a button's), by screen.</summary>
+	static readonly Dictionary<Type, (string handler, string field)[]> s_buttonLinks = new Dictionary<Type, (string, string)[]>
 	{
-		("OnClickHealthButton", "HeartButton"), ("OnClickAdsButton", "mNativeAdsButton"), ("OnClickSpecialOffersButton", "SpecialOfferButton"),
-		("OnProgressButtonClick", "mProgressButton"), ("OnClickExtraLevelButton", "mExtraLevelButton"),
-		("OnCLickSubscriptionBtton", "m_subscriptionButton"), ("OnClickSpecialEventIndicatorButton", "mSpecialEventIndicator"), ("OnClickJournalButton", "m_JournalButton"),
+		[typeof(RYLevelMapScreen)] = new[]
+		{
+			("OnClickHealthButton", "HeartButton"), ("OnClickAdsButton", "mNativeAdsButton"), ("OnClickSpecialOffersButton", "SpecialOfferButton"),
+			("OnProgressButtonClick", "mProgressButton"), ("OnClickExtraLevelButton", "mExtraLevelButton"),
+			("OnCLickSubscriptionBtton", "m_subscriptionButton"), ("OnClickSpecialEventIndicatorButton", "mSpecialEventIndicator"), ("OnClickJournalButton", "m_JournalButton"),
+		},
+		// The daily-login screen's tap targets: the panels the code shows and hides around a claim.
+		[typeof(RYUIScreenDailyLogin)] = new[]
+		{
+			("OnClickAnyWhere", "mOnClickAnywherePanel"), ("OnClickContinue", "mOnClickContinuePanel"), ("OnClickIntroContinue", "mOnClikIntroContinuePanel"),
+		},
+		// The pause menu's music and sound buttons on the game play screen.
+		[typeof(RYGamePlayScreen)] = new[] { ("OnClickMusicBtn", "m_pauseBtnMusic"), ("OnClickSoundBtn", "m_pauseBtnSound") },
 	};
-
-	/// <summary>The daily-login screen's tap targets: the panels the code shows and hides around a claim.</summary>
-	static readonly (string handler, string field)[] s_dailyLoginButtons =
-	{
-		("OnClickAnyWhere", "mOnClickAnywherePanel"), ("OnClickContinue", "mOnClickContinuePanel"), ("OnClickIntroContinue", "mOnClikIntroContinuePanel"),
-	};
-
-	/// <summary>The pause menu's music and sound buttons on the game play screen.</summary>
-	static readonly (string handler, string field)[] s_pauseMenuButtons = { ("OnClickMusicBtn", "m_pauseBtnMusic"), ("OnClickSoundBtn", "m_pauseBtnSound") };
 
 	/// <summary>A scene-wide manager on its own root object.</summary>
 	static void Manager(Type type, params string[] prefabFields)
@@ -213,8 +215,7 @@ public static class GameScene
 				WireAll(chunks);
 			}
 			RYUserInterface ui = (RYUserInterface)p.GetComponent(t);
-			HandlerButtons(ui, p, t == typeof(RYLevelMapScreen) ? s_levelMapButtons : t == typeof(RYUIScreenDailyLogin) ? s_dailyLoginButtons
-				: t == typeof(RYGamePlayScreen) ? s_pauseMenuButtons : new (string, string)[0]);
+			HandlerButtons(ui, p, s_buttonLinks.GetValueOrDefault(t, new (string, string)[0]));
 			if (ui is RYUIScreenLevelFailed || ui is RYUIScreenFBLogin)
 			{
 				// The level-failed and sign-in screens' close is their own (OnBackButtonClick): it ends the level, or hands
@@ -235,7 +236,7 @@ public static class GameScene
 			{
 				Set(ui, "mCellPrefab", Prefab("mCellPrefab", typeof(RYDailyLoginCell)));
 				Set(ui, "mGiantCellPrefab", Prefab("mGiantCellPrefab", typeof(RYDailyLoginCell)));
-				foreach (var link in s_dailyLoginButtons)
+				foreach (var link in s_buttonLinks[t])
 					((GameObject)Field(ui, link.field).GetValue(ui)).SetActive(false);
 			}
 			if (ui is RYAchievementUIScreen)
