@@ -34,8 +34,7 @@ public class BlockerTests
 	{
 		// Level 5 (fruits under charcoal) is opened as after four won levels.
 		GameRun.ToLevelMap();
-		for (int level = 1; level <= 4; level++)
-			RYUserConfigManager.SharedInstance().SaveLevelProgress(level, 0, 1000, 3, true);
+		GameRun.SaveLevelsWon(4);
 		GameRun.Relaunch();
 		Engine.RunSeconds(10);
 		GameRun.TapLevel(5);
@@ -58,8 +57,7 @@ public class BlockerTests
 	{
 		// Level 4 (breakable blockers of strength 2) is opened as after three won levels.
 		GameRun.ToLevelMap();
-		for (int level = 1; level <= 3; level++)
-			RYUserConfigManager.SharedInstance().SaveLevelProgress(level, 0, 1000, 3, true);
+		GameRun.SaveLevelsWon(3);
 		GameRun.Relaunch();
 		Engine.RunSeconds(10);
 		GameRun.TapLevel(4);

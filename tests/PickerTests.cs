@@ -11,8 +11,7 @@ public class PickerTests
 		// Level 10, where the picker unlocks, is opened as after nine won levels, with one picker in stock.
 		GameRun.ToLevelMap();
 		RYUserConfigManager config = RYUserConfigManager.SharedInstance();
-		for (int level = 1; level <= 9; level++)
-			config.SaveLevelProgress(level, 0, 1000, 3, true);
+		GameRun.SaveLevelsWon(9);
 		config.SetUserInGameBoosterCount(VirtualPurchaseItems.eSmasher, 1);
 		GameRun.Relaunch();
 		Engine.RunSeconds(10);

@@ -27,8 +27,7 @@ public class SpecialEventTests
 	public void EventOpensAtItsLevelSpendsItsEnergyAndItsLevelsOpenInTurn()
 	{
 		GameRun.ToLevelMap();
-		for (int level = 1; level < RYConfigManager.SharedInstance().getSpecialEventButtonOnLevel(); level++)
-			RYUserConfigManager.SharedInstance().SaveLevelProgress(level, 0, 1000, 3, true);
+		GameRun.SaveLevelsWon(RYConfigManager.SharedInstance().getSpecialEventButtonOnLevel() - 1);
 		GameRun.Relaunch();
 		Engine.RunSeconds(20);
 		// The map's checks offer the sign-in, then the event's info; Start takes it.

@@ -26,8 +26,7 @@ public class TutorialTests
 		Assert.False(RYUserInterfaceManager.SharedInstance().mTutorials.gameObject.activeSelf);
 
 		// The colour bomb unlocks at level 6: its tutorial points at its button, then at the cell to use it on.
-		for (int n = 1; n <= 5; n++)
-			RYUserConfigManager.SharedInstance().SaveLevelProgress(n, 0, 1000, 3, true, true);
+		GameRun.SaveLevelsWon(5);
 		RYUserConfigManager.SharedInstance().SetUserInGameBoosterCount(VirtualPurchaseItems.eColorBomb, 1);
 		Engine.Quit();
 		GameRun.Relaunch();
