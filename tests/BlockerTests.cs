@@ -69,7 +69,7 @@ public class BlockerTests
 		Assert.Equal(2, Cell(3, 1).BLOCKER_STRENGTH);
 
 		// A press is no move and scores nothing.
-		Program.Run("press 92 1075", System.IO.TextWriter.Null);
+		GameRun.Press((0, 0));
 		Engine.RunSeconds(2);
 		Assert.Equal(0, player.SCORE);
 

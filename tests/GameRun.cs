@@ -164,11 +164,22 @@ public static class GameRun
 		return null;
 	}
 
+	/// <summary>The centre on screen of the board's cell (row, column), as the typed commands take it.</summary>
+	static string ScreenPoint((int r, int c) p)
+	{
+		return string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0} {1}", 92 + 149.3f * p.c, 1075 - 134.4f * p.r);
+	}
+
 	/// <summary>Drags the mouse through the cells' centres on screen.</summary>
 	public static void Drag(List<(int r, int c)> chain)
 	{
-		string points = string.Join(" ", chain.Select(p => string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0} {1}", 92 + 149.3f * p.c, 1075 - 134.4f * p.r)));
-		Program.Run("drag " + points, TextWriter.Null);
+		Program.Run("drag " + string.Join(" ", chain.Select(ScreenPoint)), TextWriter.Null);
 		Engine.RunSeconds(8);
+	}
+
+	/// <summary>Presses the mouse on the cell's centre on screen.</summary>
+	public static void Press((int r, int c) cell)
+	{
+		Program.Run("press " + ScreenPoint(cell), TextWriter.Null);
 	}
 }

@@ -29,7 +29,7 @@ public class PickerTests
 		Program.Tap(Engine.LiveObjects.Select(g => g.GetComponent<RYInGameUI>()).First(b => b != null && b.INGAME_BOOSTER_TYPE == InGameUIDisplay.ePicker).name);
 		Engine.RunSeconds(1);
 		int collected = player.CONNECTION_DETAILS.Values.Sum();
-		Program.Run("press 92 268.6", System.IO.TextWriter.Null);
+		GameRun.Press((6, 0));
 		Engine.RunSeconds(8);
 		Assert.Equal(collected + 13, player.CONNECTION_DETAILS.Values.Sum());
 		Assert.Empty(Engine.Exceptions);

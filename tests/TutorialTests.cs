@@ -1,6 +1,4 @@
 using System;
-using System.Globalization;
-using System.IO;
 using System.Linq;
 using Almevia;
 using UnityEngine;
@@ -46,7 +44,7 @@ public class TutorialTests
 		Assert.True(Program.Tap("InGameBooster_0"));
 		Engine.RunSeconds(1);
 		int cell = Convert.ToInt32(tutorials.CURRENT_TUTORIAL.MATCH_CELLS[0]);
-		Program.Run(string.Format(CultureInfo.InvariantCulture, "press {0} {1}", 92 + 149.3f * (cell % 7), 1075 - 134.4f * (cell / 7)), TextWriter.Null);
+		GameRun.Press((cell / 7, cell % 7));
 		Engine.RunSeconds(5);
 		Assert.Null(tutorials.CURRENT_TUTORIAL);
 		Assert.True(RYGameSceneManager.SharedInstance().GAME_PLAY_SCREEN.m_scrollView.gameObject.activeInHierarchy);
