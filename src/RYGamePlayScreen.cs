@@ -3436,7 +3436,7 @@ public class RYGamePlayScreen:RYUserInterface
         EnableInGameAnimation();
         updateInGameBoosterCount();
 		EnableUpgradeChefButton(true);
-        // Pausing left the board busy: the closed pause pop-up (Continue or back) hands it back.
+        // Any closed pop-up hands the board back; the pause menu (closed by Continue or back) left it busy.
         RYGameSceneManager.SharedInstance().mGridManager.GRID_BUSY = false;
 
         base.OnPopUpClosed(inData);
