@@ -33,6 +33,15 @@ public class RYSocialItemManager
     }
 
     /// <summary>
+    /// The rows of the answer's list inKey, each made by inMake; null when the answer has no such list (it failed).
+    /// </summary>
+    private static List<T> Rows<T>(RYServerResponse inResponse, string inKey, Func<Dictionary<string, object>, T> inMake)
+    {
+        List<object> rows = List(Data(inResponse), inKey);
+        return rows == null ? null : rows.ConvertAll(row => inMake(row as Dictionary<string, object>));
+    }
+
+    /// <summary>
     /// Sends the player's best score of every finished level.
     /// </summary>
     public void SetUserLeaderboard()
@@ -74,20 +83,12 @@ public class RYSocialItemManager
     {
         RYServerInterface.SharedInstance().GetUserLeaderboard(RYGamePlayer.SharedInstance().CURRENT_LEVEL, mFriendIds, (RYServerResponse resp) =>
         {
-            List<object> rows = List(Data(resp), "leaderboard");
-            if (rows == null)
+            List<RYLeaderboardFriendInfo> result = Rows(resp, "leaderboard", entry => new RYLeaderboardFriendInfo(entry["user_id"].ToString(), entry["user_name"].ToString(), Convert.ToInt64(entry["score"])));
+            if (result != null)
             {
-                inCallback(false, null);
-                return;
+                result.Sort((a, b) => b.GetScore.CompareTo(a.GetScore));
             }
-            List<RYLeaderboardFriendInfo> result = new List<RYLeaderboardFriendInfo>();
-            foreach (object row in rows)
-            {
-                Dictionary<string, object> entry = row as Dictionary<string, object>;
-                result.Add(new RYLeaderboardFriendInfo(entry["user_id"].ToString(), entry["user_name"].ToString(), Convert.ToInt64(entry["score"])));
-            }
-            result.Sort((a, b) => b.GetScore.CompareTo(a.GetScore));
-            inCallback(true, result);
+            inCallback(result != null, result);
         });
     }
 
@@ -98,19 +99,8 @@ public class RYSocialItemManager
     {
         RYServerInterface.SharedInstance().GetFriendsLevels(mFriendIds, (RYServerResponse resp) =>
         {
-            List<object> rows = List(Data(resp), "friend_levels");
-            if (rows == null)
-            {
-                inCallback(false, null);
-                return;
-            }
-            List<RYFriendLevelInfo> result = new List<RYFriendLevelInfo>();
-            foreach (object row in rows)
-            {
-                Dictionary<string, object> entry = row as Dictionary<string, object>;
-                result.Add(new RYFriendLevelInfo(entry["user_id"].ToString(), Convert.ToInt32(entry["level"])));
-            }
-            inCallback(true, result);
+            List<RYFriendLevelInfo> result = Rows(resp, "friend_levels", entry => new RYFriendLevelInfo(entry["user_id"].ToString(), Convert.ToInt32(entry["level"])));
+            inCallback(result != null, result);
         });
     }
 
@@ -143,23 +133,12 @@ public class RYSocialItemManager
     {
         RYServerInterface.SharedInstance().GetUserSocialGifts((RYServerResponse resp) =>
         {
-            List<object> rows = List(Data(resp), "gifts");
-            if (rows == null)
-            {
-                inCallback(false, null);
-                return;
-            }
-            List<RYGiftInfo> result = new List<RYGiftInfo>();
-            foreach (object row in rows)
-            {
-                Dictionary<string, object> entry = row as Dictionary<string, object>;
-                result.Add(new RYGiftInfo(entry[RYConstants.kServerMessageDataGiftObjId].ToString(),
-                    (SocialItem)Convert.ToInt32(entry[RYConstants.kServerMessageDataGiftItemType]),
-                    (SocialItemStatus)Convert.ToInt32(entry[RYConstants.kServerMessageDataGiftItemStatus]),
-                    entry[RYConstants.kServerMessageDataGiftFriendId].ToString(), entry[RYConstants.kServerMessageDataGiftFriendName].ToString(),
-                    (FbGenderType)Convert.ToInt32(entry[RYConstants.kServerMessageDataGiftGenderType])));
-            }
-            inCallback(true, result);
+            List<RYGiftInfo> result = Rows(resp, "gifts", entry => new RYGiftInfo(entry[RYConstants.kServerMessageDataGiftObjId].ToString(),
+                (SocialItem)Convert.ToInt32(entry[RYConstants.kServerMessageDataGiftItemType]),
+                (SocialItemStatus)Convert.ToInt32(entry[RYConstants.kServerMessageDataGiftItemStatus]),
+                entry[RYConstants.kServerMessageDataGiftFriendId].ToString(), entry[RYConstants.kServerMessageDataGiftFriendName].ToString(),
+                (FbGenderType)Convert.ToInt32(entry[RYConstants.kServerMessageDataGiftGenderType])));
+            inCallback(result != null, result);
         });
     }
 
