@@ -29,18 +29,23 @@ public class BlockerTests
 		return kSides.Any(d => Walk(r + d.r, c + d.c)) ? path : null;
 	}
 
+	/// <summary>Level n's board, from the map of a new run after the levels before it were won, through its Play button.</summary>
+	static void OpenAfterWins(int n)
+	{
+		GameRun.ToLevelMap();
+		GameRun.SaveLevelsWon(n - 1);
+		GameRun.Relaunch();
+		Engine.RunSeconds(10);
+		GameRun.TapLevel(n);
+		Program.Tap("OnRustUpButton");
+		Engine.RunSeconds(10);
+	}
+
 	[Fact]
 	public void AChainStartsOnAFruitUnderCharcoalAndClearsIt()
 	{
 		// Level 5 (fruits under charcoal) is opened as after four won levels.
-		GameRun.ToLevelMap();
-		for (int level = 1; level <= 4; level++)
-			RYUserConfigManager.SharedInstance().SaveLevelProgress(level, 0, 1000, 3, true);
-		GameRun.Relaunch();
-		Engine.RunSeconds(10);
-		GameRun.TapLevel(5);
-		Program.Tap("OnRustUpButton");
-		Engine.RunSeconds(10);
+		OpenAfterWins(5);
 		RYGamePlayer player = RYGamePlayer.SharedInstance();
 		GoalDetail charcoal = player.GOAL_DETAILS.Single(g => g.GOAL_TYPE == GoalType.eBlockers), fruits = player.GOAL_DETAILS.Single(g => g.GOAL_TYPE == GoalType.eIngredient);
 		(int r, int c) start = new[] { (2, 2), (2, 4), (4, 2), (4, 4) }.First(p => kSides.Any(d => GameRun.FindChain((int)IngredientsType.eFruits, 2, (p.Item1 + d.r, p.Item2 + d.c)) != null));
@@ -57,21 +62,14 @@ public class BlockerTests
 	public void AChainBesideABlockerWearsItDownUntilItBreaksAndItsGoalCountsDown()
 	{
 		// Level 4 (breakable blockers of strength 2) is opened as after three won levels.
-		GameRun.ToLevelMap();
-		for (int level = 1; level <= 3; level++)
-			RYUserConfigManager.SharedInstance().SaveLevelProgress(level, 0, 1000, 3, true);
-		GameRun.Relaunch();
-		Engine.RunSeconds(10);
-		GameRun.TapLevel(4);
-		Program.Tap("OnRustUpButton");
-		Engine.RunSeconds(10);
+		OpenAfterWins(4);
 		RYGamePlayer player = RYGamePlayer.SharedInstance();
 		GoalDetail goal = player.GOAL_DETAILS.Single(g => g.GOAL_TYPE == GoalType.eBlockers);
 		Assert.Equal(3, goal.COUNT);
 		Assert.Equal(2, Cell(3, 1).BLOCKER_STRENGTH);
 
 		// A press is no move and scores nothing.
-		Program.Run("press 92 1075", System.IO.TextWriter.Null);
+		GameRun.Press((0, 0));
 		Engine.RunSeconds(2);
 		Assert.Equal(0, player.SCORE);
 

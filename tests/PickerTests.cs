@@ -11,8 +11,7 @@ public class PickerTests
 		// Level 10, where the picker unlocks, is opened as after nine won levels, with one picker in stock.
 		GameRun.ToLevelMap();
 		RYUserConfigManager config = RYUserConfigManager.SharedInstance();
-		for (int level = 1; level <= 9; level++)
-			config.SaveLevelProgress(level, 0, 1000, 3, true);
+		GameRun.SaveLevelsWon(9);
 		config.SetUserInGameBoosterCount(VirtualPurchaseItems.eSmasher, 1);
 		GameRun.Relaunch();
 		Engine.RunSeconds(10);
@@ -30,7 +29,7 @@ public class PickerTests
 		Program.Tap(Engine.LiveObjects.Select(g => g.GetComponent<RYInGameUI>()).First(b => b != null && b.INGAME_BOOSTER_TYPE == InGameUIDisplay.ePicker).name);
 		Engine.RunSeconds(1);
 		int collected = player.CONNECTION_DETAILS.Values.Sum();
-		Program.Run("press 92 268.6", System.IO.TextWriter.Null);
+		GameRun.Press((6, 0));
 		Engine.RunSeconds(8);
 		Assert.Equal(collected + 13, player.CONNECTION_DETAILS.Values.Sum());
 		Assert.Empty(Engine.Exceptions);
