@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using System.Globalization;
-using System.IO;
 using Almevia;
 using UnityEngine;
 using Xunit;
@@ -23,8 +21,8 @@ public class CookieTests
 		Engine.RunSeconds(12);
 		// Its swapper tutorial first: the button, the two cells it points at, the prompt.
 		Program.Tap("InGameBooster_1");
-		foreach (int id in new[] { 23, 24 })
-			Program.Run(string.Format(CultureInfo.InvariantCulture, "press {0} {1}", 92 + 149.3f * (id % 7), 1075 - 134.4f * (id / 7)), TextWriter.Null);
+		GameRun.Press((3, 2));
+		GameRun.Press((3, 3));
 		Engine.RunSeconds(3);
 		Program.Tap("m_dialogue");
 		Engine.RunSeconds(2);
