@@ -903,6 +903,11 @@ public partial class RYGridManager : MonoBehaviour
     {
         m_isGridBusy = true;
         m_gridActionCompleted = false;
+        if (cxe != null)
+        {
+            cxe();
+            cxe = null;
+        }
         consumeInGameBooster(VirtualPurchaseItems.eMagicWand);
         RYGameSceneManager.SharedInstance().OnMagicWandUsed();
         List<RYCell> cells = new List<RYCell>();
