@@ -13,7 +13,7 @@ public class RYGenericGoalCollection : RYPooledPiece
 	public void startAnimation(Vector3 pos, IngredientBlockers type, IngredientsType ingType)
 	{
 		begin(pos);
-		flyTo(goalPosition(GoalType.eBlockers, (int)type), 0.8f);
+		flyTo(goalPosition(GoalType.eBlockers, (int)type), 0.8f, 0.2f, () => RYGameSceneManager.SharedInstance().GAME_PLAY_SCREEN.UpdateBlockerObjectives(RYGamePlayer.SharedInstance().GOAL_DETAILS, type));
 	}
 
 	/// <summary>
@@ -32,9 +32,9 @@ public class RYGenericGoalCollection : RYPooledPiece
 	}
 
 	/// <summary>
-	/// Curved flight to dest; on arrival the piece is hidden and freed.
+	/// Curved flight to dest; on arrival the piece is hidden and freed, and arrived (if any) updates its goal.
 	/// </summary>
-	protected void flyTo(Vector3 dest, float time, float delay = 0.2f)
+	protected void flyTo(Vector3 dest, float time, float delay = 0.2f, TweenCallback arrived = null)
 	{
 		Vector3 start = transform.position;
 		Vector3 mid = (start + dest) / 2 + new Vector3(UnityEngine.Random.Range(0, 2) != 0 ? -0.7f : 0.7f, 0f, 0f);
@@ -46,6 +46,7 @@ public class RYGenericGoalCollection : RYPooledPiece
 			transform.localScale = scale;
 			free();
 			RYSoundManager.SharedInstance().PlaySFX(AudioClips.sx_collectible_generic_01);
+			arrived?.Invoke();
 		});
 	}
 

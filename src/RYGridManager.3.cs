@@ -1225,6 +1225,7 @@ public partial class RYGridManager : MonoBehaviour
         if (m_collectibles != null && m_collectibles[inCell.X, inCell.Y] != Collectibles.eNone)
         {
             RYGamePlayer.SharedInstance().collectedCollectible(m_collectibles[inCell.X, inCell.Y]);
+            RYGamePlayer.SharedInstance().updateCollectibleGoalsPanel();
             m_collectibles[inCell.X, inCell.Y] = Collectibles.eNone;
         }
     }

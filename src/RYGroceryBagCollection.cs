@@ -9,6 +9,6 @@ public class RYGroceryBagCollection : RYGenericGoalCollection
 	public void StartAnimation(IngredientsType ingType)
 	{
 		begin(transform.position);
-		flyTo(goalPosition(GoalType.eBlockers, (int)IngredientBlockers.eGroceryBag), 0.8f);
+		flyTo(goalPosition(GoalType.eBlockers, (int)IngredientBlockers.eGroceryBag), 0.8f, 0.2f, () => RYGameSceneManager.SharedInstance().GAME_PLAY_SCREEN.UpdateGroceryBagObjectives(RYGamePlayer.SharedInstance().GOAL_DETAILS));
 	}
 }

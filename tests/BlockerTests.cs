@@ -36,6 +36,14 @@ public class BlockerTests
 		GameRun.SaveLevelsWon(n - 1);
 		GameRun.Relaunch();
 		Engine.RunSeconds(10);
+		if (n >= 7)
+		{
+			// From level 7 on the map first offers the sign-in, from level 10 it tells of the special event too.
+			Program.Tap("OnCloseButtonClick");
+			Engine.RunSeconds(3);
+			Program.Tap("mCloseButton");
+			Engine.RunSeconds(3);
+		}
 		GameRun.TapLevel(n);
 		Program.Tap("OnRustUpButton");
 		Engine.RunSeconds(10);
@@ -83,5 +91,40 @@ public class BlockerTests
 		Assert.Equal(IngredientBlockers.eNone, Cell(3, 1).CELL_BLOCKER);
 		Assert.Equal(2, goal.COUNT);
 		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void TheJamCrabCrateAndGroceryBagGoalsShownCountDownToZero()
+	{
+		// Level 7's jam, level 10's crab crate and level 11's grocery bag: each level is played until its goal is met.
+		foreach ((int level, GoalType type, int subType) in new[] { (7, GoalType.eCollectible, (int)Collectibles.eBlueberryJam),
+			(10, GoalType.eBlockers, (int)IngredientBlockers.eCrabCrate), (11, GoalType.eBlockers, (int)IngredientBlockers.eGroceryBag) })
+		{
+			OpenAfterWins(level);
+			RYTutorialManager tutorials = RYTutorialManager.SharedInstance();
+			if (tutorials.TUTORIAL_IN_VIEW)
+			{
+				// Level 10's picker tutorial: its button, then the cell it points at.
+				RYUserConfigManager.SharedInstance().SetUserInGameBoosterCount(VirtualPurchaseItems.eSmasher, 1);
+				Program.Tap("InGameBooster_0");
+				int cell = System.Convert.ToInt32(tutorials.CURRENT_TUTORIAL.MATCH_CELLS[0]);
+				GameRun.Press((cell / 7, cell % 7));
+				Engine.RunSeconds(8);
+			}
+			RYGamePlayer player = RYGamePlayer.SharedInstance();
+			GoalDetail goal = player.GOAL_DETAILS.Single(g => g.GOAL_TYPE == type && g.SubType == subType);
+			// Its slot is the third on the goal panel (after the recipes' and one other goal's).
+			while (goal.COUNT > 0 && player.REMAINING_MOVES > 0)
+			{
+				List<(int r, int c)> chain = null;
+				for (int length = 7; chain == null && length >= 3; length--)
+					for (int t = 1; chain == null && t <= 5; t++)
+						chain = GameRun.FindChain(t, length);
+				GameRun.Drag(chain);
+				Assert.Equal(goal.COUNT.ToString(), GameRun.Text("textObjective_Count_2"));
+			}
+			Assert.Equal(0, goal.COUNT);
+			Assert.Empty(Engine.Exceptions);
+		}
 	}
 }
