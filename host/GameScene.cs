@@ -53,7 +53,8 @@ public static class GameScene
 		(UserInterfaceStates.GiftFromUsRewardCredit, typeof(RYUIScreenGiftFromUsRewardCredit), false, false),
 		(UserInterfaceStates.AdsDisplayPopUp, typeof(RYAdsDisplayPopUp), false, false),
 		(UserInterfaceStates.SubscriptionInfo, typeof(RYUIScreenSubscriptionInfo), false, false),
-		(UserInterfaceStates.SubscriptionAllScreen, typeof(RYUIScreenSubTandC), false, false),
+		(UserInterfaceStates.SubscriptionAllScreen, typeof(RYUIScreenSubscriptionAll), false, false),
+		(UserInterfaceStates.SubscriptionTermsAndCondition, typeof(RYUIScreenSubTandC), false, false),
 		(UserInterfaceStates.RewardOpenLevelMapScreen, typeof(RYRewardOpenLevelMapScreen), false, false),
 		(UserInterfaceStates.AchievementUIScreen, typeof(RYAchievementUIScreen), false, false),
 		(UserInterfaceStates.ShopGoldbarUIScreen, typeof(RYUIScreenShop), false, false),
@@ -79,6 +80,8 @@ public static class GameScene
 		},
 		// The pause menu's music and sound buttons on the game play screen.
 		[typeof(RYGamePlayScreen)] = new[] { ("OnClickMusicBtn", "m_pauseBtnMusic"), ("OnClickSoundBtn", "m_pauseBtnSound") },
+		// The terms' agree button, greyed until they are scrolled to the end in purchase mode.
+		[typeof(RYUIScreenSubTandC)] = new[] { ("OnClickContinue", "m_agreeButton") },
 	};
 
 	/// <summary>A scene-wide manager on its own root object.</summary>
@@ -232,6 +235,8 @@ public static class GameScene
 			}
 			if (ui is RYUIScreenFBInBox)
 				PrefabFields(ui, "m_cellPrefab");
+			if (ui is RYUIScreenSubTandC)
+				Set(ui, "m_scroolbar", ScrollDrag.Add(Child(p, "m_scroolbar", typeof(RectTransform), typeof(Scrollbar)), ui, "OnScrollingStarted", "OnScrollValueChanges"));
 			if (ui is RYUIScreenDailyLogin)
 			{
 				Set(ui, "mCellPrefab", Prefab("mCellPrefab", typeof(RYDailyLoginCell)));

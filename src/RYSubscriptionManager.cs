@@ -150,8 +150,19 @@ public class RYSubscriptionManager
     // The localisation keys of the terms, from the subscription config.
     public List<object> GetSubscriptionTermsAndCondition()
     {
+        return GetFromConfig("terms_and_conditions");
+    }
+
+    // The packs on sale, from the subscription config: each with its product id, name key, price and days.
+    public List<object> GetSubscriptionPacks()
+    {
+        return GetFromConfig("packs");
+    }
+
+    List<object> GetFromConfig(string inKey)
+    {
         Dictionary<string, object> config = Json.Deserialize(RYUtilities.LoadFromFile(RYConstants.kRYSubscription)) as Dictionary<string, object>;
-        return config != null && config.ContainsKey("terms_and_conditions") ? config["terms_and_conditions"] as List<object> : null;
+        return config != null && config.ContainsKey(inKey) ? config[inKey] as List<object> : null;
     }
 
     // Asks the player to sign in so the pack is kept with their progress.

@@ -47,6 +47,7 @@ namespace Almevia.UserInterface
 		SubscriptionInfo,
 		SubscriptionDialyLogin,
 		SubscriptionAllScreen,
+		SubscriptionTermsAndCondition,
 		ChefJournal,
 		Language,
 		NextStageIndicatorDialog,
