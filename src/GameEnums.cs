@@ -73,7 +73,7 @@ public enum RobinhoodSinksSorces
 {
 	eSinks,
 	eSource,
-	eSorces,
+	eSorces = eSource,
 }
 
 public enum SocialItem

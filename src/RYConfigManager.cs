@@ -355,6 +355,7 @@ public class RYConfigManager
 			SpecialOfferDetailsBundle[lOffer.Key] = lOffer.Value;
 		}
 		MarkChanged(RYConstants.kRYSpecialOfferDetailsBundle);
+		WriteConfigFiles(true);
 	}
 
 	public void UpdateDataBundleFromRobinHood(KeyValuePair<string, object> inNewData)
