@@ -7,7 +7,8 @@ using Almevia.UserInterface;
 /// <summary>
 /// One in-game booster button of the game screen's tray (picker, colour bomb, swapper, magic wand).
 /// A tap selects the booster for use on the board, or deselects it; with none left it opens the
-/// booster shop. Its visuals are under child 0, which the game screen dims and moves.
+/// booster shop, except in the booster's own tutorial, where it is selected (and used free) as if in
+/// stock. Its visuals are under child 0, which the game screen dims and moves.
 /// </summary>
 public class RYInGameUI : MonoBehaviour
 {
@@ -36,6 +37,25 @@ public class RYInGameUI : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// This booster's own tutorial is in view: it points at this button, then at where to use the booster.
+	/// </summary>
+	bool IN_OWN_TUTORIAL
+	{
+		get
+		{
+			RYTutorialDetail step = RYTutorialManager.SharedInstance().CURRENT_TUTORIAL;
+			if (!RYTutorialManager.SharedInstance().TUTORIAL_IN_VIEW || step == null)
+			{
+				return false;
+			}
+			return (step.TUTORIAL_TYPE == TutorialType.ePicker && m_currentInGameType == InGameUIDisplay.ePicker)
+				|| (step.TUTORIAL_TYPE == TutorialType.eColorBomb && m_currentInGameType == InGameUIDisplay.eColorBomb)
+				|| (step.TUTORIAL_TYPE == TutorialType.eSwapper && m_currentInGameType == InGameUIDisplay.eSwapper)
+				|| (step.TUTORIAL_TYPE == TutorialType.eMagicWandTutorial && m_currentInGameType == InGameUIDisplay.eMagicWand);
+		}
+	}
+
 	public void OnBooster_PickerClicked()
 	{
 		if (!IS_UNLOCKED)
@@ -48,7 +68,7 @@ public class RYInGameUI : MonoBehaviour
 			deSelect();
 			screen.hideBoosterUsageUI();
 		}
-		else if (RYUserConfigManager.SharedInstance().GetUserInGameBoosterCount(PURCHASE_ITEM) <= 0)
+		else if (RYUserConfigManager.SharedInstance().GetUserInGameBoosterCount(PURCHASE_ITEM) <= 0 && !IN_OWN_TUTORIAL)
 		{
 			RYUserInterfaceManager.SharedInstance().DisplayUserInterface(Almevia.UserInterface.UserInterfaceStates.InGameBoosterShop, new RYUserInterface.UserInterfaceCommunicationData(Almevia.UserInterface.UserInterfaceStates.GameScene, AlertStatus.eNuetral, PURCHASE_ITEM));
 		}

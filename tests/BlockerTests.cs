@@ -104,8 +104,7 @@ public class BlockerTests
 			RYTutorialManager tutorials = RYTutorialManager.SharedInstance();
 			if (tutorials.TUTORIAL_IN_VIEW)
 			{
-				// Level 10's picker tutorial: its button, then the cell it points at.
-				RYUserConfigManager.SharedInstance().SetUserInGameBoosterCount(VirtualPurchaseItems.eSmasher, 1);
+				// Level 10's picker tutorial (the picker is free there): its button, then the cell it points at.
 				Program.Tap("InGameBooster_0");
 				int cell = System.Convert.ToInt32(tutorials.CURRENT_TUTORIAL.MATCH_CELLS[0]);
 				GameRun.Press((cell / 7, cell % 7));

@@ -23,9 +23,9 @@ public class TutorialTests
 		Assert.Null(tutorials.CURRENT_TUTORIAL);
 		Assert.False(RYUserInterfaceManager.SharedInstance().mTutorials.gameObject.activeSelf);
 
-		// The colour bomb unlocks at level 6: its tutorial points at its button, then at the cell to use it on.
+		// The colour bomb unlocks at level 6: its tutorial points at its button, then at the cell to use it on; with none in
+		// stock it is used there free.
 		GameRun.SaveLevelsWon(5);
-		RYUserConfigManager.SharedInstance().SetUserInGameBoosterCount(VirtualPurchaseItems.eColorBomb, 1);
 		Engine.Quit();
 		GameRun.Relaunch();
 		Engine.RunSeconds(15);
@@ -48,6 +48,11 @@ public class TutorialTests
 		Engine.RunSeconds(5);
 		Assert.Null(tutorials.CURRENT_TUTORIAL);
 		Assert.True(RYGameSceneManager.SharedInstance().GAME_PLAY_SCREEN.m_scrollView.gameObject.activeInHierarchy);
+		Assert.Equal(0, RYUserConfigManager.SharedInstance().GetUserInGameBoosterCount(VirtualPurchaseItems.eColorBomb));
+		// Outside its tutorial the colour bomb, none left, opens the booster shop.
+		Assert.True(Program.Tap("InGameBooster_0"));
+		Engine.RunSeconds(1);
+		Assert.Equal(Almevia.UserInterface.UserInterfaceStates.InGameBoosterShop, RYUserInterfaceManager.SharedInstance().CURRENT_UI.UI_STATE);
 		Assert.Empty(Engine.Exceptions);
 		Engine.Quit();
 
