@@ -240,7 +240,7 @@ public static class GameScene
 					((GameObject)Field(ui, link.field).GetValue(ui)).SetActive(false);
 			}
 			if (ui is RYAchievementUIScreen)
-				Set(ui, "m_achievementCellPrefab", PrefabAt("__scene/RYAchievementCell", c => HandlerButtons(c.GetComponent<RYAchievementCell>(), c), typeof(RectTransform), typeof(RYAchievementCell)).GetComponent<RYAchievementCell>());
+				Set(ui, "m_achievementCellPrefab", PrefabAt("__scene/RYAchievementCell", c => HandlerButtons(c.GetComponent<RYAchievementCell>(), c), typeof(RectTransform), typeof(RYAchievementCell), typeof(PlaceNamedButtons)).GetComponent<RYAchievementCell>());
 			if (ui is RYChefDescriptionScreen chefScreen)
 			{
 				Rings(p, ui);

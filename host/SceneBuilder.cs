@@ -5,6 +5,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -140,9 +141,9 @@ public static class SceneBuilder
 				Array a = cur != null && ((Array)cur).Length > 0 ? (Array)cur : Array.CreateInstance(ft.GetElementType(), DefaultArrayLength);
 				for (int i = 0; i < a.Length; i++)
 					if (ft.GetElementType().IsValueType)
-						a.SetValue(WireValue(a.GetValue(i), owner, depth), i);
+						a.SetValue(WireValue(a.GetValue(i), Holder(target, f, owner, depth), depth), i);
 					else if (a.GetValue(i) == null || (a.GetValue(i) is UnityEngine.Object u && !u))
-						a.SetValue(Make(ft.GetElementType(), f.Name + "_" + i, owner, depth), i);
+						a.SetValue(Make(ft.GetElementType(), f.Name + "_" + i, Holder(target, f, owner, depth), depth), i);
 				f.SetValue(target, a);
 			}
 			else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) && Wireable(ft.GetGenericArguments()[0]))
@@ -151,14 +152,72 @@ public static class SceneBuilder
 					continue;
 				IList l = (IList)Activator.CreateInstance(ft);
 				for (int i = 0; i < DefaultArrayLength; i++)
-					l.Add(Make(ft.GetGenericArguments()[0], f.Name + "_" + i, owner, depth));
+					l.Add(Make(ft.GetGenericArguments()[0], f.Name + "_" + i, Holder(target, f, owner, depth), depth));
 				f.SetValue(target, l);
 			}
 			else if (Wireable(ft) && ft.IsValueType)
-				f.SetValue(target, WireValue(cur, owner, depth));
+				f.SetValue(target, WireValue(cur, Holder(target, f, owner, depth), depth));
 			else if (Wireable(ft) && (cur == null || (cur is UnityEngine.Object u && u == null)))
-				f.SetValue(target, Make(ft, f.Name, owner, depth));
+				f.SetValue(target, Make(ft, f.Name, Holder(target, f, owner, depth), depth));
 		}
+	}
+
+	/// <summary>The words that name a GameObject as holding others (m_singleCreditHolder, m_warningCallOut, TaskObj).</summary>
+	static readonly string[] s_holderWords = { "object", "obj", "holder", "parent", "callout", "content" };
+
+	/// <summary>A field's name in lower-case words, without its m_ or m prefix: m_warningCallOut is warning, call, out.</summary>
+	static string[] Words(string name)
+	{
+		return Regex.Matches(Regex.Replace(name, "^m_?(?=[A-Z_])", ""), "[A-Z]?[a-z0-9]+|[A-Z]+(?![a-z])").Select(m => m.Value.ToLowerInvariant()).ToArray();
+	}
+
+	/// <summary>What a GameObject field's name says it holds things of (warning for m_warningCallOut, unlimited lives for
+	/// m_unlimitedLivesObject), or null when its name does not end in a holder's word.</summary>
+	static string[] Subject(FieldInfo holder)
+	{
+		string[] w = Words(holder.Name);
+		for (int n = 1; n <= Math.Min(2, w.Length - 1); n++)
+			if (s_holderWords.Contains(string.Concat(w.Skip(w.Length - n))))
+				return w.Take(w.Length - n).ToArray();
+		return null;
+	}
+
+	/// <summary>Whether a serializable group's (a dialogue's panel, a journal task) GameObject field holds the group's other
+	/// parts: the group's main object (mMainObject, m_mainGameObject) or the one named after the group (TaskObj in a Task).</summary>
+	static bool HoldsGroup(object target, FieldInfo holder)
+	{
+		return !(target is Component) && holder.FieldType == typeof(GameObject)
+			&& (Words(holder.Name).Contains("main") || string.Concat(Subject(holder) ?? new string[0]) == target.GetType().Name.ToLowerInvariant());
+	}
+
+	/// <summary>Whether a GameObject field's name says it holds a text, image or button: the part is named after the holder's
+	/// whole name (m_RewardScreenDayText in m_RewardScreen), or it is a text named with the first words of what a holder
+	/// holds (m_warningText in m_warningCallOut, m_unlimitedText in m_unlimitedLivesObject, m_DayText in m_DayContent).</summary>
+	static bool HoldsByName(FieldInfo holder, FieldInfo part)
+	{
+		if (holder.FieldType != typeof(GameObject) || !typeof(Graphic).IsAssignableFrom(part.FieldType) && !typeof(Selectable).IsAssignableFrom(part.FieldType))
+			return false;
+		string[] h = Words(holder.Name), p = Words(part.Name), s = Subject(holder) ?? new string[0];
+		string named = string.Concat(p.Take(p.Length - 1));
+		return p.Length > h.Length && p.Take(h.Length).SequenceEqual(h)
+			|| p.Last() == "text" && Enumerable.Range(1, s.Length).Any(n => string.Concat(s.Take(n)) == named);
+	}
+
+	/// <summary>The object that field's new objects are made under: the GameObject field of target that holds it (made first
+	/// when it holds nothing yet, under its own holder), so that the game's hiding the holder hides them; else owner.</summary>
+	static GameObject Holder(object target, FieldInfo field, GameObject owner, int depth)
+	{
+		FieldInfo holder = SerializedFields(target.GetType()).Where(h => h != field && h.Name.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) < 0)
+			.Where(h => HoldsByName(h, field) || HoldsGroup(target, h) && !HoldsGroup(target, field))
+			.OrderByDescending(h => HoldsByName(h, field) ? Words(h.Name).Length : 0).FirstOrDefault();
+		if (holder == null)
+			return owner;
+		if (!(holder.GetValue(target) is GameObject go) || !go)
+		{
+			go = (GameObject)Make(typeof(GameObject), holder.Name, Holder(target, holder, owner, depth), depth);
+			holder.SetValue(target, go);
+		}
+		return go;
 	}
 
 	/// <summary>A struct's fields are wired on a boxed copy, which is then stored back.</summary>
@@ -407,5 +466,16 @@ public class ArgumentCall : MonoBehaviour
 	public void Invoke()
 	{
 		((Action<int>)Delegate.CreateDelegate(typeof(Action<int>), target, handler))(argument);
+	}
+}
+
+/// <summary>On an object the game makes one of per entry of a list (an achievement's cell): adds the object's place in the
+/// list to the names of its buttons (OnClickClaim_0, OnClickClaim_1…), so that each is reachable by name.</summary>
+public class PlaceNamedButtons : MonoBehaviour
+{
+	void Awake()
+	{
+		foreach (Button button in GetComponentsInChildren<Button>(true))
+			button.name += "_" + transform.GetSiblingIndex();
 	}
 }

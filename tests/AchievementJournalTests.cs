@@ -2,7 +2,6 @@ using System.Linq;
 using Almevia;
 using Almevia.UserInterface;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 public class AchievementJournalTests
@@ -21,7 +20,7 @@ public class AchievementJournalTests
 
 	static void Claim(RYAchievementCell cell)
 	{
-		cell.transform.Find("OnClickClaim").GetComponent<Button>().onClick.Invoke();
+		Assert.True(Program.Tap("OnClickClaim_" + cell.transform.GetSiblingIndex()));
 		Engine.RunSeconds(1);
 	}
 
