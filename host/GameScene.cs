@@ -34,6 +34,7 @@ public static class GameScene
 		(UserInterfaceStates.LevelMap, typeof(RYLevelMapScreen), true, true),
 		(UserInterfaceStates.GameScene, typeof(RYGamePlayScreen), true, true),
 		(UserInterfaceStates.TeamSelectionWithGoal, typeof(RYTeamSelectionUserInterface), false, false),
+		(UserInterfaceStates.TeamSelectionInGameplay, typeof(RYTeamSelectionInGameplay), false, false),
 		(UserInterfaceStates.OutOfMovesPopUp, typeof(RYUIScreenOutOfMoves), false, false),
 		(UserInterfaceStates.LevelFail, typeof(RYUIScreenLevelFailed), false, false),
 		(UserInterfaceStates.GetMoreLivesPopUp, typeof(RYUIScreenGetMoreLives), false, false),
@@ -77,8 +78,10 @@ public static class GameScene
 		{
 			("OnClickAnyWhere", "mOnClickAnywherePanel"), ("OnClickContinue", "mOnClickContinuePanel"), ("OnClickIntroContinue", "mOnClikIntroContinuePanel"),
 		},
-		// The pause menu's music and sound buttons on the game play screen.
-		[typeof(RYGamePlayScreen)] = new[] { ("OnClickMusicBtn", "m_pauseBtnMusic"), ("OnClickSoundBtn", "m_pauseBtnSound") },
+		// The pause menu's music and sound buttons on the game play screen, and its Upgrade chef button.
+		[typeof(RYGamePlayScreen)] = new[] { ("OnClickMusicBtn", "m_pauseBtnMusic"), ("OnClickSoundBtn", "m_pauseBtnSound"), ("OnclickUpgradeChefButton", "m_chefUpgradeButton") },
+		// The level-failed screen's Try Again button.
+		[typeof(RYUIScreenLevelFailed)] = new[] { ("OnClickTryAgain", "m_buttonTryAgain") },
 	};
 
 	/// <summary>A scene-wide manager on its own root object.</summary>
@@ -249,6 +252,8 @@ public static class GameScene
 			if (ui is RYGamePlayScreen play)
 			{
 				Set(play, "mBoosterTrayImage", Child(p, "mBoosterTrayImage", typeof(RectTransform), typeof(Image)));
+				// The Upgrade chef button's text is on the button.
+				Set(play, "m_chefUpgradeButtonText", Child((GameObject)Field(play, "m_chefUpgradeButton").GetValue(play), "m_chefUpgradeButtonText", typeof(RectTransform), typeof(TMPro.TextMeshProUGUI)).GetComponent<TMPro.TextMeshProUGUI>());
 				Slots(play, 3, "textObjective_Count", "objGoals", "objGoalsBorder", "objGoalsBase", "BaseGoals", "CompleateImg");
 				Set(play, "pBoosterpanel", Prefab("pBoosterpanel", typeof(SpriteRenderer)));
 				PrefabFields(play, "pBoosterUsageWhitePanel");

@@ -200,8 +200,8 @@ public static class SceneBuilder
 
 	/// <summary>The buttons the inspector would have linked to the handlers of target (public, no arguments, named
 	/// On…Click/Button/Btn/Tap): one Button per handler, named after it, under parent. A listener bound to a prefab's
-	/// component moves to the clone's component when the prefab is instantiated. links name the button field (Button or
-	/// GameObject) of a handler whose name does not say it.</summary>
+	/// component moves to the clone's component when the prefab is instantiated. links name the button field (Button,
+	/// GameObject or another component of the button's object) of a handler whose name does not say it.</summary>
 	public static void HandlerButtons(Component target, GameObject parent, params (string handler, string field)[] links)
 	{
 		foreach (MethodInfo m in target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public))
@@ -214,11 +214,11 @@ public static class SceneBuilder
 			string link = links.FirstOrDefault(l => l.handler == n).field;
 			FieldInfo field = link != null ? Field(target, link) : SerializedFields(target.GetType()).FirstOrDefault(f => f.FieldType == typeof(Button) && f.Name.TrimStart('m', '_').Length >= 4
 				&& n.IndexOf(f.Name.TrimStart('m', '_'), StringComparison.OrdinalIgnoreCase) >= 0);
-			Button button = field?.GetValue(target) as Button ?? (field?.GetValue(target) as GameObject)?.GetComponent<Button>();
+			Button button = (field?.GetValue(target) as Component)?.GetComponent<Button>() ?? (field?.GetValue(target) as GameObject)?.GetComponent<Button>();
 			if (button == null)
 			{
 				button = Child(parent, field?.Name ?? n, typeof(RectTransform), typeof(Image), typeof(Button)).GetComponent<Button>();
-				field?.SetValue(target, field.FieldType == typeof(GameObject) ? button.gameObject : (object)button);
+				field?.SetValue(target, field.FieldType == typeof(GameObject) ? button.gameObject : (object)button.GetComponent(field.FieldType));
 			}
 			button.onClick.AddListener((UnityAction)Delegate.CreateDelegate(typeof(UnityAction), target, m));
 		}

@@ -1184,6 +1184,7 @@ public class RYGamePlayScreen:RYUserInterface
         // Concatenating with string.Empty turns the int into text; a negative count would be shown
         // as it is.
         textMoveCount.text = string.Empty + moveCount;
+        EnableUpgradeChefButton(false);
     }
 
     /// <summary>

@@ -29,23 +29,11 @@ public class BlockerTests
 		return kSides.Any(d => Walk(r + d.r, c + d.c)) ? path : null;
 	}
 
-	/// <summary>Level n's board, from the map of a new run after the levels before it were won, through its Play button.</summary>
-	static void OpenAfterWins(int n)
-	{
-		GameRun.ToLevelMap();
-		GameRun.SaveLevelsWon(n - 1);
-		GameRun.Relaunch();
-		Engine.RunSeconds(10);
-		GameRun.TapLevel(n);
-		Program.Tap("OnRustUpButton");
-		Engine.RunSeconds(10);
-	}
-
 	[Fact]
 	public void AChainStartsOnAFruitUnderCharcoalAndClearsIt()
 	{
 		// Level 5 (fruits under charcoal) is opened as after four won levels.
-		OpenAfterWins(5);
+		GameRun.OpenAfterWins(5);
 		RYGamePlayer player = RYGamePlayer.SharedInstance();
 		GoalDetail charcoal = player.GOAL_DETAILS.Single(g => g.GOAL_TYPE == GoalType.eBlockers), fruits = player.GOAL_DETAILS.Single(g => g.GOAL_TYPE == GoalType.eIngredient);
 		(int r, int c) start = new[] { (2, 2), (2, 4), (4, 2), (4, 4) }.First(p => kSides.Any(d => GameRun.FindChain((int)IngredientsType.eFruits, 2, (p.Item1 + d.r, p.Item2 + d.c)) != null));
@@ -62,7 +50,7 @@ public class BlockerTests
 	public void AChainBesideABlockerWearsItDownUntilItBreaksAndItsGoalCountsDown()
 	{
 		// Level 4 (breakable blockers of strength 2) is opened as after three won levels.
-		OpenAfterWins(4);
+		GameRun.OpenAfterWins(4);
 		RYGamePlayer player = RYGamePlayer.SharedInstance();
 		GoalDetail goal = player.GOAL_DETAILS.Single(g => g.GOAL_TYPE == GoalType.eBlockers);
 		Assert.Equal(3, goal.COUNT);

@@ -101,6 +101,18 @@ public static class GameRun
 		TapLevel(n);
 	}
 
+	/// <summary>Level n's board, from the map of a new run after the levels before it were won, through its Play button.</summary>
+	public static void OpenAfterWins(int n)
+	{
+		ToLevelMap();
+		SaveLevelsWon(n - 1);
+		Relaunch();
+		Engine.RunSeconds(10);
+		TapLevel(n);
+		Program.Tap("OnRustUpButton");
+		Engine.RunSeconds(10);
+	}
+
 	/// <summary>Plays the open level through the pointer until it is won (longest chains of the goal's ingredients first,
 	/// fruits when none are named), then runs until the level-end effect is over.</summary>
 	public static void PlayToWin(params IngredientsType[] goals)
