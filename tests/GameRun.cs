@@ -108,6 +108,14 @@ public static class GameRun
 		SaveLevelsWon(n - 1);
 		Relaunch();
 		Engine.RunSeconds(10);
+		if (n >= 7)
+		{
+			// From level 7 on the map first offers the sign-in, from level 10 it tells of the special event too.
+			Program.Tap("OnCloseButtonClick");
+			Engine.RunSeconds(3);
+			Program.Tap("mCloseButton");
+			Engine.RunSeconds(3);
+		}
 		TapLevel(n);
 		Program.Tap("OnRustUpButton");
 		Engine.RunSeconds(10);
