@@ -37,13 +37,16 @@ public static class GameScene
 		(UserInterfaceStates.OutOfMovesPopUp, typeof(RYUIScreenOutOfMoves), false, false),
 		(UserInterfaceStates.LevelFail, typeof(RYUIScreenLevelFailed), false, false),
 		(UserInterfaceStates.GetMoreLivesPopUp, typeof(RYUIScreenGetMoreLives), false, false),
+		(UserInterfaceStates.SpecialEventGetMoreLivesPopUp, typeof(RYUIScreenGetMoreLives), false, false),
 		(UserInterfaceStates.EndGamePopUp, typeof(RYPauseScreen), false, false),
 		(UserInterfaceStates.NewWorldUnlocked, typeof(RYNewWorldUnlockScreen), true, false),
+		(UserInterfaceStates.NewGameAlertScreen, typeof(RYUIScreenNewGameAlert), false, false),
 		(UserInterfaceStates.SpecialEventScreen, typeof(RYUIScreenSpecialEvent), true, false),
 		(UserInterfaceStates.ChefDescriptionScreen, typeof(RYChefDescriptionScreen), false, false),
 		(UserInterfaceStates.NewChefOpenScreen, typeof(RYChefDescriptionScreen), false, false),
 		(UserInterfaceStates.Settings, typeof(RYUIScreenSettings), false, false),
 		(UserInterfaceStates.Language, typeof(RYUIScreenLanguage), false, false),
+		(UserInterfaceStates.AboutUsScreen, typeof(RYUIScreenAboutUs), false, false),
 		(UserInterfaceStates.ChefJournal, typeof(RYUIJournal), false, false),
 		(UserInterfaceStates.DailyLoginScreen, typeof(RYUIScreenDailyLogin), false, false),
 		(UserInterfaceStates.Annoucements, typeof(RYUIAnnoucements), false, false),
@@ -55,6 +58,7 @@ public static class GameScene
 		(UserInterfaceStates.SubscriptionInfo, typeof(RYUIScreenSubscriptionInfo), false, false),
 		(UserInterfaceStates.SubscriptionAllScreen, typeof(RYUIScreenSubTandC), false, false),
 		(UserInterfaceStates.RewardOpenLevelMapScreen, typeof(RYRewardOpenLevelMapScreen), false, false),
+		(UserInterfaceStates.RewardLevelMapScreen, typeof(RYRewardOpenLevelMapScreen), false, false),
 		(UserInterfaceStates.AchievementUIScreen, typeof(RYAchievementUIScreen), false, false),
 		(UserInterfaceStates.ShopGoldbarUIScreen, typeof(RYUIScreenShop), false, false),
 		(UserInterfaceStates.ShopStarUIScreen, typeof(RYUIScreenShop), false, false),
@@ -98,7 +102,7 @@ public static class GameScene
 		PrefabAt("LevelMapModels/Highlight", null);
 		PrefabAt("LevelMapModels/PicPrefeb", null, typeof(RYLeveMapFBPic), typeof(BoxCollider2D));
 		PrefabAt("LevelMapModels/MedalParent", null, typeof(RYLevelMapMedals));
-		PrefabAt("LevelMapModels/GiftBox", null, typeof(RYGiftController));
+		PrefabAt("LevelMapModels/GiftBox", null, typeof(RYGiftController), typeof(BoxCollider2D));
 		PrefabAt("LevelMapModels/EndClouds", null);
 		PrefabAt("LevelMapModels/PayGatePrefab", null);
 		PrefabAt("GridItems/pIngredientBottle", null, typeof(RYIngredientBottle));

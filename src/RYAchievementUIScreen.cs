@@ -8,11 +8,10 @@ using Almevia.UserInterface;
 /// and its own claim. Opened by the level map's achievement button, or by the level map's checks ("from_prepointer"),
 /// which go on once it has closed.
 /// </summary>
-public class RYAchievementUIScreen : RYUserInterface
+public class RYAchievementUIScreen : RYLevelMapCheckScreen
 {
 	[SerializeField] Transform m_cellParent;
 	[SerializeField] RYAchievementCell m_achievementCellPrefab;
-	bool m_isFromPrePointerCheck;
 
 	public override void UpdateDetails(object data)
 	{
@@ -26,15 +25,5 @@ public class RYAchievementUIScreen : RYUserInterface
 			}
 		}
 		base.UpdateDetails(data);
-	}
-
-	public override void OnDialogueExitAnimationCompleted()
-	{
-		base.OnDialogueExitAnimationCompleted();
-		RYUserInterface levelMap = RYUserInterfaceManager.SharedInstance().GetAnyUSerInterfaceInHierarchy(UserInterfaceStates.LevelMap);
-		if (m_isFromPrePointerCheck && levelMap != null)
-		{
-			levelMap.GetComponent<RYLevelMapScreen>().PrePointerChecks();
-		}
 	}
 }

@@ -12,6 +12,8 @@ using Almevia.UserInterface;
 /// { level number: GiftType } (the rewards are gift_config's for that type); the special event screen
 /// hands null (the rewards are the current stage's entry of the event's "rewards" list). Rewards are
 /// { AppleWatchRewardType value: count }.
+/// As RewardLevelMapScreen it is the preview of a gift on a level not reached yet: it shows the gift's rewards and
+/// credits nothing; its claim only closes.
 /// </summary>
 public class RYRewardOpenLevelMapScreen : RYUserInterface
 {
@@ -68,11 +70,11 @@ public class RYRewardOpenLevelMapScreen : RYUserInterface
 	}
 
 	/// <summary>
-	/// Credits the rewards (once) and closes; a claimed stage lets the special event move on.
+	/// Credits the rewards (once, none in the preview) and closes; a claimed stage lets the special event move on.
 	/// </summary>
 	public void OnClickClaim()
 	{
-		Dictionary<AppleWatchRewardType, int> rewards = m_rewards;
+		Dictionary<AppleWatchRewardType, int> rewards = UI_STATE == UserInterfaceStates.RewardLevelMapScreen ? null : m_rewards;
 		m_rewards = null;
 		if (rewards != null)
 		{

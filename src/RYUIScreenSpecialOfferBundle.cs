@@ -11,7 +11,7 @@ using Almevia.UserInterface;
 /// time it has left, bought through the store. Only a paid offer is credited and taken off the list; otherwise the
 /// screen says the purchase failed. Opened by itself, it hands the level map's start-up checks on when it closes.
 /// </summary>
-public class RYUIScreenSpecialOfferBundle : RYUserInterface
+public class RYUIScreenSpecialOfferBundle : RYLevelMapCheckScreen
 {
 	/// <summary>The offer that ships with the game (RYSpecialOfferManagerBundle's own campaign id): the local starter pack.</summary>
 	const int kStarterPackCampaignID = 998;
@@ -24,14 +24,13 @@ public class RYUIScreenSpecialOfferBundle : RYUserInterface
 	[SerializeField] TextMeshProUGUI m_messageText;
 
 	int m_offerIndex;
-	bool m_isAutoLaunch;
 	bool m_hasOffer;
 	RYSpecialOfferManagerBundle.OFFER_DETAILS m_offer;
 
 	public override void UpdateDetails(object data)
 	{
 		Dictionary<string, object> info = (Dictionary<string, object>)((UserInterfaceCommunicationData)data).mOtherData;
-		m_isAutoLaunch = info.ContainsKey("auto_launch");
+		m_isFromPrePointerCheck = info.ContainsKey("auto_launch");
 		m_offerIndex = Convert.ToInt32(info["offer_index"]);
 		base.UpdateDetails(data);
 	}
@@ -98,15 +97,5 @@ public class RYUIScreenSpecialOfferBundle : RYUserInterface
 	{
 		SetPopUpCloseCallbackData(new UserInterfaceCommunicationData(UI_STATE));
 		base.OnBackButtonClick();
-	}
-
-	public override void OnDialogueExitAnimationCompleted()
-	{
-		base.OnDialogueExitAnimationCompleted();
-		RYUserInterface levelMap = RYUserInterfaceManager.SharedInstance().GetAnyUSerInterfaceInHierarchy(UserInterfaceStates.LevelMap);
-		if (m_isAutoLaunch && levelMap != null)
-		{
-			levelMap.GetComponent<RYLevelMapScreen>().PrePointerChecks();
-		}
 	}
 }

@@ -23,8 +23,8 @@ public class SpecialEventTests
 		return Engine.LiveObjects.Single(g => g.name == "EventLevel_" + n).GetComponent<RYSpecialEventLevelCell>().IS_UNLOCKED;
 	}
 
-	[Fact]
-	public void EventOpensAtItsLevelSpendsItsEnergyAndItsLevelsOpenInTurn()
+	/// <summary>From a fresh profile with the levels before the event's won to the map with the event started.</summary>
+	static void ToEventStarted()
 	{
 		GameRun.ToLevelMap();
 		GameRun.SaveLevelsWon(RYConfigManager.SharedInstance().getSpecialEventButtonOnLevel() - 1);
@@ -35,7 +35,12 @@ public class SpecialEventTests
 		Engine.RunSeconds(3);
 		Assert.True(Program.Tap("OnOKButtonClick"));
 		Engine.RunSeconds(3);
+	}
 
+	[Fact]
+	public void EventOpensAtItsLevelSpendsItsEnergyAndItsLevelsOpenInTurn()
+	{
+		ToEventStarted();
 		Assert.True(Program.Tap("mSpecialEventButton"));
 		Engine.RunSeconds(9);
 		Assert.Equal(UserInterfaceStates.TeamSelectionWithGoal, Screen);
@@ -69,6 +74,32 @@ public class SpecialEventTests
 		Engine.RunSeconds(3);
 		Assert.Equal(1, RYSpecialEventManager.SharedInstance().SELECTED_STAGE_INDEX);
 		Assert.True(Unlocked(1));
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void WithAnEventLifeSpentTheEventsLivesButtonOpensItsLivesScreenWhichRefillsThemForGold()
+	{
+		ToEventStarted();
+		Assert.True(Program.Tap("mSpecialEventButton"));
+		Engine.RunSeconds(9);
+		Assert.True(Program.Tap("OnBackButtonClick"));
+		Engine.RunSeconds(3);
+		GameEventManager.Instance.OnSpecialEventReduceEnergySuccess();
+		Assert.True(Program.Tap("OnClickHealthButton"));
+		Engine.RunSeconds(2);
+		Assert.Equal(UserInterfaceStates.SpecialEventGetMoreLivesPopUp, Screen);
+		Transform lives = RYUserInterfaceManager.SharedInstance().CURRENT_UI.transform;
+		Assert.Equal("4", lives.Find("m_livesText").GetComponent<TMPro.TMP_Text>().text);
+		Assert.Matches(@"^29:\d\d$", lives.Find("m_timerText").GetComponent<TMPro.TMP_Text>().text);
+
+		long gold = RYUserConfigManager.SharedInstance().GetUserBalance(CurrencyType.eGoldBars);
+		Assert.True(Program.Tap("OnClickRefillButton"));
+		Engine.RunSeconds(2);
+		Assert.True(RYSpecialEventEnergyController.SharedInstance().IS_ENERGY_FULL);
+		Assert.Equal(gold - RYConfigManager.SharedInstance().NoMoreLivesCost(), RYUserConfigManager.SharedInstance().GetUserBalance(CurrencyType.eGoldBars));
+		Assert.Equal(UserInterfaceStates.SpecialEventScreen, Screen);
+		Assert.Equal("5", GameRun.Text("m_lifeCount"));
 		Assert.Empty(Engine.Exceptions);
 	}
 }
