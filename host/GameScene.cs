@@ -105,7 +105,8 @@ public static class GameScene
 		PrefabAt("LevelMapModels/Highlight", null);
 		PrefabAt("LevelMapModels/PicPrefeb", null, typeof(RYLeveMapFBPic), typeof(BoxCollider2D));
 		PrefabAt("LevelMapModels/MedalParent", null, typeof(RYLevelMapMedals));
-		PrefabAt("LevelMapModels/GiftBox", null, typeof(RYGiftController), typeof(BoxCollider2D));
+		// The gift box takes presses on itself, above its level's centre, which stays the level's.
+		PrefabAt("LevelMapModels/GiftBox", g => g.GetComponent<BoxCollider2D>().size = new Vector2(1f, 0.5f), typeof(RYGiftController), typeof(BoxCollider2D));
 		PrefabAt("LevelMapModels/EndClouds", null);
 		PrefabAt("LevelMapModels/PayGatePrefab", null);
 		PrefabAt("GridItems/pIngredientBottle", null, typeof(RYIngredientBottle));
