@@ -11,6 +11,7 @@ public class RYChunkController : MonoBehaviour
 	[SerializeField] TextMeshProUGUI[] m_levelTexts;
 	[SerializeField] Transform m_parentCanvas;
 	Vector3[] m_baseScales;
+	RYLevelController m_currentLevelCell;
 
 	public void SetChunkData(int chunkIndex, int lastUnlockLevel, int levelsInChunk, Sprite unlockSprite)
 	{
@@ -18,6 +19,10 @@ public class RYChunkController : MonoBehaviour
 		{
 			int levelNo = chunkIndex * levelsInChunk + i + 1;
 			m_levelCells[i].SetLevelData(levelNo, levelNo <= lastUnlockLevel ? unlockSprite : null, levelNo == lastUnlockLevel, lastUnlockLevel, m_levelTexts[i], m_parentCanvas);
+			if (levelNo == lastUnlockLevel)
+			{
+				m_currentLevelCell = m_levelCells[i];
+			}
 		}
 	}
 
@@ -49,6 +54,13 @@ public class RYChunkController : MonoBehaviour
 		{
 			float distance = Mathf.Abs(m_levelCells[i].transform.position.z - camZpos);
 			m_levelCells[i].transform.localScale = m_baseScales[i] * (1f + 0.01f * distance);
+		}
+		// The current level's glow takes its cell's size. Its cell is in view while 1 to 20 units ahead of the camera, as
+		// for the timed gift; out of view, the player's picture waits at the camera's corner.
+		if (m_currentLevelCell != null)
+		{
+			float ahead = m_currentLevelCell.transform.position.z - camZpos;
+			RYChunkManager.SharedInstance().SetGlowSize(m_currentLevelCell.transform.localScale, ahead <= 1f || ahead >= 20f);
 		}
 	}
 }

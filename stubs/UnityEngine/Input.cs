@@ -44,7 +44,8 @@ namespace UnityEngine
 			s_keysUp.Clear(); s_keysUp.UnionWith(s_keysDown); s_keysDown.Clear();
 		}
 
-		// The OnMouse* messages go to the front-most enabled collider under the mouse, as the main camera sees it.
+		// The OnMouse* messages go to the front-most enabled collider under the mouse, as the main camera sees it. A camera
+		// sees only what is in front of it: a collider behind an active camera (the level map's, moved past it) is skipped.
 		internal static void MouseMessages()
 		{
 			Camera cam = Camera.main;
@@ -52,7 +53,9 @@ namespace UnityEngine
 			if (cam != null)
 			{
 				Vector2 w = cam.ScreenToWorldPoint(s_mouse);
-				hit = Object.FindObjectsOfType<BoxCollider2D>().Where(c => c.enabled && c.OverlapPoint(w)).OrderBy(c => c.transform.position.z).FirstOrDefault();
+				Camera[] cameras = Object.FindObjectsOfType<Camera>().Where(k => k.enabled).ToArray();
+				hit = Object.FindObjectsOfType<BoxCollider2D>().Where(c => c.enabled && c.OverlapPoint(w) && cameras.All(k => k.transform.InverseTransformPoint(c.transform.position).z >= 0))
+					.OrderBy(c => c.transform.position.z).FirstOrDefault();
 			}
 			if (s_over != hit)
 			{
