@@ -17,7 +17,8 @@ public class LevelEndTests
 		Assert.Equal(UserInterfaceStates.LevelFail, RYUserInterfaceManager.SharedInstance().CURRENT_UI.UI_STATE);
 		Assert.DoesNotMatch(GameRun.RawKey, Program.Show());
 		Program.Tap("OnCloseButtonClick");
-		Engine.RunSeconds(5);
+		// Until a level is won, the map flies back to level 1 from the later worlds, as on the first launch.
+		Engine.RunSeconds(8);
 		Assert.Equal(UserInterfaceStates.LevelMap, RYUserInterfaceManager.SharedInstance().CURRENT_UI.UI_STATE);
 
 		GameRun.TapLevel(1);

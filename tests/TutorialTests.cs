@@ -51,8 +51,8 @@ public class TutorialTests
 		Assert.Empty(Engine.Exceptions);
 		Engine.Quit();
 
-		// A new run of the program on the same profile: level 1 played again shows no tutorial.
-		string output = GameRun.RunProgram("wait 5", "press 194 384", "wait 10", "show", "quit");
+		// A new run of the program on the same profile: level 1, the map dragged back to it, played again shows no tutorial.
+		string output = GameRun.RunProgram("wait 5", "drag 540 200 540 1800", "press 194 384", "wait 10", "show", "quit");
 		Assert.Contains("r0:", output);
 		Assert.DoesNotContain("mTutorials", output);
 		Assert.DoesNotContain("exception:", output);
