@@ -101,6 +101,26 @@ public static class GameRun
 		TapLevel(n);
 	}
 
+	/// <summary>Level n's board, from the map of a new run after the levels before it were won, through its Play button.</summary>
+	public static void OpenAfterWins(int n)
+	{
+		ToLevelMap();
+		SaveLevelsWon(n - 1);
+		Relaunch();
+		Engine.RunSeconds(10);
+		if (n >= 7)
+		{
+			// From level 7 on the map first offers the sign-in, from level 10 it tells of the special event too.
+			Program.Tap("OnCloseButtonClick");
+			Engine.RunSeconds(3);
+			Program.Tap("mCloseButton");
+			Engine.RunSeconds(3);
+		}
+		TapLevel(n);
+		Program.Tap("OnRustUpButton");
+		Engine.RunSeconds(10);
+	}
+
 	/// <summary>Plays the open level through the pointer until it is won (longest chains of the goal's ingredients first,
 	/// fruits when none are named), then runs until the level-end effect is over.</summary>
 	public static void PlayToWin(params IngredientsType[] goals)
