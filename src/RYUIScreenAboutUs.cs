@@ -13,7 +13,7 @@ public class RYUIScreenAboutUs : RYUserInterface
 	public override void UpdateDetails(object data)
 	{
 		m_titleText.text = RYLocalizationManager.SharedInstance().getLocalizedString("about_us");
-		m_descText.text = string.Format(RYLocalizationManager.SharedInstance().getLocalizedString("about_us_desc"), Application.version);
+		m_descText.text = string.Format(RYLocalizationManager.SharedInstance().getLocalizedString("about_us_desc"), Almevia.RYConstants.kProductName, Application.version);
 		base.UpdateDetails(data);
 	}
 
