@@ -95,11 +95,7 @@ public class BlockerTests
 			// Its slot is the third on the goal panel (after the recipes' and one other goal's).
 			while (goal.COUNT > 0 && player.REMAINING_MOVES > 0)
 			{
-				List<(int r, int c)> chain = null;
-				for (int length = 7; chain == null && length >= 3; length--)
-					for (int t = 1; chain == null && t <= 5; t++)
-						chain = GameRun.FindChain(t, length);
-				GameRun.Drag(chain);
+				GameRun.Drag(GameRun.LongestChain(1, 2, 3, 4, 5));
 				Assert.Equal(goal.COUNT.ToString(), GameRun.Text("textObjective_Count_2"));
 			}
 			Assert.Equal(0, goal.COUNT);

@@ -89,11 +89,7 @@ public class BoardTests
 					Assert.Empty(Engine.Exceptions);
 					return;
 				}
-			List<(int r, int c)> chain = null;
-			for (int length = 7; chain == null && length >= 3; length--)
-				for (int type = 2; chain == null && type <= 4; type++)
-					chain = GameRun.FindChain(type, length);
-			GameRun.Drag(chain);
+			GameRun.Drag(GameRun.LongestChain(2, 3, 4));
 		}
 		Assert.Fail("no chef booster came onto the board");
 	}

@@ -128,15 +128,22 @@ public static class GameRun
 		RYGamePlayer player = RYGamePlayer.SharedInstance();
 		while (!player.LEVEL_COMPLETE_SHOWN && player.REMAINING_MOVES > 0)
 		{
-			List<(int r, int c)> chain = null;
-			for (int length = 7; chain == null && length >= 3; length--)
-				foreach (IngredientsType goal in goals.Length > 0 ? goals : new[] { IngredientsType.eFruits })
-					chain ??= FindChain((int)goal, length);
+			List<(int r, int c)> chain = LongestChain((goals.Length > 0 ? goals : new[] { IngredientsType.eFruits }).Select(g => (int)g).ToArray());
 			for (int type = 1; chain == null && type <= 5; type++)
 				chain = FindChain(type, 3);
 			Drag(chain);
 		}
 		Engine.RunSeconds(40);
+	}
+
+	/// <summary>The longest chain (7 cells down to 3) of the ingredient types, the first type first at each length; null when none.</summary>
+	public static List<(int r, int c)> LongestChain(params int[] types)
+	{
+		List<(int r, int c)> chain = null;
+		for (int length = 7; chain == null && length >= 3; length--)
+			foreach (int type in types)
+				chain ??= FindChain(type, length);
+		return chain;
 	}
 
 	/// <summary>Plays the open level through the pointer until its moves run out: chains of anything but fruits leave the
