@@ -1093,6 +1093,7 @@ public class RYChunkManager : MonoBehaviour {
 			RYEnvtCamController.SharedInstance().setEnvtCamPossition(envtPos);
 			RYEnvtCamController.SharedInstance().MoveEnvtCamInLevelMap(camPos, inTime, true);
 			setCamMoveData(camPos, inTime);
+			Invoke("removeExtraChunk", inTime);
 		}
 		else
 		{

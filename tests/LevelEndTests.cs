@@ -17,9 +17,10 @@ public class LevelEndTests
 		Assert.Equal(UserInterfaceStates.LevelFail, RYUserInterfaceManager.SharedInstance().CURRENT_UI.UI_STATE);
 		Assert.DoesNotMatch(GameRun.RawKey, Program.Show());
 		Program.Tap("OnCloseButtonClick");
-		// Until a level is won, the map flies back to level 1 from the later worlds, as on the first launch.
-		Engine.RunSeconds(8);
+		// The first launch's flight back to level 1 is not played again: the map opens on level 1.
+		Engine.RunSeconds(2);
 		Assert.Equal(UserInterfaceStates.LevelMap, RYUserInterfaceManager.SharedInstance().CURRENT_UI.UI_STATE);
+		Assert.False(RYEnvtCamController.SharedInstance().IsMoveInLevelMap());
 
 		GameRun.TapLevel(1);
 		GameRun.PlayToWin();
