@@ -129,6 +129,8 @@ public class RYChefDescriptionScreen : RYUserInterface
 
 	public void FinishChefMove(bool isBypass)
 	{
+		// The upgrade view is on before it is filled: a locked upgrade starts its auto-close coroutine there.
+		mChefUpgradeUI.gameObject.SetActive(!isBypass);
 		mChefUpgradeUI.InitializeScreen(m_selectedChefId, m_selectedIngredient, isBypass);
 	}
 
