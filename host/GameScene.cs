@@ -428,6 +428,45 @@ public static class GameScene
 		((Button)Add(dialogue, typeof(Button))).onClick.AddListener(tutorials.OnClickTutorialPrompt);
 	}
 
+	/// <summary>The shared dialogue's buttons, each in its own panel under the panel's main object: its close (OnCloseButtonClick
+	/// takes an argument, so it is linked here); its Continue (m_continueButton), or else an OK button that holds its OK text,
+	/// for OnOKButtonClick, as is the collect button of a Continue panel's reward; the quit panel's OK text (Play on) is on its
+	/// close, beside End game (OnEndGameClick); the no-network panel's Retry is OnNetworkRetryClicked.</summary>
+	static void DialogueButtons(RYSimpleDialogue dialogue)
+	{
+		Func<object, string, object> part = (o, name) => o?.GetType().GetField(name)?.GetValue(o);
+		Action<object, string, Component, UnityEngine.Events.UnityAction> textButton = (group, handler, text, action) =>
+		{
+			if (text == null)
+				return;
+			Button button = Child((GameObject)part(group, "mMainObject"), handler, typeof(RectTransform), typeof(Image), typeof(Button)).GetComponent<Button>();
+			button.onClick.AddListener(action);
+			text.transform.SetParent(button.transform, false);
+		};
+		foreach (object panel in dialogue.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+			.Select(f => f.GetValue(dialogue)).Where(v => part(v, "mMainObject") != null && v.GetType().IsNested))
+		{
+			Button close = (Button)part(panel, "mCloseButton"), next = (Button)part(panel, "m_continueButton");
+			close?.onClick.AddListener(() => dialogue.OnCloseButtonClick(false));
+			Component ok = (Component)part(panel, "mOkButtonText");
+			if (next != null)
+			{
+				next.onClick.AddListener(dialogue.OnOKButtonClick);
+				ok.transform.SetParent(next.transform, false);
+				object rewards = part(panel, "mRewardsDeatils");
+				textButton(rewards, "OnOKButtonClick", (Component)part(rewards, "mRewardTextinGreen"), dialogue.OnOKButtonClick);
+			}
+			else if (part(panel, "mEndGameText") is Component endGame)
+			{
+				ok.transform.SetParent(close.transform, false);
+				textButton(panel, "OnEndGameClick", endGame, dialogue.OnEndGameClick);
+			}
+			else
+				textButton(panel, "OnOKButtonClick", ok, dialogue.OnOKButtonClick);
+			textButton(panel, "OnNetworkRetryClicked", (Component)part(panel, "mRetry"), dialogue.OnNetworkRetryClicked);
+		}
+	}
+
 	/// <summary>The UI root with its screens; returns the game play screen.</summary>
 	static RYGamePlayScreen BuildUserInterface()
 	{
@@ -441,11 +480,7 @@ public static class GameScene
 		Set(manager, "mStartUserInterface", UserInterfaceStates.LevelMap);
 		Wire(manager, go, 0);
 		RYSimpleDialogue dialogue = manager.mSimpleDialogue;
-		HandlerButtons(dialogue, dialogue.gameObject);
-		// Each kind of dialogue's close button closes the dialogue (OnCloseButtonClick takes an argument, so it is linked here).
-		foreach (object kind in dialogue.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public)
-			.Select(f => f.GetValue(dialogue)).Where(v => v != null && v.GetType().IsNested && v.GetType().GetField("mCloseButton") != null))
-			((Button)kind.GetType().GetField("mCloseButton").GetValue(kind)).onClick.AddListener(() => dialogue.OnCloseButtonClick(false));
+		DialogueButtons(dialogue);
 		// The slide-in panel's object runs its slide (RYSimpleDialogue takes it with GetComponent).
 		object slideDialogue = Field(dialogue, "SlideDialogue").GetValue(dialogue);
 		GameObject slide = (GameObject)Field(slideDialogue, "mMainObject").GetValue(slideDialogue);

@@ -19,7 +19,7 @@ public class LevelMapGiftTests
 		Engine.Quit();
 		GameRun.Relaunch();
 		Engine.RunSeconds(8);
-		Program.Tap("OnOKButtonClick");
+		Program.Tap("m_continueButton");
 		Engine.RunSeconds(2);
 		Assert.True(GiftOnLevel3());
 		RYUserConfigManager config = RYUserConfigManager.SharedInstance();

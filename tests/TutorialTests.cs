@@ -32,7 +32,7 @@ public class TutorialTests
 		// The level map's offers first: the daily sign-in offer, the gift boxes' explanation, level 6's gift box.
 		Assert.True(Program.Tap("OnBackButtonClick"));
 		Engine.RunSeconds(3);
-		Assert.True(Program.Tap("OnOKButtonClick"));
+		Assert.True(Program.Tap("m_continueButton"));
 		Engine.RunSeconds(2);
 		GameRun.TapLevel(6);
 		Assert.True(Program.Tap("OnClickClaim"));
