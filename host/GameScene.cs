@@ -43,6 +43,7 @@ public static class GameScene
 		(UserInterfaceStates.NewWorldUnlocked, typeof(RYNewWorldUnlockScreen), true, false),
 		(UserInterfaceStates.NewGameAlertScreen, typeof(RYUIScreenNewGameAlert), false, false),
 		(UserInterfaceStates.SpecialEventScreen, typeof(RYUIScreenSpecialEvent), true, false),
+		(UserInterfaceStates.NextStageIndicatorDialog, typeof(RYUIScreenNextStageIndicator), false, false),
 		(UserInterfaceStates.ChefDescriptionScreen, typeof(RYChefDescriptionScreen), false, false),
 		(UserInterfaceStates.NewChefOpenScreen, typeof(RYChefDescriptionScreen), false, false),
 		(UserInterfaceStates.Settings, typeof(RYUIScreenSettings), false, false),

@@ -38,7 +38,7 @@ public class SpecialEventTests
 	}
 
 	[Fact]
-	public void EventOpensAtItsLevelSpendsItsEnergyAndItsLevelsOpenInTurn()
+	public void EventOpensAtItsLevelSpendsItsEnergyAndItsLevelsAndStagesOpenInTurn()
 	{
 		ToEventStarted();
 		Assert.True(Program.Tap("mSpecialEventButton"));
@@ -62,18 +62,23 @@ public class SpecialEventTests
 		GameRun.PlayToWin(IngredientsType.eMeat, IngredientsType.eVeggies);
 		Assert.Equal(2, RYUserConfigManager.SharedInstance().SpecialEventLevelProgress.Count);
 
-		// The finished stage's reward opens on the event's screen; claimed, it is credited and the next stage opens.
+		// The finished stage's reward opens on the event's screen; claimed, it is credited and the next stage's indicator
+		// opens; once that is closed, the event's first level is the next stage's first, on the same visit.
 		Assert.Equal(UserInterfaceStates.RewardOpenLevelMapScreen, Screen);
 		long gold = RYUserConfigManager.SharedInstance().GetUserBalance(CurrencyType.eGoldBars);
 		Assert.True(Program.Tap("OnClickClaim"));
 		Engine.RunSeconds(3);
 		Assert.Equal(gold + 50, RYUserConfigManager.SharedInstance().GetUserBalance(CurrencyType.eGoldBars));
-		Assert.True(Program.Tap("OnClickLevelMapBtn"));
-		Engine.RunSeconds(5);
-		Assert.True(Program.Tap("mSpecialEventButton"));
+		Assert.Equal(UserInterfaceStates.NextStageIndicatorDialog, Screen);
+		Assert.True(Program.Tap("OnCloseButtonClick"));
 		Engine.RunSeconds(3);
 		Assert.Equal(1, RYSpecialEventManager.SharedInstance().SELECTED_STAGE_INDEX);
 		Assert.True(Unlocked(1));
+		Assert.True(Program.Tap("EventLevel_1"));
+		Engine.RunSeconds(3);
+		Assert.True(Program.Tap("OnRustUpButton"));
+		Engine.RunSeconds(10);
+		Assert.Equal(10003, RYGamePlayer.SharedInstance().CURRENT_LEVEL);
 		Assert.Empty(Engine.Exceptions);
 	}
 
