@@ -46,6 +46,7 @@ public static class GameScene
 		(UserInterfaceStates.NextStageIndicatorDialog, typeof(RYUIScreenNextStageIndicator), false, false),
 		(UserInterfaceStates.ChefDescriptionScreen, typeof(RYChefDescriptionScreen), false, false),
 		(UserInterfaceStates.NewChefOpenScreen, typeof(RYChefDescriptionScreen), false, false),
+		(UserInterfaceStates.AutoChefUpgrade, typeof(RYChefDescriptionScreen), false, false),
 		(UserInterfaceStates.Settings, typeof(RYUIScreenSettings), false, false),
 		(UserInterfaceStates.Language, typeof(RYUIScreenLanguage), false, false),
 		(UserInterfaceStates.AboutUsScreen, typeof(RYUIScreenAboutUs), false, false),

@@ -32,6 +32,7 @@ public class RYChefDescriptionScreen : RYUserInterface
 	bool m_fromTeamSelectionInGame = false;
 	bool m_refreshRings = false;
 	int m_selectedChefId = -1;
+	int m_autoUpgradeChefId = -1;
 	IngredientsType m_selectedIngredient = IngredientsType.eNone;
 
 	public bool CAN_ALLOW_RING_CLICK { get { return m_canAllowRingClick; } }
@@ -51,7 +52,8 @@ public class RYChefDescriptionScreen : RYUserInterface
 	{
 		UserInterfaceCommunicationData comm = data as UserInterfaceCommunicationData;
 		Almevia.UserInterface.UserInterfaceStates source = comm != null ? comm.mSourceState : Almevia.UserInterface.UserInterfaceStates.NoState;
-		m_fromAutoUpgrade = source == Almevia.UserInterface.UserInterfaceStates.AutoChefUpgrade;
+		m_fromAutoUpgrade = UI_STATE == Almevia.UserInterface.UserInterfaceStates.AutoChefUpgrade;
+		m_autoUpgradeChefId = m_fromAutoUpgrade ? Convert.ToInt32(comm.mOtherData) : -1;
 		m_fromTeamSelectionInGame = source == Almevia.UserInterface.UserInterfaceStates.TeamSelectionInGameplay;
 		base.UpdateDetails(data);
 	}
@@ -63,7 +65,36 @@ public class RYChefDescriptionScreen : RYUserInterface
 	{
 		ShowRings();
 		FillRings();
+		if (m_fromAutoUpgrade)
+		{
+			StartCoroutine(OpenAutoUpgradeChef(m_autoUpgradeChefId));
+		}
 		base.OnDialogueEntryAnimationStarted();
+	}
+
+	/// <summary>
+	/// Opened by the auto upgrade, the screen goes straight to the given chef's upgrade: its ring is tapped once its chef is loaded.
+	/// </summary>
+	IEnumerator OpenAutoUpgradeChef(int chefId)
+	{
+		RYRingController ring = m_rings[RYChefDetailManager.SharedInstance().GetAllChefIds().IndexOf(chefId)];
+		while (m_selectedChefId != chefId)
+		{
+			yield return null;
+			ring.OnClickedChefSelectButton();
+		}
+	}
+
+	/// <summary>
+	/// Opened by the auto upgrade after a failed level, its close leads on to the level-fail screen.
+	/// </summary>
+	public override void OnDialogueExitAnimationCompleted()
+	{
+		base.OnDialogueExitAnimationCompleted();
+		if (m_fromAutoUpgrade)
+		{
+			RYUserInterfaceManager.SharedInstance().DisplayUserInterface(Almevia.UserInterface.UserInterfaceStates.LevelFail, new UserInterfaceCommunicationData(UI_STATE));
+		}
 	}
 
 	void FillRings()

@@ -101,11 +101,13 @@ public static class GameRun
 		TapLevel(n);
 	}
 
-	/// <summary>Level n's board, from the map of a new run after the levels before it were won, through its Play button.</summary>
-	public static void OpenAfterWins(int n)
+	/// <summary>Level n's board, from the map of a new run after the levels before it were won (and the profile or config set
+	/// up by setUp), through its Play button.</summary>
+	public static void OpenAfterWins(int n, Action setUp = null)
 	{
 		ToLevelMap();
 		SaveLevelsWon(n - 1);
+		setUp?.Invoke();
 		Relaunch();
 		Engine.RunSeconds(10);
 		if (n >= 7)

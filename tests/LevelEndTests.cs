@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Almevia;
 using Almevia.UserInterface;
 using UnityEngine;
@@ -27,6 +28,37 @@ public class LevelEndTests
 		Assert.Equal(UserInterfaceStates.LevelMap, RYUserInterfaceManager.SharedInstance().CURRENT_UI.UI_STATE);
 		Assert.True(config.GetUserBalance(CurrencyType.eStars) > stars + RYGridConfigManger.Instance().getRewardCountForLevel(1, CurrencyType.eStars));
 		Assert.Equal(gold + RYGridConfigManger.Instance().getRewardCountForLevel(1, CurrencyType.eGoldBars), config.GetUserBalance(CurrencyType.eGoldBars));
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void ADishFailedOnTheReminderAttemptOpensTheUpgradeOfTheChefBehindAndThenTheLevelFailScreen()
+	{
+		GameRun.OpenAfterWins(7, () =>
+		{
+			// Three failures before, so this one is the reminder attempt; level 7's dish cannot be cooked and is its only goal.
+			for (int i = 0; i < 3; i++)
+				RYUserConfigManager.SharedInstance().updateFailedAttemptsCountForLevel(7, false, PlayerCategoryType.Normal);
+			Dictionary<string, object> level = (Dictionary<string, object>)RYConfigManager.SharedInstance().GetLevelDetailFileForLevel(7)["level_7"];
+			level["target_hitpoints"] = 99999999L;
+			Dictionary<string, object> goals = (Dictionary<string, object>)level["target_goals"];
+			goals["target_ingredient"] = new List<object>();
+			goals["target_collectibles"] = new List<object>();
+		});
+		GameRun.PlayOutOfMoves();
+		Program.Tap("OnBackButtonClick");
+		Engine.RunSeconds(8);
+		RYChefDescriptionScreen chefs = RYUserInterfaceManager.SharedInstance().CURRENT_UI as RYChefDescriptionScreen;
+		Assert.Equal(UserInterfaceStates.AutoChefUpgrade, chefs.UI_STATE);
+		Assert.Equal((ChefType)RYChefDetailManager.SharedInstance().GetChefForAutoUpgradeForLevelHitPoint(7), chefs.mChefUpgradeUI.GetChefForTut().CHEF_Type);
+		// No way back to the other chefs.
+		Program.Tap("m_backButton");
+		Engine.RunSeconds(2);
+		Assert.True(chefs.mChefUpgradeUI.gameObject.activeSelf);
+
+		Program.Tap("OnCloseButtonClick");
+		Engine.RunSeconds(3);
+		Assert.Equal(UserInterfaceStates.LevelFail, RYUserInterfaceManager.SharedInstance().CURRENT_UI.UI_STATE);
 		Assert.Empty(Engine.Exceptions);
 	}
 }
