@@ -28,7 +28,6 @@ public class RYChefDescriptionScreen : RYUserInterface
 
 	bool m_canAllowRingClick = true;
 	bool m_screenMoveFinished = false;
-	bool m_fromAutoUpgrade = false;
 	bool m_fromTeamSelectionInGame = false;
 	bool m_refreshRings = false;
 	int m_selectedChefId = -1;
@@ -36,7 +35,7 @@ public class RYChefDescriptionScreen : RYUserInterface
 	IngredientsType m_selectedIngredient = IngredientsType.eNone;
 
 	public bool CAN_ALLOW_RING_CLICK { get { return m_canAllowRingClick; } }
-	public bool FROM_AUTO_UPGRADE { get { return m_fromAutoUpgrade; } }
+	public bool FROM_AUTO_UPGRADE { get { return UI_STATE == Almevia.UserInterface.UserInterfaceStates.AutoChefUpgrade; } }
 	public bool FROM_TEAMSELECTION_INGAME { get { return m_fromTeamSelectionInGame; } }
 
 	public bool CARD_TUTORIAL_EXECUTING
@@ -52,8 +51,7 @@ public class RYChefDescriptionScreen : RYUserInterface
 	{
 		UserInterfaceCommunicationData comm = data as UserInterfaceCommunicationData;
 		Almevia.UserInterface.UserInterfaceStates source = comm != null ? comm.mSourceState : Almevia.UserInterface.UserInterfaceStates.NoState;
-		m_fromAutoUpgrade = UI_STATE == Almevia.UserInterface.UserInterfaceStates.AutoChefUpgrade;
-		m_autoUpgradeChefId = m_fromAutoUpgrade ? Convert.ToInt32(comm.mOtherData) : -1;
+		m_autoUpgradeChefId = FROM_AUTO_UPGRADE ? Convert.ToInt32(comm.mOtherData) : -1;
 		m_fromTeamSelectionInGame = source == Almevia.UserInterface.UserInterfaceStates.TeamSelectionInGameplay;
 		base.UpdateDetails(data);
 	}
@@ -65,7 +63,7 @@ public class RYChefDescriptionScreen : RYUserInterface
 	{
 		ShowRings();
 		FillRings();
-		if (m_fromAutoUpgrade)
+		if (FROM_AUTO_UPGRADE)
 		{
 			StartCoroutine(OpenAutoUpgradeChef(m_autoUpgradeChefId));
 		}
@@ -91,7 +89,7 @@ public class RYChefDescriptionScreen : RYUserInterface
 	public override void OnDialogueExitAnimationCompleted()
 	{
 		base.OnDialogueExitAnimationCompleted();
-		if (m_fromAutoUpgrade)
+		if (FROM_AUTO_UPGRADE)
 		{
 			RYUserInterfaceManager.SharedInstance().DisplayUserInterface(Almevia.UserInterface.UserInterfaceStates.LevelFail, new UserInterfaceCommunicationData(UI_STATE));
 		}
@@ -229,7 +227,7 @@ public class RYChefDescriptionScreen : RYUserInterface
 	/// </summary>
 	public void CheckForPaygateAutoClose()
 	{
-		if (m_fromAutoUpgrade)
+		if (FROM_AUTO_UPGRADE)
 		{
 			StartCoroutine(AutoCloseRequestFromTeamSelcnInGame());
 		}
