@@ -693,9 +693,9 @@ public class RYAnalyticsEventManager : MonoBehaviour {
 		if (inType == Almevia.CurrencyType.eGoldBars)
 		{
 			productType="GoldBar";
-			totalGemNeed= PlayerPrefs.GetFloat("Analytics_StarsTotalPrice",0);
+			totalGemNeed= PlayerPrefs.GetFloat("Analytics_GoldTotalPrice",0);
 			totalGemNeed+=price;
-			PlayerPrefs.SetFloat("Analytics_StarsTotalPrice",totalGemNeed);
+			PlayerPrefs.SetFloat("Analytics_GoldTotalPrice",totalGemNeed);
 			GoldSourceByLevel(itemCreditCount, "IAP");
 		}
 		else if (inType == Almevia.CurrencyType.eStars)

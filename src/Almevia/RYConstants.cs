@@ -571,7 +571,7 @@ namespace Almevia
         public const string kAnalytics_PlayerIAPType = "Analytics_PlayerIAPType";
 		
 		public const string kAnalytics_StarsTotalPrice = "Analytics_StarsTotalPrice";
-		public const string kAnalytics_GoldTotalPrice = "Analytics_StarsTotalPrice";
+		public const string kAnalytics_GoldTotalPrice = "Analytics_GoldTotalPrice";
 		public const string kAnalytics_OfferPackPrice = "Analytics_OfferPackPrice";
 
         public const string kAdsUserOpenGameDate = "Ads_UserOpenGameDate";
