@@ -94,8 +94,9 @@ public class RYAdsDisplayPopUp : RYUserInterface
 			AdImageLoaded ();
 		}
 		sponsered.text = RYLocalizationManager.SharedInstance ().getLocalizedString ("sponsered");
-		// Re-enables the button hidden above, so it is visible once entry finishes.
-		OnclickShowAd ();
+		// Re-enables the button hidden above when an ad is held, so it is visible once entry finishes.
+		if (nativeAd != null)
+			OnclickShowAd ();
 		m_nativeAdsLoadandCache.ChangeImpressionData (callToActionButton);
 		base.OnDialogueEntryAnimationStarted();
 	}
