@@ -375,7 +375,7 @@ public class RYAdsIronSourceMediationManager : MonoBehaviour {
 
 
     /// <summary>
-    /// The stored time is DateTime.ToBinary as a string, written when an interstitial is shown.
+    /// The stored time is DateTime.ToBinary as a string, written when an ad is shown.
     /// timeDuration is in minutes.
     /// </summary>
     bool CheckTimeGapBetweenAds(AdsDisplayArea adsDisplayArea, int timeDuration)
@@ -394,7 +394,7 @@ public class RYAdsIronSourceMediationManager : MonoBehaviour {
                 else
                 {
                     // This throws if the stored string is not a number. It is written only by
-                    // ShowInterestitialVideoAd.
+                    // ShowRewaredVideoAd.
                     lastAdShownTime = Convert.ToInt64(PlayerPrefs.GetString("Ads_LastShownTime_inSpinWheel"));
                     System.DateTime adTime = System.DateTime.FromBinary(lastAdShownTime);
                     System.DateTime currentTime = System.DateTime.Now;
@@ -494,7 +494,7 @@ public class RYAdsIronSourceMediationManager : MonoBehaviour {
             mGlobalRef = adsController.AddComponent(typeof(RYAdsIronSourceMediationManager)) as RYAdsIronSourceMediationManager;
             
             GameObject iS_Controller = new GameObject ("IronSourceEvents");
-			adsController.transform.SetParent(iS_Controller.transform);
+			iS_Controller.transform.SetParent(adsController.transform);
 			
 			// IronSourceEvents sits on the same GameObject as this manager. Its static events are
 			// what RegisterEvents subscribes to.
@@ -624,21 +624,12 @@ public class RYAdsIronSourceMediationManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// A finished interstitial load also completes any pending request with (true, false). loads
+    /// A finished interstitial load leaves any pending request untouched. loads
     /// are started from loadInterestitialAds and after each load failure, so this can arrive while
     /// a show is pending.
     /// </summary>
     void InterstitialAdReadyEvent () {
         RYUtilities.LogText("I got InterstitialVideoAdRewardedEvent");
-        if (CompletionHandler != null) {
-            RYUtilities.LogText("Send the completion handler true");
-            CompletionHandler (true, false);
-            CompletionHandler = null;
-        }
-        if (AdDisplayOverHandler != null) {
-            AdDisplayOverHandler (true);
-            AdDisplayOverHandler = null;
-        }
     }
 
     void InterstitialAdOpenedEvent () {
@@ -780,7 +771,21 @@ public class RYAdsIronSourceMediationManager : MonoBehaviour {
                 RYSoundManager.SharedInstance().StopAllBGMusic();
             }
             
-            // Unlike interstitials, no view count or last-shown time is stored here.
+            // As with interstitials, the view count and last-shown time are stored here.
+            if (adsDisplayArea == AdsDisplayArea.eSpinWheel)
+            {
+                int viewCount = PlayerPrefs.GetInt("Ads_PerDayViewCount", 0);
+                viewCount++;
+                PlayerPrefs.SetInt("Ads_PerDayViewCount", viewCount);
+                PlayerPrefs.SetString("Ads_LastShownTime_inSpinWheel", System.DateTime.Now.ToBinary().ToString());
+            }
+            else if (adsDisplayArea == AdsDisplayArea.eAskLife)
+            {
+                int viewCount = PlayerPrefs.GetInt("Ads_PerDayViewCountForAskLife", 0);
+                viewCount++;
+                PlayerPrefs.SetInt("Ads_PerDayViewCountForAskLife", viewCount);
+                PlayerPrefs.SetString("Ads_LastShownTime_inAskLife", System.DateTime.Now.ToBinary().ToString());
+            }
             IronSource.Agent.showRewardedVideo(placementName);
         } else {
             RYUtilities.LogText("IronSource.Agent.isRewardedVideoAvailable - False");
