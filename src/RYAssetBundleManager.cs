@@ -711,7 +711,7 @@ public class RYAssetBundleManager : MonoBehaviour {
     }
 	
 	/// <summary>
-	/// These four bundles always use version 1 for the cache. Ids other than the four cases do
+	/// These bundles always use version 1 for the cache. Ids other than the listed cases do
 	/// nothing, and isLoadCompleted is never called for them.
 	/// </summary>
 	public void loadCachedAssetBundle(string url, AlmeviaAssetBundle id, System.Action<bool> isLoadCompleted = null)
@@ -758,6 +758,23 @@ public class RYAssetBundleManager : MonoBehaviour {
             if (mLoadedAsset_300 == null) {
                 DownloadAssetBundleFromURL(url, 1, delegate(  bool  status,AssetBundle bundle) {
                     mLoadedAsset_300 = bundle;
+                    if(isLoadCompleted != null)
+                    {
+                        isLoadCompleted(true);
+                    }
+                },null,false);
+            } else {
+                if(isLoadCompleted != null)
+                {
+                    isLoadCompleted(true);
+                }
+            }
+            
+            break;
+        case AlmeviaAssetBundle.eSpecialEvent:
+            if (mSpecialEventBundle == null) {
+                DownloadAssetBundleFromURL(url, 1, delegate(  bool  status,AssetBundle bundle) {
+                    mSpecialEventBundle = bundle;
                     if(isLoadCompleted != null)
                     {
                         isLoadCompleted(true);
@@ -1376,9 +1393,14 @@ public class RYAssetBundleManager : MonoBehaviour {
                 Dictionary<string,object> tempValuePair = pair.Value as Dictionary<string,object>;
                 if (tempValuePair != null)
                 {
+                    float downloadSize = 0;
+                    object sizeValue;
+                    if (tempValuePair.TryGetValue("size", out sizeValue))
+                    {
+                        downloadSize = (float)System.Convert.ToDouble(sizeValue);
+                    }
                     foreach (KeyValuePair<string,object> valuePair in tempValuePair)
                     {
-                        float downloadSize = 0;
                         if(valuePair.Key.Equals("size"))
                         {
                             downloadSize = (float)System.Convert.ToDouble(valuePair.Value);

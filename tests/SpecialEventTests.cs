@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using Almevia.UserInterface;
 using Almevia;
@@ -106,5 +107,26 @@ public class SpecialEventTests
 		Assert.Equal(UserInterfaceStates.SpecialEventScreen, Screen);
 		Assert.Equal("5", GameRun.Text("m_lifeCount"));
 		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void AnEventWhoseTimeIsOverEndsWithItsThanksWhenTheMapOpens()
+	{
+		try
+		{
+			ToEventStarted();
+			Engine.Quit();
+			// The shipped event lasts a week.
+			GameServer.ClockOffset = TimeSpan.FromDays(8);
+			GameRun.Relaunch();
+			Engine.RunSeconds(25);
+			Assert.Equal("The event is over. Thanks for playing!", GameRun.Text("mInfoDesc"));
+			Assert.False(PlayerPrefs.HasKey("specialEventInfoShownOnce"));
+			Assert.Empty(Engine.Exceptions);
+		}
+		finally
+		{
+			GameServer.ClockOffset = TimeSpan.Zero;
+		}
 	}
 }
