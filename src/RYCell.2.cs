@@ -796,7 +796,7 @@ public partial class RYCell : MonoBehaviour, IRYCell
             // Each affected neighbour's ANIMATION_COMPLETED also checks its own affected lists, so
             // this walks the whole chain of affected cells. The && stops at the first unfinished
             // part.
-            isCompleted = this.isCustomBoosterActionCompleted && this.isAnimationCompleted && this.IsNewBoosterEffectCompleted && leftsideCellsAnimationCompleted() && rightsideCellsAnimationCompleted() && topsideCellsAnimationCompleted() && bottomsideCellsAnimationCompleted() && bomberCellsAnimationCompleted() && crossBlasterCellsAnimationCompleted() && diagonalBlasterCellsAnimationCompleted();
+            isCompleted = this.isCustomBoosterActionCompleted && this.isAnimationCompleted && this.IsNewBoosterEffectCompleted && leftsideCellsAnimationCompleted() && rightsideCellsAnimationCompleted() && topsideCellsAnimationCompleted() && bottomsideCellsAnimationCompleted() && bomberCellsAnimationCompleted() && crossBlasterCellsAnimationCompleted() && diagonalBlasterCellsAnimationCompleted() && broomstickCellAnimationCompleted();
 
             return isCompleted;
         }
