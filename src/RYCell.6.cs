@@ -208,12 +208,12 @@ public partial class RYCell : MonoBehaviour, IRYCell
 			StartCoroutine(waitAndShowCandyCollectEffect());
 			gameObject.transform.DOPath(positions.ToArray(), 5f).SetSpeedBased().SetEase(Ease.Linear).OnComplete(delegate
 			{
-				// This spin loops forever. It stops only when collectedCandy kills it by the id
-				// "rotateCandy".
-				m_cellSpinModel.transform.DOLocalRotate(new Vector3(0f, 0f, 50f), 0.1f).SetRelative().SetLoops(-1, LoopType.Incremental)
+				// This spin loops forever. It stops when the shrink completes.
+				Tween rotateTween = m_cellSpinModel.transform.DOLocalRotate(new Vector3(0f, 0f, 50f), 0.1f).SetRelative().SetLoops(-1, LoopType.Incremental)
 					.SetId("rotateCandy");
 				m_cellSpinModel.transform.DOScale(new Vector3(0f, 0f, 0f), 0.6f).SetId("scaleCandy").OnComplete(delegate
 				{
+					rotateTween.Kill();
 					if (callback != null)
 					{
 						callback(obj: true);
@@ -249,10 +249,9 @@ public partial class RYCell : MonoBehaviour, IRYCell
 		_candyCollectedAchivementProgress++;
 		RYAchievementManager.SharedInstance().AchievementCheckForChocolatesCollect(_candyCollectedAchivementProgress);
 		RYGamePlayer.SharedInstance().CHOCOLATE_COLLECTED = true;
-		// DOTween.Kill by id stops every tween with that id, not just this cell's. That includes
-		// tweens of other candies still in flight.
-		DOTween.Kill("rotateCandy");
-		DOTween.Kill("scaleCandy");
+		// Only the tweens on this cell's model are killed, so other candies still in flight carry on.
+		DOTween.Kill(m_cellSpinModel.transform, "rotateCandy");
+		DOTween.Kill(m_cellSpinModel.transform, "scaleCandy");
 		m_booster = new BoosterData();
 		m_cellSpinModel.transform.localScale = Vector3.one;
 		m_cellSpinModel.transform.rotation = Quaternion.Euler(new Vector3(0f, 0f, 0f));

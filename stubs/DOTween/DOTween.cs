@@ -63,6 +63,21 @@ namespace DG.Tweening
 			return count;
 		}
 
+		// Kills every live tween with both this target and this id.
+		public static int Kill(object target, object id, bool complete = false)
+		{
+			int count = 0;
+			foreach (Tween t in sTweens.ToArray())
+			{
+				if (t.active && !t.inSequence && ReferenceEquals(t.target, target) && id.Equals(t.id))
+				{
+					t.Kill(complete);
+					count++;
+				}
+			}
+			return count;
+		}
+
 		public static Sequence Sequence()
 		{
 			Sequence s = new Sequence();
