@@ -142,7 +142,7 @@ public partial class RYCell : MonoBehaviour, IRYCell
 		// below.
 		if (cellsToChange.CELL_TYPE != CellTypes.eCrab && !RYGamePlayer.SharedInstance().IsCandyTypeIngredient(cellsToChange.m_cellIndex) && !RYGamePlayer.SharedInstance().IsCandyTypeIngredient(cellsToChange.m_cellIndex))
 		{
-			cellsToChange.changeCellTypeTo(det.INGREDIENT_TYPE, cellsToChange.CELL_BLOCKER, cellsToChange.CELL_BOOSTER_RANGE, booster);
+			cellsToChange.changeCellTypeTo(det.INGREDIENT_TYPE, cellsToChange.CELL_BLOCKER, cellsToChange.BLOCKER_STRENGTH, booster);
 		}
 		cellsToChange.updateCellDisplay(true);
 	}
