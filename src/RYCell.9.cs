@@ -427,6 +427,9 @@ public partial class RYCell : MonoBehaviour, IRYCell
 				if (anim == CellAnimations.eChop)
                     m_LargeBlocker.playCellAnimation(anim, loop, timeScale,m_cellIndex, (_tempVal) => {
                         isAnimationCompleted = true;
+                        if (callback != null) {
+                            callback(true);
+                        }
                     }, setUpPose);
                 else
                     isAnimationCompleted = true;
@@ -547,7 +550,9 @@ public partial class RYCell : MonoBehaviour, IRYCell
 							// improved as this call does not contain star related details.
 							changeCellTypeTo(IngredientsType.eNone, IngredientBlockers.eNone, 0);
 							isAnimationCompleted = true;
-							callback(true);
+							if (callback != null) {
+								callback(true);
+							}
 							// Counting and collectible pickup happen only after the animation, so
 							// the goal counter changes when the star visibly leaves.
 							RYGamePlayer.SharedInstance().collectedIngredients(IngredientsType.eStar);
