@@ -446,7 +446,7 @@ public class RYCellDisplayManager : MonoBehaviour {
 	public Sprite getBoosterSprite(IngredientBoosters boost, IngredientsType type, IngredientSet inSet)
 	{
 		Sprite temp = null;
-		 BoosterDetail[] allDetail = getBoosterDetailSprites(boost, type, IngredientSet.eVegetable);
+		 BoosterDetail[] allDetail = getBoosterDetailSprites(boost, type, inSet);
 		for (int i = 0; i < allDetail.Length; i++)
 		{
 			if (allDetail[i].m_boosterType == boost)
