@@ -570,8 +570,9 @@ public class RYChefAnimation : RYSpineAnimationModel
     {
         if (mCallback != null && anim == instatus)
         {
-            mCallback.Invoke(true);
+            Action<bool> callback = mCallback;
             mCallback = null;
+            callback.Invoke(true);
         }
     }
 

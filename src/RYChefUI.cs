@@ -580,8 +580,9 @@ public class RYChefUI : RYSpineAnimationUIModel
 
         if (mCallback != null)
         {
-            mCallback.Invoke(true);
+            Action<bool> callback = mCallback;
             mCallback = null;
+            callback.Invoke(true);
         }
     }
 
