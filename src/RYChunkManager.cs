@@ -184,11 +184,17 @@ public class RYChunkManager : MonoBehaviour {
 		{
 			levelMapScreen.EventProgressLoadingBar(0f);
 			bundleLoadFailedReasion = BundleLoadingFailedReasion.eInternetProblem;
-			// A failed special-event bundle shows no dialogue, and so it does not trigger the
-			// retry above.
+			// A failed special-event bundle shows no dialogue and no retry; loading moves on to the
+			// next bundle.
 			if (currentBundleType.BUNDLE_TYPE != AlmeviaAssetBundleType.eSpecialEventAssetBundle)
 			{
 				displayCheckYourMobileDataorProxy();
+			}
+			else
+			{
+				bundleLoadFailedReasion = BundleLoadingFailedReasion.eNone;
+				BundleIndex++;
+				CheckForAllLink();
 			}
 		}
 	}
@@ -617,6 +623,8 @@ public class RYChunkManager : MonoBehaviour {
                 else
                 {
                     RYUtilities.LogWarning("Recipe skeleton data missing");
+                    bundleLoadFailedReasion = BundleLoadingFailedReasion.eInternetProblem;
+                    displayCheckYourMobileDataorProxy();
                 }
             }, DownloadProgressUpdateForRecipeAssets);
         }
@@ -676,6 +684,8 @@ public class RYChunkManager : MonoBehaviour {
                 else
                 {
                     RYUtilities.LogWarning("asset bundle didnt download");
+                    bundleLoadFailedReasion = BundleLoadingFailedReasion.eInternetProblem;
+                    displayCheckYourMobileDataorProxy();
                 }
             }, DownloadProgressUpdateForBlockersAssets);
         }
@@ -1688,7 +1698,7 @@ public class RYChunkManager : MonoBehaviour {
 					// The tween drives a value from 0 to 2 over half a second. Each step moves the
 					// picture that fraction of the remaining gap toward the camera's picture slot.
 					// PicPosMoved then snaps it exactly into place.
-					DOTween.To(PicPosChange, 0f, 2f, 0.5f).SetEase(Ease.Linear).OnComplete(PicPosMoved);
+					DOTween.To(PicPosChange, 0f, 2f, 0.5f).SetTarget(myProfilePrefeb.transform).SetEase(Ease.Linear).OnComplete(PicPosMoved);
 					myProfilePrefeb.transform.DOScale(new Vector3(0.6f, 0.6f, 0.6f), 0.5f);
 				}
 
