@@ -148,6 +148,7 @@ public class RYColorBombLine : MonoBehaviour
 		// The end starts at the origin so the beam grows outward.
 		m_endPosition = STARTPOS;
 		count = 0;
+		m_reverse = false;
 		stopPlaying = false;
 		m_elpasedTime = 0;
 		m_animationStarted = true;
@@ -212,7 +213,7 @@ public class RYColorBombLine : MonoBehaviour
 			if(stopPlaying)
 			{
 				// Deactivating the object also ends the startAnimation coroutine.
-				this.gameObject.SetActive(false);
+				stopAnimation();
 			}
 		}
 	}
