@@ -162,7 +162,7 @@ public class RYEnvtSystem : MonoBehaviour {
 	/// <summary>
 	/// Queues one bundle download per pattern. The callback passed in runs only when the load for
 	/// the last index finishes; loads for other indices never report. If the bundle is already
-	/// cached nothing is loaded and the callback never runs.
+	/// cached it is loaded from the cache without downloading.
 	/// </summary>
 	void LoadFromResorce(System.Action<bool> inLoaded)
 	{
@@ -171,6 +171,7 @@ public class RYEnvtSystem : MonoBehaviour {
 		for (int i = 0; i < PatternNameList.Count; i++)
 		{
 			var path = $"KitchenSetPrefabs/{PatternNameList[i]}";
+			int index = i;
 			GameObject finalPrefab = null;
 
 			{
@@ -182,13 +183,13 @@ public class RYEnvtSystem : MonoBehaviour {
 					RYAssetBundleManager.SharedInstance().downloadAssetBundles(AlmeviaAssetBundleType.ekitchensetprefabs, 12, currentUrl, null, delegate (bool resp){
 						if (resp) {
 							RYAssetBundleManager.SharedInstance().loadCachedAssetBundleFromStream (currentUrl, AlmeviaAssetBundleType.ekitchensetprefabs, (bool obj) => {
-								finalPrefab = RYAssetBundleManager.SharedInstance().getAssetFromAssetBundle (AlmeviaAssetBundleType.ekitchensetprefabs, PatternNameList [i])as GameObject;
+								finalPrefab = RYAssetBundleManager.SharedInstance().getAssetFromAssetBundle (AlmeviaAssetBundleType.ekitchensetprefabs, PatternNameList [index])as GameObject;
 
-								LoadFromDownloadedAsset (PatternNameList [i], finalPrefab, (bool data) => {
-									// The lambda captures the loop variable i itself rather than a
-									// copy, so its value is whatever i holds when the callback
-									// runs.
-									if(null != inLoaded && i == PatternNameList.Count - 1)
+								LoadFromDownloadedAsset (PatternNameList [index], finalPrefab, (bool data) => {
+									// The lambda captures index, a copy of i made for this
+									// iteration, so it keeps this pattern's position when the
+									// callback runs.
+									if(null != inLoaded && index == PatternNameList.Count - 1)
 									{
 										inLoaded(true);
 									}
@@ -198,6 +199,19 @@ public class RYEnvtSystem : MonoBehaviour {
 
 					},true);
 
+				}
+				else
+				{
+					RYAssetBundleManager.SharedInstance().loadCachedAssetBundleFromStream (currentUrl, AlmeviaAssetBundleType.ekitchensetprefabs, (bool obj) => {
+						finalPrefab = RYAssetBundleManager.SharedInstance().getAssetFromAssetBundle (AlmeviaAssetBundleType.ekitchensetprefabs, PatternNameList [index])as GameObject;
+
+						LoadFromDownloadedAsset (PatternNameList [index], finalPrefab, (bool data) => {
+							if(null != inLoaded && index == PatternNameList.Count - 1)
+							{
+								inLoaded(true);
+							}
+						});
+					}, null);
 				}
 
 			}
