@@ -647,6 +647,8 @@ public class RYFirstSceneManager : MonoBehaviour
         {
             m_LoadingBlocks[i].SetActive(true);
             yield return new WaitForSeconds(Random.Range(0.2f, 0.5f));
+            if (m_shouldLoadGame)
+                yield break;
         }
 
         PlayCutSceneFromResource();
