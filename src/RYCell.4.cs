@@ -99,7 +99,7 @@ public partial class RYCell : MonoBehaviour, IRYCell
                     }
                     else if (shouldForceRecipe == false &&
                             isChefExists == true &&
-                            recipe.mRecipeType != RecipeType.eBasket &&
+                            (recipe == null || recipe.mRecipeType != RecipeType.eBasket) &&
                             controller != null && controller.gameObject.activeSelf == true)
                     {
                         pos = RYGameSceneManager.SharedInstance().mChefController.GetPositionOfCurrentChef().position;

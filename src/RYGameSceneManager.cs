@@ -1344,7 +1344,7 @@ private void CheckForTutorials()
                                     (chef == null) ? false : true;
 
         bool currentBasket = ((chef != null) &&
-            recipe.mRecipeType != RecipeType.eBasket && controller != null && controller.gameObject.activeSelf) ? true : false;
+            (recipe == null || recipe.mRecipeType != RecipeType.eBasket) && controller != null && controller.gameObject.activeSelf) ? true : false;
 
         bool retVal = canmove && currentBasket;
         return (retVal);
