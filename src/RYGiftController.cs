@@ -204,6 +204,7 @@ public class RYGiftController : MonoBehaviour
 	public void DestroyGiftObject()
 	{
         rySpineLevelMapGiftBox = null;
+		DOTween.Kill(transform,false);
 		Destroy(gameObject);
 	}
 
@@ -235,7 +236,7 @@ public class RYGiftController : MonoBehaviour
 			transform.SetParent     (RYEnvtCamController.SharedInstance().gameObject.transform);
 			// PicPosChange moves by a fraction of the gap that is still left, measured each
 			// update, so a moving corner target is still reached. PicPosMoved then snaps exactly.
-			DOTween.To(PicPosChange,0f,1.0f,0.6f).SetEase(Ease.Linear).OnComplete(PicPosMoved);
+			DOTween.To(PicPosChange,0f,1.0f,0.6f).SetTarget(transform).SetEase(Ease.Linear).OnComplete(PicPosMoved);
 
             transform.DOScale(new Vector3(0.6f, 0.6f, 0.6f), 0.6f);
             transform.DOLocalRotateQuaternion(Quaternion.Euler(new Vector3(50.0f, 0.0f, 0.0f)), 0.6f);
