@@ -64,6 +64,9 @@ public class RYGridConfigManger : IDisposable {
             // This must be set before the count lookups. They call updateDetails again whenever
             // m_currentLevel differs from their level, which would recurse without end.
             m_currentLevel = inLevel;
+            // Max attempts is refreshed first, since the grid counts, the cell layout and the
+            // initial distribution all pick final or initial layout against this cached value.
+            mMaxAttemptsForLevelFromConfig = getMaxAttemptsForLevelFromConfig(true);
 
             // The grid counts come before the cell layout, which trims to them.
             mCurrentLevelColumnCount = gridMaxColumnCountFromConfig(m_currentLevel);
@@ -72,10 +75,6 @@ public class RYGridConfigManger : IDisposable {
             // config key by it.
             mCurrentBalancingMethod = getCurrentBalancingMethod();
             getIntialCellLayoutForLevelFromConfig(inLevel);
-            // Max attempts is refreshed before the initial distribution, whose final-layout check
-            // compares against this cached value. The grid counts above run before this line and
-            // see the value cached earlier.
-            mMaxAttemptsForLevelFromConfig = getMaxAttemptsForLevelFromConfig(true);
             mIntialDistributionFromConfigForLevel = getIntialDistributionFromConfigForLevel(true);
 
         }
@@ -3472,9 +3471,9 @@ public class RYGridConfigManger : IDisposable {
             {
                 bool anyValueInSideFirstDimension = false;
                 //Loop through the column data if anyone is matching at a zero index
-                for (int myCount = 0; myCount < columnCount; myCount++)
+                for (int myCount = 0; myCount < rowCount; myCount++)
                 {
-                    if (retVal[myCount, dimension2Pointer] != -1)
+                    if (trimRows[myCount, dimension2Pointer] != -1)
                     {
                         anyValueInSideFirstDimension = true;
                         break;
@@ -3582,9 +3581,9 @@ public class RYGridConfigManger : IDisposable {
             {
                 bool anyValueInSideFirstDimension = false;
                 //Loop through the column data if anyone is matching at a zero index
-                for (int myCount = 0; myCount < columnCount; myCount++)
+                for (int myCount = 0; myCount < rowCount; myCount++)
                 {
-                    if (retVal[myCount, dimension2Pointer] != -1)
+                    if (trimRows[myCount, dimension2Pointer] != -1)
                     {
                         anyValueInSideFirstDimension = true;
                         break;
@@ -3694,9 +3693,9 @@ public class RYGridConfigManger : IDisposable {
             {
                 bool anyValueInSideFirstDimension = false;
                 //Loop through the column data if anyone is matching at a zero index
-                for (int myCount = 0; myCount < columnCount; myCount++)
+                for (int myCount = 0; myCount < rowCount; myCount++)
                 {
-                    if (retVal[myCount, dimension2Pointer] == null || ((object)retVal[myCount, dimension2Pointer].GetType() != (object)typeof(Int32))/*==-1*/)
+                    if (trimRows[myCount, dimension2Pointer] == null || ((object)trimRows[myCount, dimension2Pointer].GetType() != (object)typeof(Int32))/*==-1*/)
                     {
                         anyValueInSideFirstDimension = true;
                         break;
@@ -3817,9 +3816,9 @@ public class RYGridConfigManger : IDisposable {
             {
                 bool anyValueInSideFirstDimension = false;
                 //Loop through the column data if anyone is matching at a zero index
-                for (int myCount = 0; myCount < columnCount; myCount++)
+                for (int myCount = 0; myCount < rowCount; myCount++)
                 {
-                    if (retVal[myCount, dimension2Pointer] == null || ((object)retVal[myCount, dimension2Pointer].GetType() != (object)typeof(Int32))/*==-1*/)
+                    if (trimRows[myCount, dimension2Pointer] == null || ((object)trimRows[myCount, dimension2Pointer].GetType() != (object)typeof(Int32))/*==-1*/)
                     {
                         anyValueInSideFirstDimension = true;
                         break;
@@ -3950,9 +3949,9 @@ public class RYGridConfigManger : IDisposable {
             {
                 bool anyValueInSideFirstDimension = false;
                 //Loop through the column data if anyone is matching at a zero index
-                for (int myCount = 0; myCount < columnCount; myCount++)
+                for (int myCount = 0; myCount < rowCount; myCount++)
                 {
-                    if (retVal[myCount, dimension2Pointer] == null || ((object)retVal[myCount, dimension2Pointer].GetType() != (object)typeof(Int32))/*==-1*/)
+                    if (trimRows[myCount, dimension2Pointer] == null || ((object)trimRows[myCount, dimension2Pointer].GetType() != (object)typeof(Int32))/*==-1*/)
                     {
                         anyValueInSideFirstDimension = true;
                         break;
@@ -4218,9 +4217,9 @@ public class RYGridConfigManger : IDisposable {
         {
             bool anyValueInSideFirstDimension = false;
             //Loop through the column data if anyone is matching at a zero index
-            for (int myCount = 0; myCount < columnCount; myCount++)
+            for (int myCount = 0; myCount < rowCount; myCount++)
             {
-                if (retVal[myCount, dimension2Pointer] != -1)
+                if (trimRows[myCount, dimension2Pointer] != -1)
                 {
                     anyValueInSideFirstDimension = true;
                     break;
@@ -4600,9 +4599,9 @@ public class RYGridConfigManger : IDisposable {
         {
             bool anyValueInSideFirstDimension = false;
             //Loop through the column data if anyone is matching at a zero index
-            for (int myCount = 0; myCount < columnCount; myCount++)
+            for (int myCount = 0; myCount < rowCount; myCount++)
             {
-                if (retVal[myCount, dimension2Pointer] != -1)
+                if (trimRows[myCount, dimension2Pointer] != -1)
                 {
                     anyValueInSideFirstDimension = true;
                     break;
