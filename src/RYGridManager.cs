@@ -151,16 +151,15 @@ public partial class RYGridManager : MonoBehaviour
                 primarytype.Add(Almevia.IngredientsType.eMilkProducts);
                 primarytype.Add(Almevia.IngredientsType.eVeggies);
 
-                int distributionOrderIndex = 0;
                 // The loop walks backwards so that RemoveAt(i) does not shift the entries still to
                 // be visited.
                 for (int i = newCellCount - 1; i >= 0; i--)
                 {
                     if (!primarytype.Contains(newOrderIngredientList[i]))
                     {
-                        // Every entry pulled out here is recorded with distributionOrderIndex,
-                        // which stays at its initial value here.
-                        DistributionOrder order = new DistributionOrder(distributionOrderIndex, newOrderIngredientList[i]);
+                        // Every entry pulled out here is recorded with its own slot index i, so
+                        // it keeps its place in the spawn list.
+                        DistributionOrder order = new DistributionOrder(i, newOrderIngredientList[i]);
                         distributionOrder.Add(order);
                         newOrderIngredientList.RemoveAt(i);
                     }
@@ -370,12 +369,11 @@ public partial class RYGridManager : MonoBehaviour
                 primarytype.Add(Almevia.IngredientsType.eMilkProducts);
                 primarytype.Add(Almevia.IngredientsType.eVeggies);
 
-                int distributionOrderIndex = 0;
                 for (int i = newCellCount - 1; i >= 0; i--)
                 {
                     if (!primarytype.Contains(newOrderIngredientList[i]))
                     {
-                        DistributionOrder order = new DistributionOrder(distributionOrderIndex, newOrderIngredientList[i]);
+                        DistributionOrder order = new DistributionOrder(i, newOrderIngredientList[i]);
                         distributionOrder.Add(order);
                         newOrderIngredientList.RemoveAt(i);
                     }
@@ -709,14 +707,13 @@ public partial class RYGridManager : MonoBehaviour
                 primarytype.Add(Almevia.IngredientsType.eMilkProducts);
                 primarytype.Add(Almevia.IngredientsType.eVeggies);
 
-                int distributionOrderIndex = 0;
                 // The loop walks backwards so that RemoveAt(count) does not shift the entries
                 // still to be visited.
                 for (count = totalEmptySpacesToFill - 1; count >= 0; count--)
                 {
                     if (!primarytype.Contains(newOrderIngredientList[count]))
                     {
-                        DistributionOrder order = new DistributionOrder(distributionOrderIndex, newOrderIngredientList[count]);
+                        DistributionOrder order = new DistributionOrder(count, newOrderIngredientList[count]);
                         distributionOrder.Add(order);
                         newOrderIngredientList.RemoveAt(count);
                     }
@@ -898,12 +895,11 @@ public partial class RYGridManager : MonoBehaviour
                 primarytype.Add(Almevia.IngredientsType.eMilkProducts);
                 primarytype.Add(Almevia.IngredientsType.eVeggies);
 
-                int distributionOrderIndex = 0;
                 for (int i = totalEmptySpacesToFill - 1; i >= 0; i--)
                 {
                     if (!primarytype.Contains(newOrderIngredientList[i]))
                     {
-                        DistributionOrder order = new DistributionOrder(distributionOrderIndex, newOrderIngredientList[i]);
+                        DistributionOrder order = new DistributionOrder(i, newOrderIngredientList[i]);
                         distributionOrder.Add(order);
                         newOrderIngredientList.RemoveAt(i);
                     }
