@@ -213,6 +213,7 @@ public class RYJournalConfigManager : IDisposable {
 
 				if(RYConfigManager.SharedInstance().ChefJournal.ContainsKey(dayKey))
 				{
+					m_Day = i + 1;
 					m_JournalDayInfo = RYConfigManager.SharedInstance().ChefJournal[dayKey] as Dictionary<string,object>;	
 					
 					// Both bounds are inclusive. A day with start 11 and end 20 matches levels 11
