@@ -314,12 +314,17 @@ public class RYJournalManager : MonoBehaviour
             if (IsLevelInDay(inLevel))
             {
                 int levelTaskProgress = 0;
-                // Each target entry triggers one UpdateTask call for its type. With two entries of
-                // the same type, a level's count is applied twice, each time to the first
-                // incomplete task of that type.
+                // Each type triggers one UpdateTask call, applied to the first incomplete task of
+                // that type. Later entries of a type already handled are skipped, except
+                // eCookNewRecipe, which counts against each entry's own recipe list.
                 for (int i = 0; i < m_TargetTasks.Count; ++i)
                 {
                     levelTaskProgress = 0;
+                    if (m_TargetTasks[i].TASK_TYPE != Almevia.JournalTaskType.eCookNewRecipe
+                        && m_TargetTasks.FindIndex(t => t.TASK_TYPE == m_TargetTasks[i].TASK_TYPE) < i)
+                    {
+                        continue;
+                    }
                     switch (m_TargetTasks[i].TASK_TYPE)
                     {
                         case Almevia.JournalTaskType.eStartFantasticKitchen:
