@@ -756,10 +756,11 @@ public class RYLargeBlocker : MonoBehaviour
                     }
                     // Bottle objects are taken from the display manager the first time a slot
                     // holds a jar, then reused on later refreshes.
-                    if(mIngredientBottle.Count-1 < i)
+                    while(mIngredientBottle.Count-1 < i)
                     {
                         RYIngredientBottle ingredientBottle = RYCellDisplayManager.SharedInstance().GetIngredientBottle();
                         mIngredientBottle.Add(ingredientBottle);
+                        ingredientBottle.gameObject.SetActive(false);
                         ingredientBottle.gameObject.transform.parent = this.gameObject.transform;
                         ingredientBottle.gameObject.transform.localPosition = Vector3.zero;
                         Vector2 baseSize = Vector2.zero;
@@ -830,10 +831,11 @@ public class RYLargeBlocker : MonoBehaviour
                     {
                         mIngredientBottle = new List<RYIngredientBottle>();
                     }
-                    if (mIngredientBottle.Count - 1 < i)
+                    while (mIngredientBottle.Count - 1 < i)
                     {
                         RYIngredientBottle ingredientBottle = RYCellDisplayManager.SharedInstance().GetIngredientBottle();
                         mIngredientBottle.Add(ingredientBottle);
+                        ingredientBottle.gameObject.SetActive(false);
                         ingredientBottle.gameObject.transform.parent = this.gameObject.transform;
                         ingredientBottle.gameObject.transform.localPosition = Vector3.zero;
                         Vector2 baseSize = Vector2.zero;
