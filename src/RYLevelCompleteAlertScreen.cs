@@ -42,6 +42,8 @@ public class RYLevelCompleteAlertScreen : MonoBehaviour
     Vector3 HumpyInitialPos;
     Vector3 GummyInitialPos;
     private bool isStopCalled;
+    private Coroutine m_playCutSceneRoutine;
+    private bool m_isSmokeRaised;
 
     #endregion
 
@@ -168,7 +170,7 @@ public class RYLevelCompleteAlertScreen : MonoBehaviour
         }
         // The scaling and parenting above must be set before the coroutine starts, because it
         // reads positions and sorting orders right away.
-        StartCoroutine(PlayCutScene(animName, sceneType));
+        m_playCutSceneRoutine = StartCoroutine(PlayCutScene(animName, sceneType));
     }
 
     IEnumerator PlayCutScene(string animName, Almevia.CutSceneType sceneType)
@@ -257,9 +259,11 @@ public class RYLevelCompleteAlertScreen : MonoBehaviour
             // The smoke is raised and then lowered 1 s later, partway through the level 2
             // animation.
             GameEventManager.Instance.onEventSmokeChange(255f);
+            m_isSmokeRaised = true;
             yield return new WaitForSeconds(1.0f);
             finalWaitTime -= 1f;
             GameEventManager.Instance.onEventSmokeChange(100f);
+            m_isSmokeRaised = false;
             finalWaitTime -= 0.4f;
             yield return new WaitForSeconds(0.4f);
             if (m_ryChefAnimationHint.gameObject.activeSelf)
@@ -299,8 +303,8 @@ public class RYLevelCompleteAlertScreen : MonoBehaviour
         // 0.76 + 1 + 0.4 + 5.84 = 8. Level 3: 2.8 + 5.2 = 8. The GingiMan scene runs 1.0 + 0.4 +
         // 2.8 + 0.6 + 3.1 = 7.9.
         yield return new WaitForSeconds(finalWaitTime);
-        // The extra characters are hidden at the end of every scene, whether or not it was
-        // stopped.
+        // The extra characters are hidden at the end of every scene. A stopped scene does not
+        // get here, and StopPlayCutScene hides them instead.
         m_GummyBearAnimation.gameObject.SetActive(false);
         m_HumpyAnimation.gameObject.SetActive(false);
         m_GingiManAnimation.gameObject.SetActive(false);
@@ -320,7 +324,17 @@ public class RYLevelCompleteAlertScreen : MonoBehaviour
     public void StopPlayCutScene()
     {
         isStopCalled = true;
-        StopCoroutine(PlayCutScene(string.Empty, Almevia.CutSceneType.eCutSceneLvl_1));
+        if (m_playCutSceneRoutine != null)
+        {
+            StopCoroutine(m_playCutSceneRoutine);
+            m_playCutSceneRoutine = null;
+            // A scene stopped while its smoke is raised puts the smoke back, as the scene would have.
+            if (m_isSmokeRaised)
+            {
+                GameEventManager.Instance.onEventSmokeChange(100f);
+                m_isSmokeRaised = false;
+            }
+        }
         StartCoroutine(ActiveYemmies());
     }
 
