@@ -274,6 +274,10 @@ public class RYLevelConfig : IDisposable
 
 		if(badgePercentList == null || badgePercentList.Count < 3)
 		{
+			if(badgePercentList == null)
+			{
+				badgePercentList = new List<object>();
+			}
 			badgePercentList.Add(10);
 			badgePercentList.Add(20);
 			badgePercentList.Add(30);
