@@ -784,7 +784,7 @@ public partial class RYLevelMapScreen : RYUserInterface
             // gives 10:00.
             targetTime = trimmedCurDate.AddMinutes(spinWheelMins);
 
-            if (targetTime.Minute < curDate.Minute)
+            if (targetTime < curDate)
             {
                 targetTime = trimmedCurDate.AddDays(1).AddMinutes(spinWheelMins);
             }
