@@ -173,7 +173,7 @@ public partial class RYLevelMapScreen : RYUserInterface
     {
         if (mGlobalRef == null)
         {
-            mGlobalRef = new RYLevelMapScreen();
+            mGlobalRef = FindObjectOfType<RYLevelMapScreen>();
         }
         return mGlobalRef;
     }

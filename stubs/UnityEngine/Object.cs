@@ -44,6 +44,7 @@ namespace UnityEngine
 			GameObject go = target as GameObject ?? (target as Component)?.gameObject;
 			if (go != null) go.transform.root.gameObject.m_keep = true;
 		}
+		public static T FindObjectOfType<T>() where T : Object { return FindObjectsOfType<T>().FirstOrDefault(); }
 		internal static T[] FindObjectsOfType<T>() where T : Object
 		{
 			var list = new List<T>();
