@@ -17,11 +17,13 @@ public class RYLightOnOff : MonoBehaviour
     public GameObject lookAtPoint;
 
     float bigRideRotateLimit = 24.0f;
+    float bigRideLastAngle;
 
     void Start()
     {
         AnimateLight();
         RotateHourseRide();
+        bigRideLastAngle = BigRide.transform.eulerAngles.z;
         PlayBigRide();
     }
 
@@ -52,11 +54,14 @@ public class RYLightOnOff : MonoBehaviour
 
     void ResetSit()
     {
+        float bigRideAngle = BigRide.transform.eulerAngles.z;
+        float bigRideDelta = Mathf.DeltaAngle(bigRideLastAngle, bigRideAngle);
+        bigRideLastAngle = bigRideAngle;
         for (int i = 0; i < sits.Length; i++)
         {
-            // Each seat turns 1° around the wheel centre per update, then faces lookAtPoint so it
-            // stays upright. The rate follows frame count, not time.
-            sits[i].transform.RotateAround(BigRide.transform.position, new Vector3(0.0f, 0.0f, -1.0f), 1.0f);
+            // Each seat turns around the wheel centre by the wheel's own turn since the last
+            // update, then faces lookAtPoint so it stays upright.
+            sits[i].transform.RotateAround(BigRide.transform.position, new Vector3(0.0f, 0.0f, -1.0f), -bigRideDelta);
             sits[i].transform.LookAt(lookAtPoint.transform.position);
         }
     }
