@@ -430,7 +430,7 @@ public class RYLocalNotificationManager : MonoBehaviour
         DateTime lInstallTime = DateTime.FromBinary(lFirstLaunchtimeRecord);
         DateTime lCurrentTime = DateTime.Now;
         TimeSpan lDifference = lCurrentTime.Subtract(lInstallTime);
-        int lDifferenceInDays = Convert.ToInt32(lDifference.TotalDays);
+        int lDifferenceInDays = lDifference.Days;
 
         System.Collections.Generic.List<LocalNotificationDataGeneric> lNotificationData = RYLocalNotificationDetails.SharedInstance().GetDataRewardedDataFor(lDifferenceInDays + 1);
         long lPriorityBasedTime = GetPriorityBasedDelay(AndroidLocalNotification.eLocalNotificationForRewardedNotif);
