@@ -49,6 +49,7 @@ public class RYNewWorldUnlockScreen : RYUserInterface {
   private string analyticsCityName; // analytics name would not be same as envtPrefabName
 
   private GameObject envtPrefabObj;
+  private bool m_isClosed;
     public enum CityOrderEnum
   { 
     eFrance
@@ -276,6 +277,7 @@ public class RYNewWorldUnlockScreen : RYUserInterface {
 
     RYEnvtCamController.SharedInstance().setCameraState(RYEnvtCamController.CameraState.eNewWorldOpen, false);
 
+    m_isClosed = false;
     InitializeEnvtPrefab();
     startAnimation();
   }
@@ -316,6 +318,24 @@ public class RYNewWorldUnlockScreen : RYUserInterface {
       };
 
       RYAssetBundleManager.SharedInstance().downloadAssetBundles(AlmeviaAssetBundleType.ekitchensetprefabs, 12, url, null, downloadCompleteListener, true, false, AlmeviaAssetBundle.eNone);
+    }
+    else
+    {
+      Action<bool> cachedLoadFinishListener = obj =>
+      {
+        GameObject data = RYAssetBundleManager.SharedInstance().getAssetFromAssetBundle(AlmeviaAssetBundleType.ekitchensetprefabs, envtPrefabName) as GameObject;
+
+        if (data != null)
+        {
+          SetUpKitchen(data);
+        }
+        else
+        {
+          InitializeEnvtPrefabFromDownloadedAsset();
+        }
+      };
+
+      RYAssetBundleManager.SharedInstance().loadCachedAssetBundleFromStream(url, AlmeviaAssetBundleType.ekitchensetprefabs, cachedLoadFinishListener, null);
     }
   }
 
@@ -422,6 +442,10 @@ public class RYNewWorldUnlockScreen : RYUserInterface {
     /// </summary>
     private void SetUpKitchen(GameObject inData)
     {
+        if (m_isClosed)
+        {
+            return;
+        }
         envtPrefabObj = (GameObject)GameObject.Instantiate(inData, inData.transform.position, inData.transform.rotation);
         if (envtPrefabObj != null)
         {
@@ -508,6 +532,7 @@ public class RYNewWorldUnlockScreen : RYUserInterface {
     if (isCloseButtonActive)
     {
       isCloseButtonActive = false;
+      m_isClosed = true;
 
       Destroy(m_ParticalObjLeft);
       Destroy(m_ParticalObjRight);
