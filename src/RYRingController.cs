@@ -346,6 +346,7 @@ public class RYRingController : MonoBehaviour{
 	void EventAssignChefPropertiesCompleate (int chefId) {
 		if (m_ChefId == chefId) {
 			m_LockObj.transform.DOKill ();
+			m_LoadingObj.transform.DOKill ();
 			m_LoadingObj.SetActive (false);
 			m_ChefSpineObj.SetActive (false);
             // Off then on, so the spine goes through its disable and enable steps again after its
