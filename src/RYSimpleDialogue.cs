@@ -1325,12 +1325,13 @@ public class RYSimpleDialogue : MonoBehaviour
 				
 			}
 
+			if(mCurrentRewardRef1 != null)
 			switch(mRewardTypeCombo2)
 			{
 				
 			case RewardTypes.eGoldBars:
 				// mCurrentRewardRef1 is never assigned in the code shown, so the second combo item
-				// only appears if it has been set somewhere else.
+				// is skipped while it is unset.
 				mCurrentRewardRef1.mMainObject.SetActive(true);
 				mCurrentRewardRef1.mRewardImage.sprite = RYCellDisplayManager.SharedInstance().getSpriteForReward(RewardTypes.eGoldBars);
 				mCurrentRewardRef1.mRewardCountText.text = String.Format(text,mRewardCountCombo2.ToString());
