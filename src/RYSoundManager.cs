@@ -395,13 +395,21 @@ public class RYSoundManager : MonoBehaviour
                 }
                 audioSource.PlayDelayed(delay);
 
-                // An overflow source is taken off the extra list and destroyed once the clip
-                // length has elapsed. The delay is not added, so a delayed clip can be cut short.
+                // An overflow source is taken off the extra list. A looping one joins the SFX pool
+                // so it keeps playing and can be stopped; any other is destroyed once the delay
+                // plus the clip length has elapsed.
                 if (m_audioSoucesExtraSfxList.Contains(audioSource))
                 {
                     m_audioSoucesExtraSfxList.Remove(audioSource);
 
-                    Destroy(audioSource.gameObject, clip.length);
+                    if (shouldRepeat)
+                    {
+                        m_audioSoucesSFXList.Add(audioSource);
+                    }
+                    else
+                    {
+                        Destroy(audioSource.gameObject, delay + clip.length);
+                    }
                 }
           
             }
