@@ -154,8 +154,12 @@ public class RYSpecialEventEnergyManager
     private double GetTotalSecDiff()
     {
         m_currentDate = System.DateTime.Now;
-        // Needs "sysString" to be saved first; Convert.ToInt64 throws on a missing or non-numeric
+        // A missing "sysString" counts as no time passed; Convert.ToInt64 throws on a non-numeric
         // value.
+        if (!PlayerPrefs.HasKey("sysString"))
+        {
+            return 0;
+        }
         long temp = Convert.ToInt64(PlayerPrefs.GetString("sysString"));
         m_prevDate = DateTime.FromBinary(temp);
         return m_currentDate.Subtract(m_prevDate).TotalSeconds;
