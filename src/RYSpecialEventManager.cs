@@ -487,15 +487,15 @@ public class RYSpecialEventManager : MonoBehaviour
 					{
 						string key = "level_{0}";
 				        int numberOfLevelsToBeRemoved = RYSpecialEventDetailManager.SharedInstance().GetTotalLevelCountTillCurrentStage()-RYSpecialEventDetailManager.SharedInstance().GetTotalLevelCountInStage(PlayerPrefs.GetInt("specialEventSelectedStage"));
-			          	int totalLength = RYUserConfigManager.SharedInstance().LevelProgress.Count - numberOfLevelsToBeRemoved;
+			          	int totalLength = RYUserConfigManager.SharedInstance().SpecialEventLevelProgress.Count - numberOfLevelsToBeRemoved;
 			 
 				        for(int i=0; i < totalLength; i++)
 			         	{
 							string levelName = string.Format(key, numberOfLevelsToBeRemoved+i+1+10000);
 					
-		            		if(RYUserConfigManager.SharedInstance().LevelProgress.ContainsKey(levelName))
+		            		if(RYUserConfigManager.SharedInstance().SpecialEventLevelProgress.ContainsKey(levelName))
 		         			{
-		                	    RYUserConfigManager.SharedInstance().LevelProgress.Remove(levelName);
+		                	    RYUserConfigManager.SharedInstance().SpecialEventLevelProgress.Remove(levelName);
 		         			}
 		     			}
 					}
