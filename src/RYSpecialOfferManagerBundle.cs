@@ -350,9 +350,14 @@ public class RYSpecialOfferManagerBundle : IDisposable
 			{
 				foreach( KeyValuePair<string, object> datNew in RYConfigManager.SharedInstance().SpecialOfferDetailsBundle)
 				{
-					// Assumes config entry order matches list order. Any offer skipped during
-					// loading shifts the indexes, and a shorter list makes the lookup below throw.
-					index++ ;
+					// Finds the list entry by campaign id. Config entries absent from the list are
+					// skipped.
+					int compaignID;
+					index = int.TryParse(datNew.Key, out compaignID) ? m_offerDetailsStructBundleList.FindIndex(o => o.mCompaignID == compaignID) : -1 ;
+					if(index < 0)
+					{
+						continue;
+					}
 					Dictionary<string, object > m_offerDetail = datNew.Value as Dictionary<string, object > ;
 					if(m_offerDetail.ContainsKey("end_time") == false)
 					{
@@ -568,7 +573,7 @@ public class RYSpecialOfferManagerBundle : IDisposable
 
 /// <summary>
 /// Same as GetIndexOfSpecialOfferToAutoDisplay but starts every unstarted offer and saves them in
-/// one batch. It relies on the same index alignment between config and list.
+/// one batch. It matches config entries to list entries by campaign id.
 /// </summary>
 public void SetEndTimeForAllOffer()
 {
@@ -579,7 +584,12 @@ public void SetEndTimeForAllOffer()
 		foreach( KeyValuePair<string, object> dat in RYConfigManager.SharedInstance().SpecialOfferDetailsBundle)
 		{
 			Dictionary<string, object > m_offerDetail = dat.Value as Dictionary<string, object > ;
-			index++;
+			int compaignID;
+			index = int.TryParse(dat.Key, out compaignID) ? m_offerDetailsStructBundleList.FindIndex(o => o.mCompaignID == compaignID) : -1;
+			if(index < 0)
+			{
+				continue;
+			}
 			if(m_offerDetail.ContainsKey("end_time") == false)
 			{
 				// End time is now plus the duration in minutes. For example, a duration of 90
