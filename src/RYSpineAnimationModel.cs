@@ -249,8 +249,9 @@ public class RYSpineAnimationModel : MonoBehaviour {
         if (mSpineAnimationComponent != null)
         {
             spineAnim = mSpineAnimationComponent.Skeleton.Data.Animations.Items;
-            animSpineNameArray = new string[spineAnim.Length];
-            for (int i = 0; i < spineAnim.Length; i++)
+            int animCount = mSpineAnimationComponent.Skeleton.Data.Animations.Count;
+            animSpineNameArray = new string[animCount];
+            for (int i = 0; i < animCount; i++)
             {
                 animSpineNameArray[i] = spineAnim[i].Name;
             }
@@ -265,8 +266,9 @@ public class RYSpineAnimationModel : MonoBehaviour {
         if (mSpineAnimationComponent != null)
         {
             spineSkinArray = mSpineAnimationComponent.Skeleton.Data.Skins.Items;
-            spineSkinNames = new string[spineSkinArray.Length];
-            for (int i = 0; i < spineSkinArray.Length; i++)
+            int skinCount = mSpineAnimationComponent.Skeleton.Data.Skins.Count;
+            spineSkinNames = new string[skinCount];
+            for (int i = 0; i < skinCount; i++)
             {
                 spineSkinNames[i] = spineSkinArray[i].Name;
             }

@@ -155,9 +155,9 @@ public class RYSpineAnimationUIModel : MonoBehaviour {
 			inAnims = mSpineAnimationComponent.Skeleton.Data.Animations.Items;
 		}
 
-		string[] inAnimsName = new string[inAnims.Length];
+		string[] inAnimsName = new string[mSpineAnimationComponent.Skeleton.Data.Animations.Count];
 
-		for (int i = 0; i < inAnims.Length; i++)
+		for (int i = 0; i < inAnimsName.Length; i++)
 		{
 			inAnimsName[i] = inAnims [i].Name;
 		}
@@ -174,9 +174,9 @@ public class RYSpineAnimationUIModel : MonoBehaviour {
 			inSkin = mSpineAnimationComponent.Skeleton.Data.Skins.Items;
 		}
 
-		string[] inSkinNames = new string[inSkin.Length];
+		string[] inSkinNames = new string[mSpineAnimationComponent.Skeleton.Data.Skins.Count];
 
-		for (int i = 0; i < inSkin.Length; i++)
+		for (int i = 0; i < inSkinNames.Length; i++)
 		{
 			inSkinNames[i] = inSkin[i].Name;
 		}

@@ -151,9 +151,9 @@ public class RYSpineUIAnimationModel : MonoBehaviour {
 			inAnims = mSpineAnimationComponent.SkeletonData.Animations.Items;
 		}
 
-		string[] inAnimsName = new string[inAnims.Length];
+		string[] inAnimsName = new string[mSpineAnimationComponent.SkeletonData.Animations.Count];
 
-		for (int i = 0; i < inAnims.Length; i++)
+		for (int i = 0; i < inAnimsName.Length; i++)
 		{
 			inAnimsName[i] = inAnims [i].Name;
 		}
@@ -170,9 +170,9 @@ public class RYSpineUIAnimationModel : MonoBehaviour {
 			inSkin = mSpineAnimationComponent.Skeleton.Data.Skins.Items;
 		}
 
-		string[] inSkinNames = new string[inSkin.Length];
+		string[] inSkinNames = new string[mSpineAnimationComponent.Skeleton.Data.Skins.Count];
 
-		for (int i = 0; i < inSkin.Length; i++)
+		for (int i = 0; i < inSkinNames.Length; i++)
 		{
 			inSkinNames[i] = inSkin[i].Name;
 		}

@@ -9,6 +9,7 @@ namespace Spine
 	public class ExposedList<T> : IEnumerable<T>
 	{
 		public T[] Items = new T[0];
+		public int Count { get { return Items.Length; } }
 
 		internal void Add(T item)
 		{
