@@ -10,6 +10,7 @@ public class RYSpineLevelOver : RYSpineAnimationUIModel
 {
 
 	// Level over data asset
+	[SerializeField]
 	private SkeletonDataAsset mLeoSpineAsset;
 
 	//Cached callbacks
