@@ -10,6 +10,8 @@ public class RYSplashesNew : MonoBehaviour {
 
     private bool isInUse = false;
 
+    private Texture2D m_piecesTexture;
+
     [SerializeField]
     private ParticleSystem m_dropsParticle;
 
@@ -108,6 +110,11 @@ public class RYSplashesNew : MonoBehaviour {
                 (int)sprite.rect.height);
             tex.SetPixels(cols);
             tex.Apply();
+            if (m_piecesTexture != null)
+            {
+                Destroy(m_piecesTexture);
+            }
+            m_piecesTexture = tex;
             mat.mainTexture = tex;
             m_ingredientPiecesRenderer.material = mat;
             m_ingredientPieces.Play(true);
