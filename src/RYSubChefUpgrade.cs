@@ -1187,7 +1187,7 @@ public class RYSubChefUpgrade : MonoBehaviour {
 				
 				tempUI.UpdateChefLevel(evolveTempLevel, upgradeTempLevel);
 			}
-			StartUpgradingAnimation(evolveLevel,upgradelevel);
+			StartUpgradingAnimation(upgradelevel,evolveLevel);
             
 
             RYAnalyticsEventManager.SharedInstance().ButtonTaps("ChefUgrade Button");
