@@ -141,6 +141,7 @@ public class RYTeamSelectionUserInterface : RYUserInterface
     private TextMeshProUGUI m_UserTypeText;
 
     private List<RYUIScreenHighScoreCell> m_highScoreCellList = new List<RYUIScreenHighScoreCell>();
+    private Transform m_goldenCrownOriginalParent;
     [SerializeField]
     private RectTransform mHighScoreBGPanel, mSocialBGPanel, mHighScoreBorder, mSocialObjBorder, mPlayWithFriendsRect, mButtonConnect;
     private bool m_isFromAutoPopUp = false;
@@ -1750,6 +1751,10 @@ public class RYTeamSelectionUserInterface : RYUserInterface
 
         if (m_highScoreCellList != null && m_highScoreCellList.Count > 0)
         {
+            if (m_goldenCrownOriginalParent == null)
+            {
+                m_goldenCrownOriginalParent = m_goldenCrown.parent;
+            }
             m_goldenCrown.SetParent(m_highScoreCellList[0].gameObject.transform);
             m_goldenCrown.anchoredPosition = new Vector2(100f, 0);
             m_goldenCrown.gameObject.SetActive(true);
@@ -1783,6 +1788,11 @@ public class RYTeamSelectionUserInterface : RYUserInterface
     {
         m_scrollRect.enabled = false;
         m_highScoreCellMainParent.localPosition = Vector3.zero;
+        if (m_goldenCrownOriginalParent != null)
+        {
+            m_goldenCrown.SetParent(m_goldenCrownOriginalParent, false);
+            m_goldenCrown.gameObject.SetActive(false);
+        }
         if (m_highScoreCellList != null && m_highScoreCellList.Count > 0)
         {
             for (int i = m_highScoreCellList.Count - 1; i >= 0; --i)
