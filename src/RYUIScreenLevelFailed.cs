@@ -82,8 +82,9 @@ public class RYUIScreenLevelFailed : RYUserInterface
 
     void InitializeScreen()
     {
-        // This is reset on each showing, because the back button checks it.
+        // These are reset on each showing, because the back button checks them.
         m_isTutorialRunning = false;
+        m_isUICloseAnimationRunning = false;
 
         // This clears any earlier fail-quit mark when the screen opens.
         RYEnergyController.SharedInstance().IS_LEVEL_FAIL_QUIT = false;
