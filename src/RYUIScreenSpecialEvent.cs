@@ -216,6 +216,8 @@ public class RYUIScreenSpecialEvent : RYUserInterface {
         // The map prefab comes from the special event asset bundle.
         mapToLoad = RYAssetBundleManager.SharedInstance().getAssetFromAssetBundle(AlmeviaAssetBundleType.eSpecialEventAssetBundle, "LevelMap") as GameObject;
 
+        if (m_specialEventLevelMap != null)
+            Destroy(m_specialEventLevelMap.gameObject);
         GameObject mapObject = GameObject.Instantiate(mapToLoad);
         mapObject.transform.SetParent(gameObject.transform);
         // As the first sibling the map is drawn before the screen's other UI children, so the HUD
@@ -302,6 +304,7 @@ public class RYUIScreenSpecialEvent : RYUserInterface {
 
         RYSpecialEventManager.SharedInstance().OnSpecialEventUIOpen();
         m_isLevelMapWait = false;
+        m_otherUIOpen = false;
         m_progressEditButton.SetActive(false);
         m_progressEditButton2.SetActive(false);
 
