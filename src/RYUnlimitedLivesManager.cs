@@ -127,6 +127,7 @@ public class RYUnlimitedLivesManager : IDisposable
             Int64 endTimeStamp = Convert.ToInt64(endTimeStr);
             endDate = System.DateTime.FromBinary(endTimeStamp);
             DateTime newEndDate = endDate.Add(remainingDays);
+            endDate = newEndDate;
 
             PlayerPrefs.SetString("UnlimitedLives_EndTime", newEndDate.ToBinary().ToString());
         }
@@ -143,6 +144,7 @@ public class RYUnlimitedLivesManager : IDisposable
             }
 
             DateTime newEndDate = DateTime.Now.Add(remainingDays);
+            endDate = newEndDate;
 
             PlayerPrefs.SetString("UnlimitedLives_EndTime", newEndDate.ToBinary().ToString());
             PlayerPrefs.SetString("UnlimitedLives_StartTime", DateTime.Now.ToBinary().ToString());
