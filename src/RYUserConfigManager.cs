@@ -761,7 +761,19 @@ public partial class RYUserConfigManager
 		
 		if(mUserDetails.ContainsKey("level_number_with_first_rank"))
 		{
-			lRetCount = mUserDetails["level_number_with_first_rank"] as List<int>;
+			List<int> lStored = mUserDetails["level_number_with_first_rank"] as List<int>;
+			List<System.Object> lLoaded = mUserDetails["level_number_with_first_rank"] as List<System.Object>;
+			if(lStored != null)
+			{
+				lRetCount = lStored;
+			}
+			else if(lLoaded != null)
+			{
+				for(int i = 0; i < lLoaded.Count; i++)
+				{
+					lRetCount.Add(System.Convert.ToInt32(lLoaded[i]));
+				}
+			}
 		}
 		else
 		{
@@ -2171,16 +2183,14 @@ public partial class RYUserConfigManager
 			mUserSessionData.Add ("session_details", null);
 		}
 
-		char[] separators = { '/' };
 		Dictionary <string , System.Object> Details = mUserSessionData ["session_details"] as Dictionary<string , System.Object>; 
 
 		if (Details != null) 
 		{
 			List <string> detailsKeyList = new List <string> (Details.Keys);
 			// Only the first key in the map is read, and it is taken as the oldest. It is parsed
-			// as month/day/year split on '/'.
-			string[] arr = detailsKeyList[0].Split (separators , System.StringSplitOptions.RemoveEmptyEntries);
-			System.DateTime d = new System.DateTime (System.Convert.ToInt32(arr [2]), System.Convert.ToInt32(arr [0]), System.Convert.ToInt32(arr [1]));
+			// with the current culture, the same one that wrote it through ToShortDateString.
+			System.DateTime d = System.DateTime.Parse (detailsKeyList[0], System.Globalization.CultureInfo.CurrentCulture);
 
 			TimeSpan ts2 = d - retDate;
 
@@ -5016,7 +5026,7 @@ public partial class RYUserConfigManager
 		{
 			retFactor = (DDAFactors)(lMaxIndex);
 		}
-		else
+		else if(lMaxIndex >= 0)
 		{
 			retFactor = (DDAFactors)(lDDAPriorityList[lMaxIndex]);
 		}
