@@ -965,6 +965,19 @@ namespace SegTar {
 								mCampainID = -1;
 							}
 							else
+							if(messageType == 202)
+							{
+								//event
+								
+								//copy events to batch list
+								for(int iter=0; iter < mTriggeredEvents.Count; iter++)
+								{
+									mBatchedEvents.Add(mTriggeredEvents[iter]);
+								}
+								
+								mTriggeredEvents.Clear();
+							}
+							else
 							if(messageType == 201)
 							{
 								//iap event
@@ -1182,7 +1195,6 @@ namespace SegTar {
 				mTempMessageDict.Clear();
 			}
 			
-			eventslist.Clear();
 		}
 		
 		void FlushIAPEvents(bool inIsTriggered)
