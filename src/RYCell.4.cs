@@ -120,7 +120,7 @@ public partial class RYCell : MonoBehaviour, IRYCell
                     // In the cut piece path this call runs only when no container branch has
                     // already started the piece.
                     if (collectibleTypeGroceryBag == null && jamJarStack == null && jamJarqueue == null)
-                        piece.startAnimation(piecPos, this, pos, collectibleTypeGroceryBag != null || jamJarStack != null);
+                        piece.startAnimation(piecPos, this, pos, false);
                     // Larger matches hand off faster: 0.05 s for more than three matched cells,
                     // 0.1 s for three or fewer.
                     float waitTime = 0.05f;
