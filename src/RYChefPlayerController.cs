@@ -847,7 +847,6 @@ public class RYChefPlayerController : MonoBehaviour {
 	public bool IsBoosterFilled()
 	{	
 		bool required = false;
-		bool results = false;
 
 		bool one = false;
 
@@ -884,8 +883,6 @@ public class RYChefPlayerController : MonoBehaviour {
 					}
 				}
 			}
-
-			results = required;
 		}
 
 		return required;
