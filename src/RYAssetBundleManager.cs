@@ -1401,10 +1401,6 @@ public class RYAssetBundleManager : MonoBehaviour {
                     }
                     foreach (KeyValuePair<string,object> valuePair in tempValuePair)
                     {
-                        if(valuePair.Key.Equals("size"))
-                        {
-                            downloadSize = (float)System.Convert.ToDouble(valuePair.Value);
-                        }
                         if(!valuePair.Key.Equals("size"))
                         {
                             // Every key other than "size" must also be an integer string. It is
