@@ -51,25 +51,21 @@ namespace DG.Tweening
 		// Kills every live tween whose id or target is targetOrId; with complete, it first jumps to its end.
 		public static int Kill(object targetOrId, bool complete = false)
 		{
-			int count = 0;
-			foreach (Tween t in sTweens.ToArray())
-			{
-				if (t.active && !t.inSequence && (ReferenceEquals(t.target, targetOrId) || (t.id != null && t.id.Equals(targetOrId))))
-				{
-					t.Kill(complete);
-					count++;
-				}
-			}
-			return count;
+			return KillWhere(t => ReferenceEquals(t.target, targetOrId) || (t.id != null && t.id.Equals(targetOrId)), complete);
 		}
 
 		// Kills every live tween with both this target and this id.
 		public static int Kill(object target, object id, bool complete = false)
 		{
+			return KillWhere(t => ReferenceEquals(t.target, target) && id.Equals(t.id), complete);
+		}
+
+		static int KillWhere(Func<Tween, bool> which, bool complete)
+		{
 			int count = 0;
 			foreach (Tween t in sTweens.ToArray())
 			{
-				if (t.active && !t.inSequence && ReferenceEquals(t.target, target) && id.Equals(t.id))
+				if (t.active && !t.inSequence && which(t))
 				{
 					t.Kill(complete);
 					count++;
