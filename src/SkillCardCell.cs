@@ -26,7 +26,8 @@ public class SkillCardCell : MonoBehaviour
     private Almevia.SkillCardType m_cardType;
 
     /// <summary>
-    /// Sets the name from the localised skill data and restarts every star from scale zero.
+    /// Sets the name from the localised skill data and restarts every star from scale zero,
+    /// stopping the twinkle it had from an earlier update.
     /// typeIndex is not used here.
     /// </summary>
     public void UpdateSkillCardCell(int skillCardID, Almevia.SkillCardType cardType, int typeIndex)
@@ -39,6 +40,7 @@ public class SkillCardCell : MonoBehaviour
         for (int i = 0; i < m_starsObject.Length; i++)
         {
             // Stars start at zero scale so each one appears only after its own random delay.
+            m_starsObject[i].StopAnimating();
             m_starsObject[i].transform.localScale = Vector3.zero;
             m_starsObject[i].StartAnimating();
         }
