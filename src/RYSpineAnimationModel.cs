@@ -109,13 +109,6 @@ public class RYSpineAnimationModel : MonoBehaviour {
         {
             if (mSpineAnimationComponent != null && mModelDataAsset != null)
             {
-                // A null callback keeps the previously stored one, so an earlier caller's callback
-                // can still fire for this clip.
-                if (inOnAnimLoopComplete != null)
-                {
-                    mOnLoopAnimComplete = inOnAnimLoopComplete;
-                }
-
                 if (inOnAnimLoopStart != null)
                 {
                     mOnLoopAnimStart = inOnAnimLoopStart;
@@ -134,7 +127,14 @@ public class RYSpineAnimationModel : MonoBehaviour {
                 mSpineAnimationComponent.state.Start += HandleStartDelegate;
                 mSpineAnimationComponent.state.Complete -= HandleCompleteDelegate;
                 mSpineAnimationComponent.state.Complete += HandleCompleteDelegate;
-                mSpineAnimationComponent.state.AddAnimation(0, mAnimationName, inLoop, 0);
+                TrackEntry queuedEntry = mSpineAnimationComponent.state.AddAnimation(0, mAnimationName, inLoop, 0);
+                // The callback takes over when the queued clip starts, so the clip still playing
+                // ends with its own caller's callback. A null callback keeps the previously stored
+                // one, so an earlier caller's callback can still fire for this clip.
+                if (inOnAnimLoopComplete != null)
+                {
+                    queuedEntry.Start += delegate { mOnLoopAnimComplete = inOnAnimLoopComplete; };
+                }
             }
         }
         else

@@ -1,6 +1,6 @@
 // Stand-in for the Spine runtime (Esoteric Software), namespace Spine: AnimationState and TrackEntry. Tracks play
-// their entries by time (advanced by the owning component each frame), start queued entries, and fire Start and
-// Complete (at the end of every loop).
+// their entries by time (advanced by the owning component each frame), start queued entries, and fire Start (the
+// entry's own listeners first) and Complete (at the end of every loop).
 using System.Collections.Generic;
 
 namespace Spine
@@ -16,6 +16,9 @@ namespace Spine
 		public TrackEntry Next { get; internal set; }
 		internal bool started;
 		internal int completions;
+
+		public event AnimationState.TrackEntryDelegate Start;
+		internal void OnStart() { Start?.Invoke(this); }
 	}
 
 	public class AnimationState
@@ -94,6 +97,7 @@ namespace Spine
 				if (!e.started)
 				{
 					e.started = true;
+					e.OnStart();
 					Start?.Invoke(e);
 				}
 				e.TrackTime += delta * TimeScale * e.TimeScale;
@@ -111,6 +115,7 @@ namespace Spine
 					mTracks[i] = next;
 					next.TrackTime = e.TrackTime - next.Delay;
 					next.started = true;
+					next.OnStart();
 					Start?.Invoke(next);
 				}
 			}
