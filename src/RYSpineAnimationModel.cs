@@ -225,7 +225,7 @@ public class RYSpineAnimationModel : MonoBehaviour {
     }
 
     /// <summary>
-    /// Resets to the setup pose before swapping the skin, so no attachments from the old skin
+    /// Resets to the setup pose after swapping the skin, so no attachments from the old skin
     /// remain. Storing initialSkinName keeps this skin when the component is reinitialized.
     /// </summary>
     protected void ChangeSkin(string inSkinName)
@@ -233,8 +233,8 @@ public class RYSpineAnimationModel : MonoBehaviour {
         if (mSpineAnimationComponent != null)
         {
             mModelSkin = inSkinName;
-            mSpineAnimationComponent.skeleton.SetToSetupPose();
             mSpineAnimationComponent.Skeleton.Skin = mSpineAnimationComponent.Skeleton.Data.FindSkin(mModelSkin);
+            mSpineAnimationComponent.skeleton.SetToSetupPose();
             mSpineAnimationComponent.initialSkinName = mModelSkin;
         }
     }

@@ -137,10 +137,10 @@ public class RYSpineAnimationUIModel : MonoBehaviour {
 		if (mSpineAnimationComponent != null)
 		{
 			mModelSkin = inSkinName;
-			// The reset to the setup pose runs before the skin change, so no attachments left over
-			// from an animation stay on the new skin.
-			mSpineAnimationComponent.Skeleton.SetToSetupPose();
 			mSpineAnimationComponent.Skeleton.Skin = mSpineAnimationComponent.Skeleton.Data.FindSkin(mModelSkin);
+			// The reset to the setup pose runs after the skin change, so the slots take the new
+			// skin's attachments and none of the old skin's stay.
+			mSpineAnimationComponent.Skeleton.SetToSetupPose();
 
 			mSpineAnimationComponent.initialSkinName = mModelSkin;
 		}
