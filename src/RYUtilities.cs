@@ -1113,12 +1113,12 @@ public class RYUtilities
             return returnValue;
     }
 
-    // Method to determine if 'level details' file exists or not
-    public static bool CheckFileExist()
+    // Method to determine if the 'level details' file of the given index exists or not
+    public static bool CheckFileExist(int inFileIndex)
     {
         bool returnValue = false;
 
-        string path = string.Format("{0}/{1}{2}", Application.persistentDataPath, "level_details_{0}", ".json");
+        string path = string.Format("{0}/{1}{2}", Application.persistentDataPath, string.Format("level_details_{0}", inFileIndex), ".json");
        
         if(File.Exists(path))
         {
