@@ -1118,7 +1118,7 @@ public class RYUtilities
     {
         bool returnValue = false;
 
-        string path = string.Format("{0}/{1}{2}", Application.persistentDataPath, string.Format("level_details_{0}", inFileIndex), ".json");
+        string path = string.Format("{0}/{1}{2}", Application.persistentDataPath, string.Format(RYConstants.kRYLevelDetails, inFileIndex), ".json");
        
         if(File.Exists(path))
         {
